@@ -1,0 +1,26 @@
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace ELLADOR.KeepMoney.Configuration
+{
+    public sealed class AcePlugins
+    {
+        /// <summary>
+        /// The list is never null by default, but the setter lets the XML serializer replace it.
+        /// </summary>
+        private List<string> m_aItems = new List<string>();
+
+        #region Properties
+        /// <summary>
+        /// Each list entry is written as an Item element in the XML config.
+        /// </summary>
+        [XmlArrayItem("Item")]
+        public List<string> AutoRun
+        {
+            get { return m_aItems; }
+            set { m_aItems = value; }
+        }
+        #endregion
+    }
+}
