@@ -9,9 +9,6 @@ using ELLADOR.KeepMoney.Configuration;
 using ELLADOR.KeepMoney.Data;
 using ELLADOR.KeepMoney.Util;
 using ELLADOR.KeepMoney.Forms;
-using ELLADOR.KeepMoney.AccountControlPlugin.ControlEvent;
-using ELLADOR.KeepMoney.AccountControlPlugin;
-using ELLADOR.KeepMoney.ControlPlugin;
 
 namespace ELLADOR.KeepMoney
 {

@@ -40,6 +40,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 						System.IO.FileStream fs = new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 						System.IO.Compression.GZipStream gzsIn = new System.IO.Compression.GZipStream(fs, System.IO.Compression.CompressionMode.Decompress);
 						System.IO.StreamReader sr = new System.IO.StreamReader(gzsIn);
+						// Disposing closes the file even when it is not gzip, so it can be saved again.
+						using (sr)
 						ReadXml(sr);
 						sr.Dispose();
 					}

@@ -75,7 +75,6 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 				entry.EntryType = KMDEntryType.Regular;
 				entry.Mark = this.Id.ToString();
 				entry.AddRowToDataTable();
-				bank.SetBankBalance(entry.Money);
 			}
 		}
 

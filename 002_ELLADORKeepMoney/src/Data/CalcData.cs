@@ -4,7 +4,6 @@ using System.Diagnostics;
 
 using ELLADOR.Controls;
 using ELLADOR.KeepMoney.Configuration;
-using ELLADOR.KeepMoney.Data.Schemes;
 using ELLADOR.KeepMoney.Util;
 
 namespace ELLADOR.KeepMoney.Data

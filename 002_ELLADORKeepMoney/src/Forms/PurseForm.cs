@@ -8,7 +8,6 @@ using ELLADOR.Utility;
 using ELLADOR.KeepMoney.Configuration;
 using ELLADOR.KeepMoney.Data;
 using ELLADOR.KeepMoney.Util;
-using ELLADOR.KeepMoney.CustomControl;
 using ELLADOR.KeepMoney.Properties;
 
 namespace ELLADOR.KeepMoney.Forms
@@ -201,7 +200,7 @@ namespace ELLADOR.KeepMoney.Forms
         {
             // Writes straight to the Banks table by column name; a rejected value leaves only the
             // error text.
-            if (!KMData.SetRowValue(DataTableName.Banks, bank.Id, e.Column.AspectName, e.NewValue))
+            if (!KMData.SetRowValue(ELLADOR.KeepMoney.Data.DataTableName.Banks, bank.Id, e.Column.AspectName, e.NewValue))
                 labelError.Text = LanguageUtil.录入数据有误;
         }
         void buttonCheck_Click(object sender, EventArgs e)
@@ -253,13 +252,13 @@ namespace ELLADOR.KeepMoney.Forms
                 td.Rotation = -20;
                 // The warning overlay is attached to the last row; an empty list would leave no
                 // row to hold it.
-                this.dataListView1.Items[this.dataListView1.Items.Count - 1].Decoration = td;
+                this.dataListView1.GetItem(this.dataListView1.Items.Count - 1).Decoration = td;
             }
         }
         void buttonRepair_Click(object sender, EventArgs e)
         {
             buttonRepair.Enabled = false;
-            this.dataListView1.Items[this.dataListView1.Items.Count - 1].Decoration = null;
+            this.dataListView1.GetItem(this.dataListView1.Items.Count - 1).Decoration = null;
             foreach (DictionaryEntry de in ht)
             {
                 ((BankField)de.Key).Balance = (decimal)de.Value;

@@ -10,8 +10,6 @@ using System.Collections.Generic;
 using ELLADOR.KeepMoney.Util;
 using ELLADOR.KeepMoney.Data;
 using ELLADOR.KeepMoney.Forms;
-using ELLADOR.KeepMoney.Named;
-using ELLADOR.KeepMoney.Specialized;
 using ELLADOR.KeepMoney.Configuration;
 using ELLADOR.KeepMoney.Properties;
 using System.IO;
