@@ -316,8 +316,10 @@ namespace ELLADOR.KeepMoney
                 appConfig.MainForm.ListViewEntryColumns.Add(new AceColumn((AceColumnType)Enum.Parse(typeof(AceColumnType), i.ToString()), string.Empty, 80));
             appConfig.Plugins.AutoRun.Add(@"KMtest");
 
-            // This opens the feature page in the default browser, on first run only.
-            System.Diagnostics.Process.Start("http://www.app-site.example/help/feature.html");
+            // This opens the feature page in the default browser, on first run only; a failed
+            // open (no browser on the system) does not stop the start.
+            try { System.Diagnostics.Process.Start("http://www.app-site.example/help/feature.html"); }
+            catch (System.ComponentModel.Win32Exception) { }
         }
 
 
