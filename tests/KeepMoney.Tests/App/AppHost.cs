@@ -15,7 +15,7 @@ namespace KeepMoney.Tests.App
 	public class AppHost : IDisposable
 	{
 		private static readonly Type program = typeof(MainForm).Assembly.GetType("ELLADOR.KeepMoney.Program");
-		public static readonly string Folder = Path.Combine(Path.GetTempPath(), "km-tests");
+		public static readonly string Folder = Path.Combine(Path.GetTempPath(), "km-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
 		public MainForm Form;
 
 		/// <summary>The main window with no data file open (the first-run question answered No).</summary>
