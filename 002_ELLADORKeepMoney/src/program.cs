@@ -172,9 +172,11 @@ namespace ELLADOR.KeepMoney
                     return;
 
                 case "LanToLng":
+                    ArgsUtil.LanToLng(AppDefines.languagePath);
                     return;
 
                 case "LanToXml":
+                    ArgsUtil.LanToXml(AppDefines.languagePath);
                     return;
 
                 default:

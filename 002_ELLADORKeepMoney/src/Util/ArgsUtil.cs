@@ -56,5 +56,35 @@ namespace ELLADOR.KeepMoney.Util
             }
         }
 
+        /// <summary>
+        /// 把 path 文件夹中的语言文件 (.xml) 压缩为 .lng
+        /// </summary>
+        /// <param name="path"></param>
+        public static void LanToLng(string path)
+        {
+            // Each .xml directly in path becomes a gzip .lng of the same name, as
+            // Translate.LoadFromFile reads it; the .xml is then deleted.
+            foreach (string file in Directory.GetFiles(path, "*.xml"))
+            {
+                File.WriteAllBytes(Path.ChangeExtension(file, ".lng"), MemUtil.Compress(File.ReadAllBytes(file)));
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// 把 path 文件夹中的语言文件 (.lng) 解压为 .xml
+        /// </summary>
+        /// <param name="path"></param>
+        public static void LanToXml(string path)
+        {
+            // Each .lng directly in path is unpacked into an .xml of the same name; the .lng is
+            // then deleted.
+            foreach (string file in Directory.GetFiles(path, "*.lng"))
+            {
+                File.WriteAllBytes(Path.ChangeExtension(file, ".xml"), MemUtil.Decompress(File.ReadAllBytes(file)));
+                File.Delete(file);
+            }
+        }
+
     }
 }
