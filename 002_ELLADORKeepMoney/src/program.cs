@@ -220,7 +220,8 @@ namespace ELLADOR.KeepMoney
             //如果有更新
             if (uc.CheckIfUpdateIsAvailThenInstall())
                 //弹出泡泡
-                mainform.notifyIcon1.ShowBalloonTip(30000, "(*^◎^*)", "新版本已发布,请登陆官网下载更新", ToolTipIcon.Info);
+                // Shown on the window's thread: a balloon made on this worker thread is never drawn.
+                mainform.BeginInvoke((MethodInvoker)delegate { mainform.notifyIcon1.ShowBalloonTip(30000, "(*^◎^*)", "新版本已发布,请登陆官网下载更新", ToolTipIcon.Info); });
 
         }
 

@@ -16,10 +16,11 @@ namespace ELLADOR.KeepMoney.Util
         /// </summary>
         public static void DownloadExchange(List<ExchangeField> es)
         {
-            // Downloads synchronously. A network failure throws out of this method, because the
-            // download sits outside the try below.
+            // Downloads synchronously. A network failure leaves the list unchanged.
             WebClient web = new WebClient();
-            string text = Encoding.Default.GetString(web.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx"));
+            string text;
+            try { text = Encoding.Default.GetString(web.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx")); }
+            catch (WebException) { return; }
             web.Dispose();
 
             // Responses under 100 characters are treated as failed, and the list is left
