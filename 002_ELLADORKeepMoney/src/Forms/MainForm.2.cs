@@ -500,6 +500,9 @@ namespace ELLADOR.KeepMoney.Forms
             WriteFileOpenRecord(null);
 
             // 清除所有的组信息
+            // The tree's nodes hold the cleared groups, so they go too; otherwise closing the
+            // window afterwards reads the selected node's removed row.
+            treeViewExGroup.Nodes.Clear();
             GroupField.GetGroupField.Clear();
             EntryField.GetEntryField.Clear();
             BankField.GetBankField.Clear();

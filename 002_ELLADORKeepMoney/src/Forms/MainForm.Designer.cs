@@ -1736,7 +1736,6 @@ namespace ELLADOR.KeepMoney.Forms
             this.Text = "KMoney";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(OnFormClosing);
             this.Load += new System.EventHandler(MainForm_Load);
-            this.SizeChanged += new System.EventHandler(OnFormSizeChanged);
             this.Move += new System.EventHandler(MainForm_Move);
             this.toolStripBottom.ResumeLayout(false);
             this.toolStripBottom.PerformLayout();
@@ -1769,6 +1768,9 @@ namespace ELLADOR.KeepMoney.Forms
             this.splitContainerLeft.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
+            // Attached after the layout resumes, so the font scaling done there does not
+            // overwrite the saved window size before it is applied.
+            this.SizeChanged += new System.EventHandler(OnFormSizeChanged);
 
         }
         #endregion
