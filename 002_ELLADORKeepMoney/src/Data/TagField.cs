@@ -65,7 +65,10 @@ namespace ELLADOR.KeepMoney.Data
         /// </summary>
         public static void RemoveTag(string tag)
         {
-            DataRow row = KMData.DataTableTags.Select("Name = '" + EscapeFilterValue(tag) + "'")[0];
+            // A tag the table does not list (one read in from elsewhere) has nothing to count.
+            DataRow[] rows = KMData.DataTableTags.Select("Name = '" + EscapeFilterValue(tag) + "'");
+            if (rows.Length == 0) return;
+            DataRow row = rows[0];
             if ((int)row["Amout"] > 1)
                 row["Amout"] = (int)row["Amout"] - 1;
             else

@@ -134,7 +134,16 @@ namespace ELLADOR.KeepMoney.Forms
                 Program.SaveKMD = true;
             }
             field.columnName = textBoxName.Text.Trim();
-            field.columnTag = textBoxTag.Text.Trim();
+            // The Tags table counts the tags the entry gains and loses, as the tag menu does.
+            List<string> oldTags = new List<string>(field.columnTag.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+            List<string> newTags = new List<string>();
+            foreach (string tag in textBoxTag.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                if (tag.Trim().Length > 0 && !newTags.Contains(tag.Trim()))
+                    newTags.Add(tag.Trim());
+            TagField.AddTag(newTags.FindAll(t => !oldTags.Contains(t)));
+            foreach (string tag in oldTags.FindAll(t => !newTags.Contains(t)))
+                TagField.RemoveTag(tag);
+            field.columnTag = string.Join(",", newTags.ToArray());
             field.columnNote = textBoxNote.Text.Trim();
             field.AlertDate = checkBoxAlert.Checked ? (DateTime?)dateTimePickerAlert.Value : null;
             this.DialogResult = DialogResult.OK;

@@ -358,7 +358,15 @@ namespace ELLADOR.KeepMoney.Forms
         {
             if (!configApp.EnablAlertMessage)
             {
+                toolMenuAlert.Visible = false;
+                return;
             }
+
+            // The entries whose reminder date has come go to the bell button, which lists them in
+            // MsgForm when clicked; it shows only when there is one.
+            List<EntryField> alerts = entryField.FindAll(ef => ef.AlertDate.HasValue && ef.AlertDate.Value.Date <= DateTime.Today);
+            toolMenuAlert.Tag = alerts;
+            toolMenuAlert.Visible = alerts.Count > 0;
         }
 
         private void PrintEntryList(ListView listView)

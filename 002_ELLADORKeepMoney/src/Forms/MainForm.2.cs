@@ -539,8 +539,13 @@ namespace ELLADOR.KeepMoney.Forms
         {
             // 工具栏小按钮会与菜单中属性Tag的对象冲突
             // 每次显示编辑菜单均重新加载菜单项
-            if (menuEdit.DropDownItems.Count != TheGroupMenu.Count + TheEntryMenu.Count + TheAdditionMenu.Count + 1)
+            // Mono keeps the items in the right-click menus after they are added here, and draws
+            // them blank, so those menus give them up and the items are added again.
+            if (menuEdit.DropDownItems.Count != TheGroupMenu.Count + TheEntryMenu.Count + TheAdditionMenu.Count + 1
+                || contextMenuStripGroup.Items.Count + contextMenuStripEntry.Items.Count > 0)
             {
+                contextMenuStripGroup.Items.Clear();
+                contextMenuStripEntry.Items.Clear();
                 menuEdit.DropDownItems.Clear();
 
                 menuEdit.DropDownItems.AddRange(TheGroupMenu);
@@ -951,10 +956,10 @@ namespace ELLADOR.KeepMoney.Forms
 
         private void OnNewEntry(object sender, EventArgs e)
         {
-            // The purse is picked by combo index, so the combo's order has to match bankField's
-            // order.
+            // The purse is picked by combo index; the combo lists the enabled purses in
+            // bankField's order.
             EntryField field = new EntryField(((GroupField)treeViewExGroup.SelectedNode.Tag).Id,
-                                              bankField[comboBoxPurse.SelectedIndex].Id,
+                                              bankField.FindAll(bf => bf.Enable)[comboBoxPurse.SelectedIndex].Id,
                                               dateTimePickerEntry.Value, numericUpDownEntryMoney.Value,
                                               KMDEntryType.Normal);
 

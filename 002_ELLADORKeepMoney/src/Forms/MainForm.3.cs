@@ -31,11 +31,10 @@ namespace ELLADOR.KeepMoney.Forms
                     dtE = dtS.AddDays((double)DateTime.DaysInMonth(dtS.Year, dtS.Month) - 1);
                     break;
                 case 2: // 当週
-                    // DayOfWeek counts Sunday as 0, so this steps back to the latest Sunday; on a
-                    // Sunday with Monday-first weeks the added day gives the next Monday, not the
-                    // past one.
+                    // DayOfWeek counts Sunday as 0, so this steps back to the latest Sunday; with
+                    // Monday-first weeks a Sunday belongs to the week that began six days before.
                     dtS = DateTime.Now.AddDays(-((int)DateTime.Now.DayOfWeek));
-                    if (!configApp.FirstDayIsSunday) dtS = dtS.AddDays(1);
+                    if (!configApp.FirstDayIsSunday) dtS = dtS.AddDays(DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? -6 : 1);
                     dtE = dtS.AddDays(6);
                     break;
                 case 3:
@@ -45,7 +44,8 @@ namespace ELLADOR.KeepMoney.Forms
                     return;
             }
             listViewEntry.ClearObjects();
-            listViewEntry.SetObjects(entryField.FindAll(delegate(EntryField ef) { return ef.Date >= dtS && ef.Date <= dtE; }));
+            // Whole days are compared, so an entry's time of day does not drop it from either end.
+            listViewEntry.SetObjects(entryField.FindAll(delegate(EntryField ef) { return ef.Date.Date >= dtS.Date && ef.Date.Date <= dtE.Date; }));
         }
         
         private void OnEntrysFilter(object sender, EventArgs e)
@@ -53,9 +53,10 @@ namespace ELLADOR.KeepMoney.Forms
             // 按期间、按金额过滤
             StringBuilder sbFilter = new StringBuilder();
             // The start/end pair only narrows by date when it runs forward; a reversed pair leaves
-            // the date part of the filter out entirely instead of matching nothing.
+            // the date part of the filter out entirely instead of matching nothing. The end day is
+            // included whatever the entries' time of day.
             if (dateTimePickerDetailStart.Value <= dateTimePickerDetailEnd.Value) {
-                sbFilter.Append("Date >= '" + dateTimePickerDetailStart.Value.Date + " ' And Date <= '" + dateTimePickerDetailEnd.Value.Date + " '");
+                sbFilter.Append("Date >= '" + dateTimePickerDetailStart.Value.Date + " ' And Date < '" + dateTimePickerDetailEnd.Value.Date.AddDays(1) + " '");
             }
             // An upper amount of zero turns the amount range off, so a range ending at exactly
             // zero cannot be asked for.
@@ -66,9 +67,10 @@ namespace ELLADOR.KeepMoney.Forms
             
             // 按金额是否为正过滤
             List<EntryField> efs = new List<EntryField>();
-            // An empty filter string selects every row of the table.
+            // An empty filter string selects every row of the table. Each row's listed entry is
+            // the program's own, so editing or deleting it from the results keeps the lists in step.
             foreach (DataRow dr in Data.KMData.DataTableEntrys.Select(sbFilter.ToString())) {
-                efs.Add(new EntryField(dr));
+                efs.Add(entryField.Find(ef => ef.Row == dr));
             }
             // With both boxes checked or both unchecked no sign filter runs; zero amounts are
             // dropped only when one box alone is checked.

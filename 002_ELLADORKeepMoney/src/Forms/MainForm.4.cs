@@ -175,7 +175,6 @@ namespace ELLADOR.KeepMoney.Forms
                     // node's Tag is set, so every tree node holds a GroupField that is already
                     // stored.
                     groupField.AddNewRowToDataTable();
-                    GroupField.GetGroupField.Add(groupField);
 
 
                     node.Tag = groupField;
@@ -225,7 +224,11 @@ namespace ELLADOR.KeepMoney.Forms
                     break;
                 case UiType.Money:
                     ((GroupField)(treeViewExGroup.SelectedNode.Tag)).Remove(true);
-                    treeViewExGroup.Nodes.Remove(treeViewExGroup.SelectedNode);
+                    // The node itself is removed (the root collection holds only root nodes), and
+                    // its parent or a sibling is selected first, since Mono may leave none selected.
+                    TreeNode removed = treeViewExGroup.SelectedNode;
+                    treeViewExGroup.SelectedNode = removed.Parent ?? removed.PrevNode ?? removed.NextNode;
+                    removed.Remove();
                     ReLoadEntry();
                     break;
             }
@@ -344,8 +347,9 @@ namespace ELLADOR.KeepMoney.Forms
                     if (field == null)
                         return;
                     // Subtracts the deleted amount from the bottom totals; the sign of the amount
-                    // picks which total it counts toward.
-                    UpdateToolBarBottom(field.Money > 0, -field.Money);
+                    // picks which total it counts toward. Transfers are not in the totals.
+                    if (field.EntryType != KMDEntryType.Transfer)
+                        UpdateToolBarBottom(field.Money > 0, -field.Money);
 
                     EntryField fieldRelation = null;
                     // A transfer is stored as two linked entries, and each one's Mark holds the
@@ -354,7 +358,6 @@ namespace ELLADOR.KeepMoney.Forms
                     {
                         //找出.Mark与.Id相等的Entry
                         fieldRelation = entryField.Find(delegate(EntryField f) { return f.Id.ToString() == field.Mark; });
-                        UpdateToolBarBottom(fieldRelation.Money > 0, -fieldRelation.Money);
                     }
 
                     field.Remove();
@@ -362,6 +365,7 @@ namespace ELLADOR.KeepMoney.Forms
                         fieldRelation.Remove();
 
                     ShowEntryData();
+                    Program.SaveKMD = true;
 
                     break;
             }//switch

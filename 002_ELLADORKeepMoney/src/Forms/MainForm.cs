@@ -442,6 +442,8 @@ namespace ELLADOR.KeepMoney.Forms
             treeViewExGroup.SuspendLayout();
 
             treeViewExGroup.Nodes.Clear();
+            // Mono keeps a removed sub node as SelectedNode after Clear; none is selected here.
+            treeViewExGroup.SelectedNode = null;
 
             //把根群组加入到树群组
             foreach (GroupField gf in groupField.FindAll(gf => gf.ParentGroupId == 0))
@@ -560,10 +562,9 @@ namespace ELLADOR.KeepMoney.Forms
                     temp.AddRange(entryField.FindAll(ef => ef.GroupId == id));
                 }
             }
-            // Only the month is compared, not the year: with YearShown in March, entries from
-            // March of any year are kept.
+            // Only the entries of YearShown's month (and year) are kept.
             if (configApp.ShowOverdueData == false)
-                temp.RemoveAll(ef => !(ef.Date.Month == Program.YearShown.Month));
+                temp.RemoveAll(ef => !(ef.Date.Month == Program.YearShown.Month && ef.Date.Year == Program.YearShown.Year));
 
             foreach (BankField bf in bankField)
             {

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ELLADOR.KeepMoney;
 using ELLADOR.KeepMoney.Configuration;
+using ELLADOR.KeepMoney.Data;
 using ELLADOR.KeepMoney.Forms;
 
 namespace KeepMoney.Tests.App
@@ -62,6 +63,12 @@ namespace KeepMoney.Tests.App
 			return method.Invoke(Form, args);
 		}
 
+		/// <summary>Calls a handler with the event arguments its control would pass.</summary>
+		public object Handler(string name, object sender, EventArgs e)
+		{
+			return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, new object[] { sender, e });
+		}
+
 		public T Field<T>(string name)
 		{
 			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
@@ -89,6 +96,12 @@ namespace KeepMoney.Tests.App
 				ELLADOR.KeepMoney.Program.SaveKMD = false;
 				Form.Close();
 				Form.Dispose();
+				// The data lists are static and only 关闭数据库 empties them; they are emptied here
+				// as it does, so the next test reads its own file.
+				foreach (Type type in new[] { typeof(GroupField), typeof(EntryField), typeof(BankField), typeof(RegularEntryField), typeof(InterestField), typeof(TagField), typeof(GtdGroupField) })
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+						if (field.GetValue(null) is System.Collections.IList)
+							((System.Collections.IList)field.GetValue(null)).Clear();
 			});
 		}
 	}
