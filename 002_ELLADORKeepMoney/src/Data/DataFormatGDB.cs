@@ -78,7 +78,7 @@ namespace ELLADOR.KeepMoney.Data
 					{
 						entryField = new EntryField(iD2);
 						text3 = array[4];
-						if (text3.EndsWith("\""))
+						if (!text3.StartsWith("\"") || text3.EndsWith("\""))
 						{
 							text3 = text3.Replace("\"", "").Trim();
 						}

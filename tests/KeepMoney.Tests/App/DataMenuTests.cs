@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using BrightIdeasSoftware;
+using ELLADOR.KeepMoney;
+using ELLADOR.KeepMoney.Configuration;
+using ELLADOR.KeepMoney.Data;
+using ELLADOR.KeepMoney.Forms;
+using ELLADOR.KeepMoney.Util;
+using Xunit;
+
+namespace KeepMoney.Tests.App
+{
+	/// <summary>The 数据 menu: statement, import and export, purses, recurring entries, interest modes.</summary>
+	public class DataMenuTests
+	{
+		const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+		static readonly DateTime Today = DateTime.Today;
+		static readonly DateTime Start = new DateTime(Today.Year, Today.Month, 1).AddMonths(-3);
+
+		static object Call(object o, string name, params object[] args)
+		{
+			try { return o.GetType().GetMethod(name, All).Invoke(o, args); }
+			catch (TargetInvocationException ex) { throw ex.InnerException; }
+		}
+		static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, All).GetValue(o); }
+		static void CalcRegular() { typeof(MainForm).Assembly.GetType("ELLADOR.KeepMoney.Data.CalcData").GetMethod("CalcRegular", Type.EmptyTypes).Invoke(null, null); }
+		static BankField Bank(int i) { return BankField.GetBankField[i]; }
+
+		static EntryField Entry(int group, decimal money, DateTime date, string name, string tag = "", int bank = 1)
+		{
+			EntryField ef = new EntryField(group, bank, date, money, KMDEntryType.Normal);
+			ef.columnName = name;
+			ef.columnTag = tag;
+			ef.AddRowToDataTable();
+			return ef;
+		}
+		static InterestField Interest(int mode, decimal value)
+		{
+			InterestField f = new InterestField(null);
+			f.columnName = "m" + value;
+			f.Mode = mode;
+			f.Value = value;
+			f.AddRowToDataTable();
+			return f;
+		}
+		static RegularEntryField Plan(decimal money, int time, int interestId, int bank = 1)
+		{
+			RegularEntryField p = new RegularEntryField(null);
+			p.columnName = "分期" + money;
+			p.columnMoney = money;
+			p.columnTime = time;
+			p.columnDay = 1;
+			p.columnStartDate = Start;
+			p.GroupId = 2;
+			p.BankId = bank;
+			p.InterestId = interestId;
+			p.AddRowToDataTable();
+			return p;
+		}
+		static List<EntryField> Posted(RegularEntryField p)
+		{
+			return EntryField.GetEntryField.FindAll(ef => ef.EntryType == KMDEntryType.Regular && ef.Mark == p.Id.ToString());
+		}
+		static decimal Sum(int bank) { return EntryField.GetEntryField.Where(ef => ef.BankId == bank).Sum(ef => ef.Money); }
+
+		/// <summary>A mouse press (two for a double click) on a cell of the list, as a user makes it.</summary>
+		static void Click(ObjectListView list, int row, int col, int clicks = 1, MouseButtons button = MouseButtons.Left)
+		{
+			Rectangle r = list.GetItem(row).GetBounds(ItemBoundsPortion.Entire);
+			int x = r.X + list.Columns.Cast<ColumnHeader>().Take(col).Sum(c => c.Width) + list.Columns[col].Width / 2;
+			MouseEventArgs e = new MouseEventArgs(button, clicks, x, r.Y + r.Height / 2, 0);
+			Call(list, "OnMouseDown", e);
+			if (clicks == 2) Call(list, "OnMouseDoubleClick", e);
+		}
+		/// <summary>Double-clicks a cell, types the text and presses Enter; false when no editor opened.</summary>
+		static bool Edit(ObjectListView list, int row, int col, string text)
+		{
+			Click(list, row, col, 2);
+			TextBox box = Get<TextBox>(list, "editor");
+			if (box == null) return false;
+			box.Text = text;
+			Call(list, "FinishEdit", true);
+			return true;
+		}
+		static void Wait(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!done() && DateTime.Now < end) Application.DoEvents();
+		}
+		static Exception failure;
+		/// <summary>
+		/// Queues an answer that works the dialog from its own message loop, so that the dialogs
+		/// it opens in turn get answered too; the dialog is closed afterwards.
+		/// </summary>
+		static void Drive(Action<Form> action)
+		{
+			Ui.Answer(f => f.BeginInvoke((MethodInvoker)delegate
+			{
+				try { action(f); }
+				catch (Exception ex) { failure = ex; }
+				f.Close();
+			}));
+		}
+		/// <summary>Ui.Run, then any failure of a driven dialog.</summary>
+		static void Run(Action action)
+		{
+			failure = null;
+			Ui.Run(action);
+			if (failure != null) throw new Exception("Dialog failed", failure);
+		}
+		/// <summary>Queues an answer that sets the ImportForm's format and file and presses OK.</summary>
+		static void AnswerImportForm(int format, string file)
+		{
+			Drive(f =>
+			{
+				Get<ComboBox>(f, "comboBoxFormat").SelectedIndex = format;
+				Get<TextBox>(f, "textBoxFile").Text = file;
+				Get<Button>(f, "buttonOk").PerformClick();
+			});
+		}
+
+		[Fact]
+		public void StatementOfAMonthIsWrittenThenOpened()
+		{
+			using (AppHost app = new AppHost("bill.kmd"))
+			{
+				DateTime month = new DateTime(Today.Year, Today.Month, 1).AddMonths(-1);
+				Ui.Run(() =>
+				{
+					Entry(1, 500, month.AddDays(9), "工资");
+					Entry(2, 30, month.AddDays(27), "午饭");
+					Entry(2, 7, month.AddDays(-1), "旧账");
+				});
+				string name = month.ToString("yyyy-MM");
+				Exception ex = Assert.Throws<Exception>(() => Ui.Run(() => Call(app.Form, "OnBuildBill", null,
+					new ToolStripItemClickedEventArgs(new ToolStripMenuItem(name)))));
+				// The shell open of the file fails under Mono, after the file is written.
+				Assert.IsType<System.ComponentModel.Win32Exception>(ex.InnerException);
+				string html = File.ReadAllText(Path.Combine(AppDefines.billDirectory, name + ".html"));
+				Assert.Contains("工资", html);
+				Assert.Contains("午饭", html);
+				Assert.DoesNotContain("旧账", html);
+				Assert.Contains(">470.00<", html);
+			}
+		}
+
+		[Fact]
+		public void XmlExportThenImportIntoAnotherFileGivesTheSameEntries()
+		{
+			string xml = Path.Combine(AppHost.Folder, "entries.xml");
+			string[] before;
+			using (AppHost app = new AppHost("xml1.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					Entry(1, 1000, Today, "工资");
+					Entry(2, 120.5m, Today, "书", "借款").columnNote = "二手";
+					Entry(2, 30, Today, "午饭");
+					TreeView tree = app.Field<TreeView>("treeViewExGroup");
+					tree.SelectedNode = tree.Nodes[1];
+					app.Form.ReLoadEntry();
+				});
+				AnswerImportForm(0, xml);
+				Run(() => app.Handler("OnExportData", app.Field<ToolStripMenuItem>("menuDataExport")));
+				before = Ui.Run(() => EntryField.GetEntryField.Where(ef => ef.Money < 0).Select(Text).ToArray());
+			}
+			using (AppHost app = new AppHost("xml2.kmd"))
+			{
+				AnswerImportForm(0, xml);
+				Run(() => app.Handler("OnImportData"));
+				Assert.Equal(before, Ui.Run(() => EntryField.GetEntryField.Select(Text).ToArray()));
+				Assert.Equal(-150.5m, Ui.Run(() => Bank(0).Balance));
+			}
+		}
+		static string Text(EntryField ef)
+		{
+			return ef.Date + "|" + ef.columnName + "|" + ef.Money + "|" + ef.GroupId + "|" + ef.BankId + "|" + ef.columnTag + "|" + ef.columnNote;
+		}
+
+		[Fact]
+		public void GdbCsvImportSignsByColumnAndJoinsQuotedThousands()
+		{
+			using (AppHost app = new AppHost("gdb.kmd"))
+			{
+				string csv = Path.Combine(AppHost.Folder, "gdb.csv");
+				File.WriteAllText(csv, "交易日期,记账日期,交易摘要,支出金额,存入金额,备注\n"
+					+ "2026-11-03,2026-11-04,超市,123.45,,日用\n"
+					+ "2026-11-05,2026-11-06,电脑,\"1,234.50\",,分期\n"
+					+ "2026-11-10,2026-11-10,还款,,500.00,网银\n"
+					+ "2026-11-12,2026-11-12,退款,,\"2,000.00\",网店\n", Encoding.Default);
+				AnswerImportForm(1, csv);
+				Run(() => app.Handler("OnImportData"));
+				Assert.Equal(new[] { "超市 -123.45 2 日用", "电脑 -1234.50 2 分期", "还款 500.00 1 网银", "退款 2000.00 1 网店" },
+					Ui.Run(() => EntryField.GetEntryField.Select(ef => ef.columnName + " " + ef.Money + " " + ef.GroupId + " " + ef.columnNote).ToArray()));
+				Assert.Equal(new DateTime(2026, 11, 5), Ui.Run(() => EntryField.GetEntryField[1].Date));
+				Assert.Equal(1142.05m, Ui.Run(() => Bank(0).Balance));
+
+				string outFile = Path.Combine(AppHost.Folder, "gdb-out.csv");
+				AnswerImportForm(1, outFile);
+				Ui.Answer(DialogResult.OK, LanguageUtil.功能不支持);
+				Run(() => app.Handler("OnExportData", app.Field<ToolStripMenuItem>("menuDataExport")));
+				Assert.False(File.Exists(outFile));
+			}
+		}
+	}
+}
