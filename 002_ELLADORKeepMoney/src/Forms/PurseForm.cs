@@ -308,10 +308,9 @@ namespace ELLADOR.KeepMoney.Forms
                     // Each entry's Mark holds the Id of its partner, so both Ids must exist before
                     // either row is added.
                     ef1.Mark = ef2.Id.ToString();
+                    // Adding each entry moves its purse's balance, which keeps the balance equal to
+                    // the entry sum the check recomputes.
                     ef1.AddRowToDataTable();
-                    // Each side's balance is adjusted right after its entry is added, which keeps
-                    // the balance equal to the entry sum the check recomputes.
-                    bankFrom.SetBankBalance(-money);
                     ef2.columnName = LanguageUtil.钱袋调拨;
                     ef2.GroupId = gField2.Id;
                     ef2.Money = money;
@@ -321,7 +320,6 @@ namespace ELLADOR.KeepMoney.Forms
                     ef2.EntryType = KMDEntryType.Transfer;
                     ef2.Mark = ef1.Id.ToString();
                     ef2.AddRowToDataTable();
-                    bankTo.SetBankBalance(money);
                     this.dataListView1.RefreshObjects(BankField.GetBankField);
                     reloadEntryField = true;
                 }

@@ -24,12 +24,17 @@ namespace KeepMoney.Tests.App
 		static readonly DateTime Today = DateTime.Today;
 		static readonly DateTime Start = new DateTime(Today.Year, Today.Month, 1).AddMonths(-3);
 
+		static T Member<T>(object o, Func<Type, T> find) where T : class
+		{
+			for (Type t = o.GetType(); ; t = t.BaseType)
+				if (find(t) != null) return find(t);
+		}
 		static object Call(object o, string name, params object[] args)
 		{
-			try { return o.GetType().GetMethod(name, All).Invoke(o, args); }
+			try { return Member(o, t => t.GetMethod(name, All)).Invoke(o, args); }
 			catch (TargetInvocationException ex) { throw ex.InnerException; }
 		}
-		static T Get<T>(object o, string name) { return (T)o.GetType().GetField(name, All).GetValue(o); }
+		static T Get<T>(object o, string name) { return (T)Member(o, t => t.GetField(name, All)).GetValue(o); }
 		static void CalcRegular() { typeof(MainForm).Assembly.GetType("ELLADOR.KeepMoney.Data.CalcData").GetMethod("CalcRegular", Type.EmptyTypes).Invoke(null, null); }
 		static BankField Bank(int i) { return BankField.GetBankField[i]; }
 
@@ -112,8 +117,8 @@ namespace KeepMoney.Tests.App
 		static void Run(Action action)
 		{
 			failure = null;
-			Ui.Run(action);
-			if (failure != null) throw new Exception("Dialog failed", failure);
+			try { Ui.Run(action); }
+			finally { if (failure != null) throw new Exception("Dialog failed", failure); }
 		}
 		/// <summary>Queues an answer that sets the ImportForm's format and file and presses OK.</summary>
 		static void AnswerImportForm(int format, string file)
@@ -207,6 +212,154 @@ namespace KeepMoney.Tests.App
 				Ui.Answer(DialogResult.OK, LanguageUtil.功能不支持);
 				Run(() => app.Handler("OnExportData", app.Field<ToolStripMenuItem>("menuDataExport")));
 				Assert.False(File.Exists(outFile));
+			}
+		}
+
+		[Fact]
+		public void PurseListAddEditAndDefault()
+		{
+			using (AppHost app = new AppHost("purse1.kmd"))
+			{
+				Drive(f =>
+				{
+					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
+					Label error = Get<Label>(f, "labelError");
+					Assert.Equal("钱包", list.GetItem(0).Text);
+					Get<Button>(f, "buttonAdd").PerformClick();
+					Assert.Equal(new[] { "钱包", "新钱袋" }, BankField.GetBankField.Select(b => b.Name));
+					Assert.Equal(2, list.GetItemCount());
+
+					Assert.True(Edit(list, 1, 0, "银行卡"));
+					Assert.Equal("银行卡", Bank(1).Name);
+					Assert.False(Edit(list, 1, 1, "99"));
+					Assert.Equal(LanguageUtil.钱袋余额不能修改, error.Text);
+
+					Click(list, 1, 4);
+					Assert.True(Bank(1).Default && !Bank(0).Default);
+					Click(list, 1, 4);
+					Assert.Equal(LanguageUtil.默认钱袋不能取消, error.Text);
+					Assert.True(Bank(1).Default);
+				});
+				Run(() => app.Handler("OnPurseConfig"));
+				Assert.Equal("银行卡", Ui.Run(() => (string)KMData.DataTableBanks.Rows[1]["Name"]));
+			}
+		}
+
+		[Fact]
+		public void PurseDisableEnableAndDeleteWithItsEntries()
+		{
+			using (AppHost app = new AppHost("purse2.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					new BankField(null).AddNewRowToDataTable();
+					new BankField(null).AddNewRowToDataTable();
+					Entry(1, 80, Today, "红包", "", 2);
+					Plan(1200, 12, 0, 3);
+				});
+				Drive(f =>
+				{
+					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
+					Label error = Get<Label>(f, "labelError");
+					Button enable = Get<Button>(f, "buttonEnable");
+					Click(list, 0, 0);
+					enable.PerformClick();
+					Assert.Equal(LanguageUtil.默认钱袋不能禁用, error.Text);
+					Click(list, 2, 0);
+					enable.PerformClick();
+					Assert.Equal(LanguageUtil.钱袋有未完成的定期账务_无法禁用, error.Text);
+
+					Click(list, 1, 0);
+					enable.PerformClick();
+					Assert.False(Bank(1).Enable);
+					Assert.Equal(Color.Red, list.GetItem(1).ForeColor);
+					Assert.False(Edit(list, 1, 0, "x"));
+					Assert.Equal(LanguageUtil.钱袋已停用_无法编辑, error.Text);
+					enable.PerformClick();
+					Assert.True(Bank(1).Enable);
+
+					Get<Button>(f, "buttonDelete").PerformClick();
+					Assert.Equal(2, list.GetItemCount());
+				});
+				Ui.Answer(DialogResult.Yes, LanguageUtil.此操作将移除其所属的所有账务记录_是否继续);
+				Run(() => app.Handler("OnPurseConfig"));
+				Assert.Equal(new[] { 1, 3 }, Ui.Run(() => BankField.GetBankField.Select(b => b.Id).ToArray()));
+				Assert.Equal(0, Ui.Run(() => KMData.DataTableEntrys.Rows.Count));
+			}
+		}
+
+		[Fact]
+		public void PurseTransferWritesTwoLinkedEntriesThatTheCheckFindsConsistent()
+		{
+			using (AppHost app = new AppHost("purse3.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					new BankField(null).AddNewRowToDataTable();
+					Entry(1, 1000, Today, "工资");
+				});
+				Drive(f =>
+				{
+					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
+					Click(list, 0, 0);
+					Click(list, 0, 0, 1, MouseButtons.Right);
+					ContextMenuStrip menu = Get<ContextMenuStrip>(f, "contextMenuStrip1");
+					Assert.Equal(LanguageUtil.调整到 + "新钱袋", menu.Items[0].Text);
+					menu.Close();
+					Call(f, "OnContextMenuItemClick", menu, new ToolStripItemClickedEventArgs(menu.Items[0]));
+					Assert.Equal(700m, Bank(0).Balance);
+					Assert.Equal(300m, Bank(1).Balance);
+
+					Get<Button>(f, "buttonCheck").PerformClick();
+					Wait(() => f.ControlBox);
+					Assert.Equal(LanguageUtil.数据一致, Get<Label>(f, "labelError").Text);
+				});
+				Drive(f =>
+				{
+					Get<TextBox>(f, "textBox1").Text = "300";
+					f.DialogResult = DialogResult.OK;
+				});
+				Ui.Answer(DialogResult.Yes, LanguageUtil.此操作耗时_是否继续);
+				Run(() => app.Handler("OnPurseConfig"));
+				Ui.Run(() =>
+				{
+					List<EntryField> t = EntryField.GetEntryField.FindAll(ef => ef.EntryType == KMDEntryType.Transfer);
+					Assert.Equal(new[] { "-300 2 1", "300 1 2" }, t.Select(ef => ef.Money + " " + ef.GroupId + " " + ef.BankId));
+					Assert.Equal(t[1].Id.ToString(), t[0].Mark);
+					Assert.Equal(t[0].Id.ToString(), t[1].Mark);
+				});
+			}
+		}
+
+		[Fact]
+		public void PurseCheckFindsAWrongBalanceAndRepairSetsTheEntrySum()
+		{
+			string url = null;
+			using (AppHost app = new AppHost("purse4.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					Entry(1, 100, Today, "a");
+					Entry(2, 30, Today, "b");
+					Bank(0).Balance = 80;
+				});
+				Drive(f =>
+				{
+					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
+					Get<Button>(f, "buttonCheck").PerformClick();
+					Wait(() => f.ControlBox);
+					Assert.True(Get<Button>(f, "buttonRepair").Enabled);
+					Assert.NotNull(list.GetItem(0).Decoration);
+					Get<Button>(f, "buttonRepair").PerformClick();
+					Assert.Equal(70m, Bank(0).Balance);
+
+					Click(list, 0, 3);
+					Wait(() => url != null);
+				});
+				Ui.Answer(DialogResult.Yes, LanguageUtil.此操作耗时_是否继续);
+				Ui.Answer(m => { url = Ui.Text(m); m.DialogResult = DialogResult.OK; });
+				Run(() => app.Handler("OnPurseConfig"));
+				Assert.Equal("http://www.ledger.example", url);
 			}
 		}
 	}
