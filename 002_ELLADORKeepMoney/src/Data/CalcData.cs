@@ -64,8 +64,8 @@ namespace ELLADOR.KeepMoney.Data
 				ef.Money = money;
 				ef.EntryType = KMDEntryType.Regular;
 				ef.Mark = field.Id.ToString();
+				// Adding the entry moves the purse's balance.
 				ef.AddRowToDataTable();
-				bf.SetBankBalance(ef.Money);
 				// Advancing Finish inside the loop gives each posted entry the next ordinal and
 				// stops the next run from posting it again.
 				field.Finish = finish;

@@ -26,6 +26,17 @@ namespace ELLADOR.KeepMoney.Data {
         /// calc payment per time - money
         /// </summary>
         private void CalcMoneyPerTime() {
+            // The interest (a fixed amount when Value is above 1, else Money x Value) plus the
+            // principal split over the instalments. For example, 1200 over 12 with a fixed 5
+            // gives 105.
+            InterestField interest = InterestField.GetInterestField.Find(delegate(InterestField gif) { return gif.Id == this.InterestId; });
+            System.Diagnostics.Debug.Assert(interest != null);
+            moneyPerTime = 0;
+            if (interest.Value > 1)
+                moneyPerTime = interest.Value;
+            else
+                moneyPerTime = this.columnMoney * interest.Value;
+            moneyPerTime += Math.Round(this.columnMoney / this.columnTime, Program.AppConfig.Money.DecimalPlaces);
         }
 
         /// <summary>

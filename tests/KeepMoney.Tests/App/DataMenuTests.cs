@@ -110,7 +110,7 @@ namespace KeepMoney.Tests.App
 			{
 				try { action(f); }
 				catch (Exception ex) { failure = ex; }
-				f.Close();
+				if (f.DialogResult == DialogResult.None) f.Close();
 			}));
 		}
 		/// <summary>Ui.Run, then any failure of a driven dialog.</summary>
@@ -256,6 +256,7 @@ namespace KeepMoney.Tests.App
 					new BankField(null).AddNewRowToDataTable();
 					Entry(1, 80, Today, "红包", "", 2);
 					Plan(1200, 12, 0, 3);
+					Plan(600, 2, 0, 2).Finish = 2;
 				});
 				Drive(f =>
 				{
@@ -360,6 +361,151 @@ namespace KeepMoney.Tests.App
 				Ui.Answer(m => { url = Ui.Text(m); m.DialogResult = DialogResult.OK; });
 				Run(() => app.Handler("OnPurseConfig"));
 				Assert.Equal("http://www.ledger.example", url);
+			}
+		}
+
+		static List<T> Inputs<T>(Form f) { return Ui.All(f).Where(c => c.GetType() == typeof(T)).Cast<T>().ToList(); }
+		static void Ok(Form f) { Inputs<Button>(f).First(b => b.Text == "确定").PerformClick(); }
+
+		[Fact]
+		public void RecurringEntryIsAddedInItsFormAndAUsedOneIsKept()
+		{
+			using (AppHost app = new AppHost("regular.kmd"))
+			{
+				Drive(f =>
+				{
+					Get<Button>(f, "buttonAdd").PerformClick();
+					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
+					Assert.Equal(1, list.GetItemCount());
+					RegularEntryField p = RegularEntryField.GetRegularEntryField[0];
+					Assert.Equal("电脑 1200 5 6 2 1 1 分6期 0", string.Join(" ", p.columnName, p.columnMoney.ToString("0"), p.columnDay,
+						p.columnTime, p.GroupId, p.BankId, p.InterestId, p.columnNote, p.Finish));
+					p.Finish = 1;
+					list.SelectedItem = list.GetItem(0);
+					Get<Button>(f, "buttonDelete").PerformClick();
+					Assert.Equal(LanguageUtil.此行已有使用记录_无法删除, Get<Label>(f, "labelError").Text);
+				});
+				Drive(e =>
+				{
+					List<TextBox> texts = Inputs<TextBox>(e);
+					List<NumericUpDown> nums = Inputs<NumericUpDown>(e);
+					List<ComboBox> combos = Inputs<ComboBox>(e);
+					texts[0].Text = "电脑";
+					nums[0].Value = 1200;
+					nums[1].Value = 5;
+					nums[2].Value = 6;
+					combos[0].SelectedIndex = 1;
+					combos[2].SelectedIndex = 1;
+					texts[1].Text = "分6期";
+					Ok(e);
+				});
+				Run(() => app.Handler("OnRegularConfig"));
+				Assert.Equal(1, Ui.Run(() => KMData.DataTableRegular.Rows.Count));
+			}
+		}
+
+		[Fact]
+		public void InterestModeIsAddedInItsFormAndAUsedOneIsKept()
+		{
+			using (AppHost app = new AppHost("interest.kmd"))
+			{
+				Ui.Run(() => Plan(1200, 12, 0));
+				Drive(f =>
+				{
+					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
+					Get<Button>(f, "buttonAdd").PerformClick();
+					InterestField i = InterestField.GetInterestField[2];
+					Assert.Equal("固定 2 5", i.columnName + " " + i.Mode + " " + i.Value.ToString("0"));
+					Assert.Equal(3, list.GetItemCount());
+					list.SelectedItem = list.GetItem(0);
+					Get<Button>(f, "buttonEdit").PerformClick();
+					Assert.Equal(LanguageUtil.此行已有使用记录_无法编辑, Get<Label>(f, "labelError").Text);
+				});
+				Drive(e =>
+				{
+					Inputs<TextBox>(e)[0].Text = "固定";
+					Inputs<ComboBox>(e)[0].SelectedIndex = 2;
+					Inputs<NumericUpDown>(e)[0].Value = 5;
+					Ok(e);
+				});
+				Run(() => app.Handler("OnInterestConfig"));
+			}
+		}
+
+		[Fact]
+		public void InstalmentsDueArePostedWhenTheFileOpens()
+		{
+			AppConfigEx config = new AppConfigEx();
+			config.App.DisplayTheLoginForm = false;
+			using (AppHost app = new AppHost("due.kmd", config))
+			{
+				Ui.Run(() =>
+				{
+					Entry(1, 2000, Today, "工资");
+					Plan(1200, 12, Interest(2, 5).Id);
+					Program.SaveKMD = true;
+				});
+				Ui.AnswerFile(app.FilePath("due.kmd"));
+				Ui.Run(() => app.Handler("OnOpenKMD"));
+				Ui.Run(() =>
+				{
+					RegularEntryField p = RegularEntryField.GetRegularEntryField[0];
+					Assert.Equal(3, p.Finish);
+					Assert.Equal(new[] { "第1期 -105", "第2期 -105", "第3期 -105" }, Posted(p).Select(ef => ef.columnNote + " " + ef.Money.ToString("0")));
+					Assert.Equal(1685m, Bank(0).Balance);
+					Assert.Equal(Sum(1), Bank(0).Balance);
+				});
+			}
+		}
+
+		[Fact]
+		public void InstalmentCountDatesAndInterestByMode()
+		{
+			using (AppHost app = new AppHost("rules.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					RegularEntryField fixedFive = Plan(1200, 12, Interest(2, 5).Id);
+					RegularEntryField rate = Plan(1200, 12, Interest(2, 0.01m).Id);
+					RegularEntryField daily = Plan(1200, 12, 0);
+					RegularEntryField two = Plan(600, 2, 0);
+					CalcRegular();
+					CalcRegular();
+					Assert.Equal(new[] { 1, 2, 3 }.Select(n => Start.AddMonths(n)), Posted(fixedFive).Select(ef => ef.Date));
+					Assert.Equal(new[] { -105m, -105m, -105m }, Posted(fixedFive).Select(ef => ef.Money));
+					Assert.Equal(new[] { -112m, -112m, -112m }, Posted(rate).Select(ef => ef.Money));
+					Assert.Equal(new[] { -100m, -100m, -100m }, Posted(daily).Select(ef => ef.Money));
+					Assert.Equal(new[] { "第1期 -300", "第2期 -300" }, Posted(two).Select(ef => ef.columnNote + " " + ef.Money.ToString("0")));
+					Assert.Equal(2, two.Finish);
+					Assert.Equal(Sum(1), Bank(0).Balance);
+				});
+			}
+		}
+
+		[Fact]
+		public void SummaryLinksChartCashCreditLoanAndBorrowing()
+		{
+			using (AppHost app = new AppHost("links.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					KMData.DataTableBanks.Rows[0]["Credit"] = 5000m;
+					Entry(1, 1000, Today, "房贷", "贷款");
+					Entry(2, 200, Today, "借给朋友", "借款");
+					Plan(1200, 12, Interest(2, 5).Id);
+					app.Handler("OnChartNormalClick");
+				});
+				Func<string, string> link = name => Ui.Run(() =>
+				{
+					Call(app.Form, name + "_LinkClicked", null, null);
+					return string.Join(" ", app.Field<Chart>("chartPanel1").Series["default"].Points.Select(pt => pt.AxisLabel + "=" + pt.YValues[0]))
+						+ " " + app.Field<Control>(name).Text;
+				});
+				Assert.Equal("钱包=800 800", link("linkLabelBalance"));
+				Assert.Equal("钱包=6260 6260", link("linkLabelCredit"));
+				Assert.Equal("收入=1000 1000", link("linkLabelLoan"));
+				Assert.Equal(1, Ui.Run(() => app.Field<ObjectListView>("listViewEntry").GetItemCount()));
+				Assert.Equal("支出=-200 -200", link("linkLabelRepayment"));
 			}
 		}
 	}
