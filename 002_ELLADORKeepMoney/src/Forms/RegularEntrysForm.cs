@@ -162,7 +162,7 @@ namespace ELLADOR.KeepMoney.Forms
                 Label label = new Label();
                 label.Text = captions[i];
                 label.Location = new Point(10, 13 + i * 28);
-                label.Size = new Size(70, 12);
+                label.Size = new Size(70, 15);
                 inputs[i].Location = new Point(85, 10 + i * 28);
                 inputs[i].Width = 185;
                 form.Controls.Add(label);
