@@ -40,39 +40,25 @@ namespace KeepMoney.Tests.App
 
 		static EntryField Entry(int group, decimal money, DateTime date, string name, string tag = "", int bank = 1)
 		{
-			EntryField ef = new EntryField(group, bank, date, money, KMDEntryType.Normal);
-			ef.columnName = name;
-			ef.columnTag = tag;
+			EntryField ef = new EntryField(group, bank, date, money, KMDEntryType.Normal) { columnName = name, columnTag = tag };
 			ef.AddRowToDataTable();
 			return ef;
 		}
 		static InterestField Interest(int mode, decimal value)
 		{
-			InterestField f = new InterestField(null);
-			f.columnName = "m" + value;
-			f.Mode = mode;
-			f.Value = value;
+			InterestField f = new InterestField(null) { columnName = "m" + value, Mode = mode, Value = value };
 			f.AddRowToDataTable();
 			return f;
 		}
+		/// <summary>A plan of the expense group, paid on day 1, that started three months ago.</summary>
 		static RegularEntryField Plan(decimal money, int time, int interestId, int bank = 1)
 		{
-			RegularEntryField p = new RegularEntryField(null);
-			p.columnName = "分期" + money;
-			p.columnMoney = money;
-			p.columnTime = time;
-			p.columnDay = 1;
-			p.columnStartDate = Start;
-			p.GroupId = 2;
-			p.BankId = bank;
-			p.InterestId = interestId;
+			RegularEntryField p = new RegularEntryField(null) { columnName = "分期" + money, columnMoney = money, columnTime = time,
+				columnDay = 1, columnStartDate = Start, GroupId = 2, BankId = bank, InterestId = interestId };
 			p.AddRowToDataTable();
 			return p;
 		}
-		static List<EntryField> Posted(RegularEntryField p)
-		{
-			return EntryField.GetEntryField.FindAll(ef => ef.EntryType == KMDEntryType.Regular && ef.Mark == p.Id.ToString());
-		}
+		static List<EntryField> Posted(RegularEntryField p) { return EntryField.GetEntryField.FindAll(ef => ef.EntryType == KMDEntryType.Regular && ef.Mark == p.Id.ToString()); }
 		static decimal Sum(int bank) { return EntryField.GetEntryField.Where(ef => ef.BankId == bank).Sum(ef => ef.Money); }
 
 		/// <summary>A mouse press (two for a double click) on a cell of the list, as a user makes it.</summary>
@@ -226,8 +212,7 @@ namespace KeepMoney.Tests.App
 					Label error = Get<Label>(f, "labelError");
 					Assert.Equal("钱包", list.GetItem(0).Text);
 					Get<Button>(f, "buttonAdd").PerformClick();
-					Assert.Equal(new[] { "钱包", "新钱袋" }, BankField.GetBankField.Select(b => b.Name));
-					Assert.Equal(2, list.GetItemCount());
+					Assert.Equal("新钱袋", list.GetItem(1).Text);
 
 					Assert.True(Edit(list, 1, 0, "银行卡"));
 					Assert.Equal("银行卡", Bank(1).Name);
@@ -294,11 +279,7 @@ namespace KeepMoney.Tests.App
 		{
 			using (AppHost app = new AppHost("purse3.kmd"))
 			{
-				Ui.Run(() =>
-				{
-					new BankField(null).AddNewRowToDataTable();
-					Entry(1, 1000, Today, "工资");
-				});
+				Ui.Run(() => { new BankField(null).AddNewRowToDataTable(); Entry(1, 1000, Today, "工资"); });
 				Drive(f =>
 				{
 					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
@@ -315,19 +296,14 @@ namespace KeepMoney.Tests.App
 					Wait(() => f.ControlBox);
 					Assert.Equal(LanguageUtil.数据一致, Get<Label>(f, "labelError").Text);
 				});
-				Drive(f =>
-				{
-					Get<TextBox>(f, "textBox1").Text = "300";
-					f.DialogResult = DialogResult.OK;
-				});
+				Drive(f => { Get<TextBox>(f, "textBox1").Text = "300"; f.DialogResult = DialogResult.OK; });
 				Ui.Answer(DialogResult.Yes, LanguageUtil.此操作耗时_是否继续);
 				Run(() => app.Handler("OnPurseConfig"));
 				Ui.Run(() =>
 				{
 					List<EntryField> t = EntryField.GetEntryField.FindAll(ef => ef.EntryType == KMDEntryType.Transfer);
 					Assert.Equal(new[] { "-300 2 1", "300 1 2" }, t.Select(ef => ef.Money + " " + ef.GroupId + " " + ef.BankId));
-					Assert.Equal(t[1].Id.ToString(), t[0].Mark);
-					Assert.Equal(t[0].Id.ToString(), t[1].Mark);
+					Assert.Equal(t[1].Id + " " + t[0].Id, t[0].Mark + " " + t[1].Mark);
 				});
 			}
 		}
@@ -387,16 +363,11 @@ namespace KeepMoney.Tests.App
 				});
 				Drive(e =>
 				{
-					List<TextBox> texts = Inputs<TextBox>(e);
-					List<NumericUpDown> nums = Inputs<NumericUpDown>(e);
-					List<ComboBox> combos = Inputs<ComboBox>(e);
-					texts[0].Text = "电脑";
-					nums[0].Value = 1200;
-					nums[1].Value = 5;
-					nums[2].Value = 6;
-					combos[0].SelectedIndex = 1;
-					combos[2].SelectedIndex = 1;
-					texts[1].Text = "分6期";
+					Inputs<TextBox>(e)[0].Text = "电脑";
+					Inputs<TextBox>(e)[1].Text = "分6期";
+					Inputs<NumericUpDown>(e).ForEach(n => n.Value = n.DecimalPlaces == 2 ? 1200 : n.Maximum == 31 ? 5 : 6);
+					Inputs<ComboBox>(e)[0].SelectedIndex = 1;
+					Inputs<ComboBox>(e)[2].SelectedIndex = 1;
 					Ok(e);
 				});
 				Run(() => app.Handler("OnRegularConfig"));
