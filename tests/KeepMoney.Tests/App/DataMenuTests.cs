@@ -86,6 +86,7 @@ namespace KeepMoney.Tests.App
 			while (!done() && DateTime.Now < end) Application.DoEvents();
 		}
 		static Exception failure;
+		static readonly List<Form> driven = new List<Form>();
 		/// <summary>
 		/// Queues an answer that works the dialog from its own message loop, so that the dialogs
 		/// it opens in turn get answered too; the dialog is closed afterwards.
@@ -94,17 +95,25 @@ namespace KeepMoney.Tests.App
 		{
 			Ui.Answer(f => f.BeginInvoke((MethodInvoker)delegate
 			{
+				driven.Insert(0, f);
 				try { action(f); }
 				catch (Exception ex) { failure = ex; }
 				if (f.DialogResult == DialogResult.None) f.Close();
 			}));
 		}
-		/// <summary>Ui.Run, then any failure of a driven dialog.</summary>
+		/// <summary>
+		/// Ui.Run, then any failure of a driven dialog. The dialogs, which the program does not
+		/// dispose, are disposed here rather than by the finalizer at the end of the run.
+		/// </summary>
 		static void Run(Action action)
 		{
 			failure = null;
 			try { Ui.Run(action); }
-			finally { if (failure != null) throw new Exception("Dialog failed", failure); }
+			finally
+			{
+				Ui.Run(() => { driven.ForEach(f => f.Dispose()); driven.Clear(); });
+				if (failure != null) throw new Exception("Dialog failed", failure);
+			}
 		}
 		/// <summary>Queues an answer that sets the ImportForm's format and file and presses OK.</summary>
 		static void AnswerImportForm(int format, string file)
