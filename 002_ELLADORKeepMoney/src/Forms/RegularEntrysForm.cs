@@ -121,8 +121,8 @@ namespace ELLADOR.KeepMoney.Forms
             numMoney.Value = Math.Abs(field.columnMoney);
             NumericUpDown numDay = new NumericUpDown();
             numDay.Minimum = 1;
-            numDay.Maximum = 31;
-            numDay.Value = Math.Min(Math.Max(field.columnDay, 1), 31);
+            numDay.Maximum = 28; // a day every month has: CalcData dates each instalment on it
+            numDay.Value = Math.Min(Math.Max(field.columnDay, 1), 28);
             NumericUpDown numTime = new NumericUpDown();
             numTime.Minimum = 1;
             numTime.Maximum = 1000;

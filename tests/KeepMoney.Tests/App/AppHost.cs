@@ -32,13 +32,6 @@ namespace KeepMoney.Tests.App
 			Ui.Run(() =>
 			{
 				Set("appConfig", config ?? new AppConfigEx());
-				// Empties the static row caches that the program fills once per run.
-				foreach (Type type in typeof(MainForm).Assembly.GetTypes())
-				{
-					FieldInfo cache = type.Namespace == "ELLADOR.KeepMoney.Data" ? type.GetField("fields", BindingFlags.Static | BindingFlags.NonPublic) : null;
-					if (cache != null && cache.GetValue(null) is System.Collections.IList)
-						((System.Collections.IList)cache.GetValue(null)).Clear();
-				}
 				if (Get("imagesList") == null) Call("InitImagesList");
 				if (Program.KMDataFormat.Count == 0) Call("LoadKMDataFormat");
 				if (Program.AppConfig.App.FileOpenRecords.Count == 0)
