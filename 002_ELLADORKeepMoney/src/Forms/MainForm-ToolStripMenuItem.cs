@@ -723,6 +723,8 @@ namespace ELLADOR.KeepMoney.Forms
             TheEntryMenu[0].Enabled = enableAddEntry;
             TheEntryMenu[1].Enabled = enableModifyEntry;
             TheEntryMenu[2].Enabled = enableModifyEntry;
+            // In the task view, 删除记录 removes the task last clicked, while it is listed.
+            if (configMainForm.UItype == UiType.Gtd) TheEntryMenu[2].Enabled = gtdView.Tasks.Contains(gtdView.SelectedTask);
             menuTags.DropDownItems[0].Enabled = enableAddTag;
             menuTags.DropDownItems[1].Enabled = enableDeleteTag;
             menuRemoveAlertDate.Enabled = enableAlertDate;

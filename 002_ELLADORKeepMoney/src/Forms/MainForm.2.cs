@@ -128,6 +128,7 @@ namespace ELLADOR.KeepMoney.Forms
                 // its group, so both views are redrawn afterwards.
                 GtdEntryField field = (GtdEntryField)e.Data.GetData(typeof(GtdEntryField));
                 field.GtdGroup = item.GroupField;
+                Program.SaveKMD = true;
 
                 gtdView.UpdateGtdView(true);
                 listViewGtd1.UpdateList();

@@ -140,6 +140,7 @@ namespace ELLADOR.KeepMoney.Forms
                         gf.Name = tf.GetText;
                         gf.Checked = true;
                         gf.AddRowToDataTable();
+                        gtdView.ModifiGtdGroups(gf, true);
 
                         ListViewItemGtd item = new ListViewItemGtd();
                         item.Text = tf.GetText;
@@ -197,6 +198,7 @@ namespace ELLADOR.KeepMoney.Forms
                     // Runs after the dialog whatever the dialog result was, so the category view
                     // is refreshed even when the dialog was cancelled.
                     OnGtdGroupEdit(listViewGtd1.Selected);
+                    UpdateUI(UIState.DataHasBeenChanged);
                     break;
                 case UiType.Money:
                     GroupForm GF = new GroupForm();

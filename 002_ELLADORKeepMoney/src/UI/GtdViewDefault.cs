@@ -514,6 +514,7 @@ namespace ELLADOR.KeepMoney.UI
             {
                 newTaskDate = string.Empty;
                 selectedTask = tasks[vScrollBar1.Value + (e.Y - 70) / 35];
+                SelectedTask = selectedTask;
                 if (selectedTask.Finish)    // 已经完成的GTD任务
                 {
                     // For a finished task, only the delete and note icons react. Star, checkbox
@@ -665,19 +666,21 @@ namespace ELLADOR.KeepMoney.UI
                     expired++;
         }
         /// <summary>
-        /// Higher levels come first. Ties and lower levels fall back to the due date.
+        /// Higher levels come first. Equal levels are ordered by due date.
         /// </summary>
         private int CompareLevel(GtdEntryField obj1, GtdEntryField obj2)
         {
             int r = 0;
             if (obj1.Level > obj2.Level)
                 r = -1;
+            else if (obj1.Level < obj2.Level)
+                r = 1;
             else
             {
                 if (obj1.EndTime > obj2.EndTime)
                     r = 1;
                 else if (obj1.EndTime < obj2.EndTime)
-                    r = 0;
+                    r = -1;
             }
             return r;
         }
@@ -718,7 +721,14 @@ namespace ELLADOR.KeepMoney.UI
                 gtdGroups.Remove(g.Id);
         }
 
-        public void RemoveTask(GtdEntryField task) { }
+        public void RemoveTask(GtdEntryField task)
+        {
+            if (!tasks.Remove(task)) return;
+            task.Remove();
+            TaskSort();
+            Program.SaveKMD = true;
+            RePaint();
+        }
         #endregion
 
         #region IView 成员

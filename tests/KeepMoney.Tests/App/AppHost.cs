@@ -97,10 +97,11 @@ namespace KeepMoney.Tests.App
 				Form.Close();
 				Form.Dispose();
 				// The data lists are static and only 关闭数据库 empties them; they are emptied here
-				// as it does, so the next test reads its own file.
+				// as it does, so the next test reads its own file. Arrays are fixed tables (such as
+				// the task colours) and are kept.
 				foreach (Type type in new[] { typeof(GroupField), typeof(EntryField), typeof(BankField), typeof(RegularEntryField), typeof(InterestField), typeof(TagField), typeof(GtdGroupField) })
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-						if (field.GetValue(null) is System.Collections.IList)
+						if (field.GetValue(null) is System.Collections.IList && !field.FieldType.IsArray)
 							((System.Collections.IList)field.GetValue(null)).Clear();
 			});
 		}
