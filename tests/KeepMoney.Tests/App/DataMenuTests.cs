@@ -374,7 +374,7 @@ namespace KeepMoney.Tests.App
 				{
 					Inputs<TextBox>(e)[0].Text = "电脑";
 					Inputs<TextBox>(e)[1].Text = "分6期";
-					Inputs<NumericUpDown>(e).ForEach(n => n.Value = n.DecimalPlaces == 2 ? 1200 : n.Maximum == 31 ? 5 : 6);
+					Inputs<NumericUpDown>(e).ForEach(n => n.Value = n.DecimalPlaces == 2 ? 1200 : n.Maximum == 28 ? 5 : 6);
 					Inputs<ComboBox>(e)[0].SelectedIndex = 1;
 					Inputs<ComboBox>(e)[2].SelectedIndex = 1;
 					Ok(e);
