@@ -59,9 +59,8 @@ namespace ELLADOR.KeepMoney.Util
                 for (int i = 1; i <= DateTime.DaysInMonth(Program.YearShown.Year, Program.YearShown.Month); i++)
                 {
                     List<EntryField> efs = EntryField.GetEntryField.FindAll((EntryField ef)=>{ 
-                             // Entries match on month and day only, so the same day in any year is
-                             // counted together. Transfers never count.
-                             return ef.EntryType != KMDEntryType.Transfer && ef.Date.Month == Program.YearShown.Month && ef.Date.Day == i;
+                             // Entries match on the shown year, month and day. Transfers never count.
+                             return ef.EntryType != KMDEntryType.Transfer && ef.Date.Year == Program.YearShown.Year && ef.Date.Month == Program.YearShown.Month && ef.Date.Day == i;
 					});
 					// A day with no entries is skipped unless LineMode is set. With LineMode it is
 					// plotted as 0/0 so the line stays continuous.
@@ -101,11 +100,11 @@ namespace ELLADOR.KeepMoney.Util
 				break;
 			case ChartType.Histogram:
 				XYvalue = new List<XY>();
-				// Each of the 12 months matches on month only, regardless of year.
+				// Each of the 12 months of the shown year.
 				for (int j = 1; j <= 12; j++)
 				{
 					List<EntryField> efs2 = EntryField.GetEntryField.FindAll((EntryField ef)=>{ 
-						return ef.EntryType != KMDEntryType.Transfer && ef.Date.Month == j;
+						return ef.EntryType != KMDEntryType.Transfer && ef.Date.Year == Program.YearShown.Year && ef.Date.Month == j;
 					});
 					decimal d3 = 0m;
 					decimal d4 = 0m;
