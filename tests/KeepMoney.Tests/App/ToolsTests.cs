@@ -88,18 +88,13 @@ namespace KeepMoney.Tests.App
 			((Button)Ui.All(form).First(c => c.Name == name)).PerformClick();
 		}
 
-		/// <summary>Presses the calculator's buttons (/ is ÷) and gives the number after the last '='.</summary>
+		/// <summary>Presses the calculator's buttons (/ is ÷) and gives the shown number (after the last '=').</summary>
 		static decimal Keys(Form calc, string keys)
 		{
 			foreach (char k in keys)
 				Click(calc, char.IsDigit(k) ? "num" + k : "add sub mul div equ".Split(' ')["+-*/=".IndexOf(k)]);
 			string text = Ui.All(calc).First(c => c.Name == "textBoxString").Text;
 			return decimal.Parse(text.Substring(text.LastIndexOf('=') + 1));
-		}
-
-		static decimal Shows(Form calc)
-		{
-			return decimal.Parse(Ui.All(calc).First(c => c.Name == "textBoxString").Text);
 		}
 
 		[Fact]
@@ -170,19 +165,16 @@ namespace KeepMoney.Tests.App
 				Ui.Run(() =>
 				{
 					Control tree = app.Field<TreeView>("treeViewExGroup"), tasks = app.Field<Control>("listViewGtd1");
-					Call(app.Form, "OnChangedMode", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-					Assert.Equal("GTD", app.Field<ToolStripItem>("toolMenuMode").Text);
-					Call(app.Form, "OnLeftPanelExpanding", null, new BSE.Windows.Forms.XPanderStateChangeEventArgs());
-					Assert.True(tasks.Visible);
-					Assert.False(tree.Visible);
-					Call(app.Form, "OnChangedMode", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+					Func<MouseButtons, string> press = button =>
+					{
+						Call(app.Form, "OnChangedMode", null, new MouseEventArgs(button, 1, 0, 0, 0));
+						Call(app.Form, "OnLeftPanelExpanding", null, new BSE.Windows.Forms.XPanderStateChangeEventArgs());
+						return app.Field<ToolStripItem>("toolMenuMode").Text + " " + tree.Visible + " " + tasks.Visible;
+					};
+					Assert.Equal("GTD False True", press(MouseButtons.Left));
+					Assert.Equal("GTD False True", press(MouseButtons.Right));
 					Call(app.Form, "OnPrint", null, EventArgs.Empty);
-
-					Call(app.Form, "OnChangedMode", null, new MouseEventArgs(MouseButtons.Middle, 1, 0, 0, 0));
-					Assert.Equal("Money", app.Field<ToolStripItem>("toolMenuMode").Text);
-					Call(app.Form, "OnLeftPanelExpanding", null, new BSE.Windows.Forms.XPanderStateChangeEventArgs());
-					Assert.True(tree.Visible);
-					Assert.False(tasks.Visible);
+					Assert.Equal("Money True False", press(MouseButtons.Middle));
 				});
 			}
 		}
@@ -211,10 +203,8 @@ namespace KeepMoney.Tests.App
 					Ui.Run(() => app.Handler("OnLanguageChanged"));
 					Assert.Equal(new[] { "简体中文", "English" }, listed);
 					Assert.Equal("English", Program.AppConfig.App.Language);
-					Assert.Equal("File", Ui.Run(() => app.Field<ToolStripItem>("menuFile").Text));
-					Assert.Equal("Save", Ui.Run(() => app.Field<ToolStripItem>("toolMenuSave").Text));
-					Assert.Equal("Add", Ui.Run(() => app.Field<Button>("buttonEntryOk").Text));
-					Assert.Equal("Exit", Ui.Run(() => app.Field<ToolStripItem>("notifyMenuItemExit").Text));
+					Assert.Equal("File Save Add Exit", Ui.Run(() => string.Join(" ", app.Field<ToolStripItem>("menuFile").Text,
+						app.Field<ToolStripItem>("toolMenuSave").Text, app.Field<Button>("buttonEntryOk").Text, app.Field<ToolStripItem>("notifyMenuItemExit").Text)));
 				}
 			}
 			finally
@@ -238,16 +228,13 @@ namespace KeepMoney.Tests.App
 					{
 						app.Handler("menuToolTeach_Click");
 						MsgForm form = Open<MsgForm>();
-						Label text = F<Label>(form, "labelText");
-						Assert.Equal("第一条", text.Text);
-						Assert.True(F<LinkLabel>(form, "linkLabelMore").Visible);
-						Assert.False(F<Button>(form, "buttonPre").Enabled);
+						Func<string> page = () => F<Label>(form, "labelText").Text + F<LinkLabel>(form, "linkLabelMore").Visible +
+							F<Button>(form, "buttonPre").Enabled + F<Button>(form, "buttonNext").Enabled;
+						Assert.Equal("第一条TrueFalseTrue", page());
 						Click(form, "buttonNext");
-						Assert.Equal("第二条", text.Text);
-						Assert.False(F<LinkLabel>(form, "linkLabelMore").Visible);
-						Assert.False(F<Button>(form, "buttonNext").Enabled);
+						Assert.Equal("第二条FalseTrueFalse", page());
 						Click(form, "buttonPre");
-						Assert.Equal("第一条", text.Text);
+						Assert.Equal("第一条TrueFalseTrue", page());
 						form.Close();
 					});
 			}
@@ -307,7 +294,6 @@ namespace KeepMoney.Tests.App
 					app.Handler("OnShowCalcForm");
 					CalcForm calc = Open<CalcForm>();
 					Assert.Equal(14, Keys(calc, "2+3*4="));
-					Assert.Equal("2+3*4=14", Ui.All(calc).First(c => c.Name == "textBoxString").Text);
 
 					Click(calc, "buttonExchange");
 					Assert.Contains("GET http://data.bank.hexun.com/ll/rmbhl.aspx", proxy.Asked.Last());
@@ -315,12 +301,18 @@ namespace KeepMoney.Tests.App
 					Assert.Equal(new[] { "美元 712.50", "日元 4.7310" }, rates.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + " " + i.SubItems[2].Text));
 					Assert.StartsWith("2024-01-02", F<Button>(calc, "buttonExchange").Text);
 
-					Keys(calc, "1425=");
+					// Rates are per 100 of the foreign money; results are rounded to the money's decimal places.
 					rates.Items[0].Selected = true;
+					Keys(calc, "1000=");
 					Click(calc, "buttonExchangeOut");
-					Assert.Equal(200, Shows(calc));
+					Assert.Equal(140.35m, Keys(calc, ""));
 					Click(calc, "buttonExchangeIn");
-					Assert.Equal(1425, Shows(calc));
+					Assert.Equal(999.99m, Keys(calc, ""));
+					Program.AppConfig.Money.DecimalPlaces = 0;
+					rates.Items[1].Selected = true;
+					Keys(calc, "1000=");
+					Click(calc, "buttonExchangeIn");
+					Assert.Equal(47, Keys(calc, ""));
 					calc.Close();
 				});
 		}
@@ -341,33 +333,6 @@ namespace KeepMoney.Tests.App
 					// An operator right after '=' goes on from the result.
 					Assert.Equal(5, Keys(calc, "2+3="));
 					Assert.Equal(20, Keys(calc, "*4="));
-					calc.Close();
-				});
-		}
-
-		[Fact]
-		public void ExchangeRoundsToTheMoneyDecimalPlaces()
-		{
-			using (AppHost app = Start(null))
-			using (new Proxy(Rates))
-				Ui.Run(() =>
-				{
-					app.Handler("OnShowCalcForm");
-					CalcForm calc = Open<CalcForm>();
-					Click(calc, "buttonExchange");
-					ListView rates = F<ListView>(calc, "listViewExchange");
-					rates.Items[0].Selected = true;
-					Keys(calc, "1000=");
-					Click(calc, "buttonExchangeOut");
-					Assert.Equal(140.35m, Shows(calc));
-					Click(calc, "buttonExchangeIn");
-					Assert.Equal(999.99m, Shows(calc));
-
-					Program.AppConfig.Money.DecimalPlaces = 0;
-					rates.Items[1].Selected = true;
-					Keys(calc, "1000=");
-					Click(calc, "buttonExchangeIn");
-					Assert.Equal(47, Shows(calc));
 					calc.Close();
 				});
 		}
