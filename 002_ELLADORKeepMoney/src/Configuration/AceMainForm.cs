@@ -75,7 +75,7 @@ namespace ELLADOR.KeepMoney.Configuration
         /// <summary>
         /// Width of the left (group) panel; fits the 780x548 window of the first start.
         /// </summary>
-        private int leftPanelWidth = 186;
+        private int leftPanelWidth = 160;
         public int LeftPanelWidth
         {
             get
