@@ -36,6 +36,7 @@ namespace KeepMoney.Tests.App
 				if (Program.KMDataFormat.Count == 0) Call("LoadKMDataFormat");
 				if (Program.AppConfig.App.FileOpenRecords.Count == 0)
 				{
+					Call("LoadedConfigurationFileForTheFirstTime");
 					if (newFile == null)
 						Ui.Answer(DialogResult.No);
 					else
