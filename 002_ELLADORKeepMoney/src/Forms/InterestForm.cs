@@ -83,15 +83,6 @@ namespace ELLADOR.KeepMoney.Forms
         /// </summary>
         bool EditField(InterestField field)
         {
-            Form form = new Form();
-            form.Text = Text;
-            form.FormBorderStyle = FormBorderStyle.FixedDialog;
-            form.MaximizeBox = false;
-            form.MinimizeBox = false;
-            form.ShowInTaskbar = false;
-            form.StartPosition = FormStartPosition.CenterParent;
-            form.ClientSize = new Size(260, 125);
-
             TextBox textName = new TextBox();
             textName.Text = field.columnName;
             ComboBox comboMode = new ComboBox();
@@ -105,41 +96,13 @@ namespace ELLADOR.KeepMoney.Forms
 
             Control[] inputs = new Control[] { textName, comboMode, numValue };
             string[] captions = new string[] { LanguageUtil.名称, "模式", "利率" };
-            for (int i = 0; i < inputs.Length; i++)
-            {
-                Label label = new Label();
-                label.Text = captions[i];
-                label.Location = new Point(10, 13 + i * 28);
-                label.Size = new Size(70, 15);
-                inputs[i].Location = new Point(85, 10 + i * 28);
-                inputs[i].Width = 165;
-                form.Controls.Add(label);
-                form.Controls.Add(inputs[i]);
-            }
-
-            Button buttonOk = new Button();
-            buttonOk.Text = "确定";
-            buttonOk.DialogResult = DialogResult.OK;
-            buttonOk.Location = new Point(110, 94);
-            Button buttonCancel = new Button();
-            buttonCancel.Text = "取消";
-            buttonCancel.DialogResult = DialogResult.Cancel;
-            buttonCancel.Location = new Point(185, 94);
-            buttonOk.Size = buttonCancel.Size = new Size(65, 23);
-            form.Controls.Add(buttonOk);
-            form.Controls.Add(buttonCancel);
-            form.AcceptButton = buttonOk;
-            form.CancelButton = buttonCancel;
-
-            bool ok = form.ShowDialog(this) == DialogResult.OK;
-            if (ok)
+            return FieldDialog.Show(this, Text, captions, inputs, 165, () =>
             {
                 field.columnName = textName.Text.Trim();
                 field.Mode = comboMode.SelectedIndex;
                 field.Value = numValue.Value;
-            }
-            form.Dispose();
-            return ok;
+                return true;
+            });
         }
 
         protected override void Dispose(bool disposing)

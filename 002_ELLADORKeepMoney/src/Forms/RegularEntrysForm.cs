@@ -100,14 +100,6 @@ namespace ELLADOR.KeepMoney.Forms
         bool EditField(RegularEntryField field, out string note)
         {
             note = null;
-            Form form = new Form();
-            form.Text = Text;
-            form.FormBorderStyle = FormBorderStyle.FixedDialog;
-            form.MaximizeBox = false;
-            form.MinimizeBox = false;
-            form.ShowInTaskbar = false;
-            form.StartPosition = FormStartPosition.CenterParent;
-
             // Groups (the recycle bin, Id -1, left out), enabled purses and interest modes.
             List<GroupField> groups = GroupField.GetGroupField.FindAll(gf => gf.Id != -1);
             List<BankField> banks = BankField.GetBankField.FindAll(bf => bf.Enable);
@@ -157,37 +149,11 @@ namespace ELLADOR.KeepMoney.Forms
                 comboBank, comboInterest, checkCredit, checkCompound, textNote };
             string[] captions = new string[] { LanguageUtil.名称, LanguageUtil.金额, "每月日", "期数", "开始日期",
                 "群组", "钱袋", "利息模式", "信用卡", "复利", LanguageUtil.备注 };
-            for (int i = 0; i < inputs.Length; i++)
+            string written = null;
+            bool ok = FieldDialog.Show(this, Text, captions, inputs, 185, () =>
             {
-                Label label = new Label();
-                label.Text = captions[i];
-                label.Location = new Point(10, 13 + i * 28);
-                label.Size = new Size(70, 15);
-                inputs[i].Location = new Point(85, 10 + i * 28);
-                inputs[i].Width = 185;
-                form.Controls.Add(label);
-                form.Controls.Add(inputs[i]);
-            }
-
-            int top = 10 + inputs.Length * 28;
-            Button buttonOk = new Button();
-            buttonOk.Text = "确定";
-            buttonOk.DialogResult = DialogResult.OK;
-            buttonOk.Location = new Point(130, top);
-            Button buttonCancel = new Button();
-            buttonCancel.Text = "取消";
-            buttonCancel.DialogResult = DialogResult.Cancel;
-            buttonCancel.Location = new Point(205, top);
-            buttonOk.Size = buttonCancel.Size = new Size(65, 23);
-            form.Controls.Add(buttonOk);
-            form.Controls.Add(buttonCancel);
-            form.AcceptButton = buttonOk;
-            form.CancelButton = buttonCancel;
-            form.ClientSize = new Size(280, top + 33);
-
-            bool ok = form.ShowDialog(this) == DialogResult.OK && comboGroup.SelectedIndex >= 0 && comboBank.SelectedIndex >= 0;
-            if (ok)
-            {
+                if (comboGroup.SelectedIndex < 0 || comboBank.SelectedIndex < 0)
+                    return false;
                 field.columnName = textName.Text.Trim();
                 field.columnMoney = numMoney.Value;
                 field.columnDay = (int)numDay.Value;
@@ -199,9 +165,10 @@ namespace ELLADOR.KeepMoney.Forms
                     field.InterestId = interests[comboInterest.SelectedIndex].Id;
                 field.columnUseCredit = checkCredit.Checked;
                 field.columnCompound = checkCompound.Checked;
-                note = textNote.Text.Trim();
-            }
-            form.Dispose();
+                written = textNote.Text.Trim();
+                return true;
+            });
+            note = written;
             return ok;
         }
 
