@@ -31,15 +31,6 @@ namespace KeepMoney.Tests.App
 
 		static DateTime Shown { get { return Program.YearShown; } }
 
-		/// <summary>A new data file; the entries earlier tests left in the program's caches are dropped first,
-		/// as closing a file would do.</summary>
-		static AppHost Start(string file, AppConfigEx config = null)
-		{
-			foreach (Type t in new[] { typeof(GroupField), typeof(EntryField), typeof(BankField) })
-				((IList)t.GetField("fields", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-			return new AppHost(file, config);
-		}
-
 		/// <summary>An entry through the quick-add panel: group 0 is 收入, 1 is 支出.</summary>
 		static void Add(AppHost app, int group, DateTime date, decimal money)
 		{
@@ -100,7 +91,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void ChartsShowTheSumsOfTheShownMonthAndYear()
 		{
-			using (AppHost app = Start("charts.kmd"))
+			using (AppHost app = new AppHost("charts.kmd"))
 				Ui.Run(() =>
 				{
 					int other = AddEntries(app);
@@ -135,7 +126,7 @@ namespace KeepMoney.Tests.App
 			config.Charts.Enable3D = config.Charts.HideZero = config.Charts.ExpensesDisplayedAsNegative = true;
 			config.Charts.LineMode = false;
 			config.Charts.PointDepth = 30;
-			using (AppHost app = Start("chartset.kmd", config))
+			using (AppHost app = new AppHost("chartset.kmd", config))
 				Ui.Run(() =>
 				{
 					int other = AddEntries(app);
@@ -158,7 +149,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void MoneyButtonSwitchesTheViewAndTheLeftPanelHeaderFollows()
 		{
-			using (AppHost app = Start("mode.kmd"))
+			using (AppHost app = new AppHost("mode.kmd"))
 			{
 				Ui.Answer(DialogResult.OK, "账簿模式 暂未开放");
 				Ui.Answer(DialogResult.OK, LanguageUtil.当前内容不支持打印);
@@ -187,7 +178,7 @@ namespace KeepMoney.Tests.App
 			AppDefines.languagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language") + Path.DirectorySeparatorChar;
 			try
 			{
-				using (AppHost app = Start(null))
+				using (AppHost app = new AppHost(null))
 				{
 					string[] listed = null;
 					Ui.Answer(f =>
@@ -223,7 +214,7 @@ namespace KeepMoney.Tests.App
 				"<Item><Text>第二条</Text><Url></Url></Item></KM></Help>");
 			try
 			{
-				using (AppHost app = Start(null))
+				using (AppHost app = new AppHost(null))
 					Ui.Run(() =>
 					{
 						app.Handler("menuToolTeach_Click");
@@ -287,7 +278,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void CalculatorComputesAndConvertsWithTheRates()
 		{
-			using (AppHost app = Start(null))
+			using (AppHost app = new AppHost(null))
 			using (Proxy proxy = new Proxy(Rates))
 				Ui.Run(() =>
 				{
@@ -320,7 +311,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void CalculatorGivesProductsAndQuotientsPrecedence()
 		{
-			using (AppHost app = Start(null))
+			using (AppHost app = new AppHost(null))
 				Ui.Run(() =>
 				{
 					app.Handler("OnShowCalcForm");
@@ -340,7 +331,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void TrayAddTakesTheCalculatorResultIntoTheEntry()
 		{
-			using (AppHost app = Start("trayadd.kmd"))
+			using (AppHost app = new AppHost("trayadd.kmd"))
 			{
 				decimal amount = 0;
 				// The calculator is opened from the entry form once its dialog is running.
@@ -390,7 +381,7 @@ namespace KeepMoney.Tests.App
 			string[] plugins = { Compile("KmTestPlugin", AppDefines.PluginProductName), Compile("KmOtherDll", "Other") };
 			try
 			{
-				using (AppHost app = Start(null))
+				using (AppHost app = new AppHost(null))
 					Ui.Run(() =>
 					{
 						app.Handler("OnPluginManage");
@@ -412,7 +403,7 @@ namespace KeepMoney.Tests.App
 			string style = AppDefines.stylePath + "PrintStyle.xml";
 			try
 			{
-				using (AppHost app = Start("print.kmd"))
+				using (AppHost app = new AppHost("print.kmd"))
 					Ui.Run(() =>
 					{
 						Add(app, 0, new DateTime(Shown.Year, Shown.Month, 5), 100);
@@ -442,7 +433,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void OptionsFromTheTrayTakeEffectAndAreKept()
 		{
-			using (AppHost app = Start("options.kmd"))
+			using (AppHost app = new AppHost("options.kmd"))
 			{
 				Ui.Answer(f =>
 				{
@@ -466,7 +457,7 @@ namespace KeepMoney.Tests.App
 			AppConfigEx config = new AppConfigEx();
 			config.MainForm.MinimizeToTray = true;
 			config.MainForm.ShowInTaskBarAndTray = false;
-			using (AppHost app = Start(null, config))
+			using (AppHost app = new AppHost(null, config))
 				Ui.Run(() =>
 				{
 					app.Handler("OnShowHideForm");
@@ -479,7 +470,7 @@ namespace KeepMoney.Tests.App
 		[Fact]
 		public void AboutShowsVersionAndContact()
 		{
-			using (AppHost app = Start(null))
+			using (AppHost app = new AppHost(null))
 			{
 				string contact = null;
 				Ui.Answer(f =>
@@ -522,7 +513,7 @@ namespace KeepMoney.Tests.App
 			server.Start();
 			try
 			{
-				using (AppHost app = Start(null))
+				using (AppHost app = new AppHost(null))
 				{
 					Ui.Answer(f =>
 					{
@@ -545,7 +536,7 @@ namespace KeepMoney.Tests.App
 		public void WebLinksReachProcessStartWithTheSiteAddress()
 		{
 			// Under Mono Process.Start(url) fails; the address is AppDefines.webSite + "/" + the page.
-			using (AppHost app = Start(null))
+			using (AppHost app = new AppHost(null))
 				foreach (string handler in new[] { "OnOpenWebSite", "OnMobile", "OnDonate", "OnUpdate" })
 					Ui.Run(() =>
 					{
