@@ -88,6 +88,8 @@ namespace ELLADOR.KeepMoney
             //标准启动
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An exception that leaves a UI event handler is shown, and the program goes on.
+            Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
 
             //初始化图标列表
             InitImagesList();
@@ -298,6 +300,14 @@ namespace ELLADOR.KeepMoney
             imagesList.Images.Add(global::ELLADOR.KeepMoney.Properties.Resources.house_32);
             imagesList.Images.Add(global::ELLADOR.KeepMoney.Properties.Resources.alert_32);
             }
+
+        /// <summary>
+        /// Shows the message of an exception that left a UI event handler.
+        /// </summary>
+        private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            MessageBox.Show(e.Exception.Message, AppDefines.fullName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
 
         /// <summary>
         /// 第一次加载配置文件时的默认设置

@@ -84,7 +84,12 @@ namespace ELLADOR.KeepMoney.Util
             string file = Path.Combine(AppDefines.billDirectory, month + ".html");
             File.WriteAllText(file, sb.ToString(), new UTF8Encoding(false));
 
-            Process.Start(file);
+            // Where no program opens the file, the message tells where the statement is.
+            try { Process.Start(file); }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("对账单已保存到 " + Path.GetFullPath(file) + "\r\n" + ex.Message, AppDefines.fullName);
+            }
         }
 
         /// <summary>

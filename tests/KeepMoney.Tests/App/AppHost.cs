@@ -10,8 +10,8 @@ using ELLADOR.KeepMoney.Forms;
 namespace KeepMoney.Tests.App
 {
 	/// <summary>
-	/// Starts the program's main window as Program.Main does (image list, settings, data formats,
-	/// then MainForm), on the UI thread, with settings of its own. Dispose closes it.
+	/// Starts the program's main window as Program.Main does (the handler of exceptions that leave
+	/// a UI event, image list, settings, data formats, then MainForm), on the UI thread, with settings of its own. Dispose closes it.
 	/// </summary>
 	public class AppHost : IDisposable
 	{
@@ -32,7 +32,12 @@ namespace KeepMoney.Tests.App
 			Ui.Run(() =>
 			{
 				Set("appConfig", config ?? new AppConfigEx());
-				if (Get("imagesList") == null) Call("InitImagesList");
+				if (Get("imagesList") == null)
+				{
+					Application.ThreadException += (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler),
+						program.GetMethod("Application_ThreadException", BindingFlags.Static | BindingFlags.NonPublic));
+					Call("InitImagesList");
+				}
 				if (Program.KMDataFormat.Count == 0) Call("LoadKMDataFormat");
 				if (Program.AppConfig.App.FileOpenRecords.Count == 0)
 				{

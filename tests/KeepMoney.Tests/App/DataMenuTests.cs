@@ -139,11 +139,11 @@ namespace KeepMoney.Tests.App
 					Entry(2, 7, month.AddDays(-1), "旧账");
 				});
 				string name = month.ToString("yyyy-MM");
-				Exception ex = Assert.Throws<Exception>(() => Ui.Run(() => Call(app.Form, "OnBuildBill", null,
-					new ToolStripItemClickedEventArgs(new ToolStripMenuItem(name)))));
-				// The shell open of the file fails under Mono, after the file is written.
-				Assert.IsType<System.ComponentModel.Win32Exception>(ex.InnerException);
-				string html = File.ReadAllText(Path.Combine(AppDefines.billDirectory, name + ".html"));
+				// The shell open of the file fails under Mono: the message names the written file.
+				string file = Path.GetFullPath(Path.Combine(AppDefines.billDirectory, name + ".html"));
+				Ui.Answer(DialogResult.OK, "对账单已保存到 " + file);
+				Ui.Run(() => Call(app.Form, "OnBuildBill", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem(name))));
+				string html = File.ReadAllText(file);
 				Assert.Contains("工资", html);
 				Assert.Contains("午饭", html);
 				Assert.DoesNotContain("旧账", html);

@@ -536,6 +536,7 @@ namespace KeepMoney.Tests.App
 		public void WebLinksReachProcessStartWithTheSiteAddress()
 		{
 			// Under Mono Process.Start(url) fails; the address is AppDefines.webSite + "/" + the page.
+			// The failure, as it leaves the click, is shown and the window stays.
 			using (AppHost app = new AppHost(null))
 				foreach (string handler in new[] { "OnOpenWebSite", "OnMobile", "OnDonate", "OnUpdate" })
 					Ui.Run(() =>
@@ -544,6 +545,9 @@ namespace KeepMoney.Tests.App
 						Assert.IsType<Win32Exception>(e);
 						Assert.Contains("Process.Start (System.String fileName)", e.StackTrace);
 						Assert.Contains("AppDefines+WebSite.Show", e.StackTrace);
+						Ui.Answer(DialogResult.OK, e.Message);
+						Application.OnThreadException(e);
+						Assert.True(app.Form.Visible);
 					});
 		}
 
