@@ -267,7 +267,16 @@ namespace ELLADOR.KeepMoney.Forms
 
             // kmData is replaced before login. If login fails it stays assigned to the new file,
             // but the recent list and controls are not updated.
-            kmData = new KMData(file, false);
+            try
+            {
+                kmData = new KMData(file, false);
+            }
+            catch
+            {
+                return false;
+            }
+            // A file that is not a data file leaves the tables missing; KMData has told why.
+            if (!KMData.IsDataLoadSuccessfully) return false;
             bool success;
             // The login dialog is shown only when configured. Otherwise success stays true.
             DisplayTheLoginForm(LoginFormState.Login, out success);
@@ -279,6 +288,8 @@ namespace ELLADOR.KeepMoney.Forms
 
             ConfigureAlertMessage();
             CalcData.CalcRegular();
+            // The list, totals and chart were filled before the due instalments were posted.
+            ReLoadEntry();
 
             return true;
         }

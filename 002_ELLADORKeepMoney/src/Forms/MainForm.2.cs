@@ -154,6 +154,9 @@ namespace ELLADOR.KeepMoney.Forms
         // 表示需要在退出前保存ListView的列宽度与位置
         private bool saveListViewEntryColumnPosition = false;
 
+        // 退出菜单关闭窗体时不最小化到系统状态栏
+        private bool exiting = false;
+
         private readonly Timer adsenseTimer = new Timer();
 
         private readonly PluginManager pluginManager = new PluginManager();
@@ -318,9 +321,9 @@ namespace ELLADOR.KeepMoney.Forms
 
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
-            // A user close with CloseToTray set is turned into hiding to the tray. Hotkeys stay
-            // registered and the config is not saved.
-            if (e.CloseReason == CloseReason.UserClosing && configMainForm.CloseToTray)
+            // A user close with CloseToTray set is turned into hiding to the tray, unless it comes
+            // from 退出. Hotkeys stay registered and the config is not saved.
+            if (e.CloseReason == CloseReason.UserClosing && configMainForm.CloseToTray && !exiting)
             {
                 e.Cancel = true;
                 ChangeMainFormStatus();
@@ -536,7 +539,9 @@ namespace ELLADOR.KeepMoney.Forms
         private void OnAppExit(object sender, EventArgs e)
         {
             OnSaveKMD(sender, e);
+            exiting = true;
             Close();
+            exiting = false;
         }
 
         private void OnMenuEditOpening(object sender, EventArgs e)

@@ -123,6 +123,10 @@ namespace KeepMoney.Tests.App
 				Assert.Equal(3, posted.Length);
 				Assert.All(posted, r => Assert.Equal(100m, (decimal)r["Money"]));
 				Assert.Equal(3, (int)KMData.DataTableRegular.Rows[0]["Finish"]);
+				// They show at once: this month's in the list and the day chart, all three in the totals.
+				Assert.Equal("1 100 300 300", Ui.Run(() => app.Field<ListView>("listViewEntry").Items.Count + " "
+					+ app.Field<System.Windows.Forms.DataVisualization.Charting.Chart>("chartPanel1").Series[LanguageUtil.收入日].Points[0].YValues[0] + " "
+					+ app.Field<ToolStripItem>("toolMenuIncome").Text + " " + app.Field<ToolStripItem>("toolMenuBalance").Text));
 			}
 		}
 
@@ -282,6 +286,27 @@ namespace KeepMoney.Tests.App
 		}
 
 		[Fact]
+		public void OpenOfFileThatIsNotADataFileStopsBeforeLogin()
+		{
+			Fresh("notkmd1.kmd");
+			using (AppHost app = new AppHost("notkmd1.kmd"))
+			{
+				Ui.Run(() => app.Handler("OnCloseKMD"));
+				// A text file, then an XML file of another kind: the message, and no login.
+				string text = Fresh("x.kmd"), xml = Fresh("other.kmd");
+				File.WriteAllText(text, "not a data file");
+				File.WriteAllText(xml, "<notes><note>hi</note></notes>");
+				foreach (string file in new[] { text, xml })
+				{
+					Ui.AnswerFile(file);
+					Ui.Answer(DialogResult.OK, "无法打开");
+					Ui.Run(() => app.Handler("OnOpenKMD"));
+					Assert.False(FileIsOpen(app));
+				}
+			}
+		}
+
+		[Fact]
 		public void ExitSavesChangesAndClosesWindow()
 		{
 			Fresh("exit1.kmd");
@@ -315,12 +340,24 @@ namespace KeepMoney.Tests.App
 			config.MainForm.ShowInTaskBarAndTray = false;
 			using (AppHost app = new AppHost("tray1.kmd", config))
 			{
-				// Exit's Close() counts as a user close too, so it also only hides the window.
-				Ui.Run(() => app.Handler("OnAppExit"));
+				Ui.Run(() => app.Form.Close());
 				Assert.False(app.Form.IsDisposed);
 				Assert.False(Ui.Run(() => app.Form.Visible));
 				config.MainForm.CloseToTray = false;
 			}
+		}
+
+		[Fact]
+		public void ExitWithCloseToTrayEndsProgramAndSavesSettings()
+		{
+			Fresh("tray2.kmd");
+			AppConfigEx config = new AppConfigEx();
+			config.MainForm.CloseToTray = true;
+			AppHost app = new AppHost("tray2.kmd", config);
+			Ui.Run(() => app.Handler("OnAppExit"));
+			Assert.True(app.Form.IsDisposed);
+			Assert.True(AppSerializer.LoadConfig().MainForm.CloseToTray);
+			File.Delete(AppDefines.appPath + "KeepMoney.config.xml");
 		}
 
 		[Fact]
