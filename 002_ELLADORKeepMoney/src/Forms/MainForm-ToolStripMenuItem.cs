@@ -99,8 +99,8 @@ namespace ELLADOR.KeepMoney.Forms
         }
 
         /// <summary>
-        /// Builds the sort menu of the task list. Both items share gtdSort_Click, which can tell
-        /// them apart by their Name.
+        /// Builds the sort menu of the task list, the items of 视图>时间管理. Both items share
+        /// gtdSort_Click, which can tell them apart by their Name.
         /// </summary>
         private void InitGtdEntryMenu()
         {
@@ -108,12 +108,15 @@ namespace ELLADOR.KeepMoney.Forms
 
             ToolStripMenuItem itmGtdSortLevel = new ToolStripMenuItem(LanguageUtil.按优先级排序);
             itmGtdSortLevel.Name = "menuItemGtdLevel";
+            itmGtdSortLevel.Checked = !configGtd.SortByDate;
             itmGtdSortLevel.Click += new EventHandler(gtdSort_Click);
             ToolStripMenuItem itmGtdSortDate = new ToolStripMenuItem(LanguageUtil.按日期排序);
             itmGtdSortDate.Name = "menuItemGtdEndDate";
+            itmGtdSortDate.Checked = configGtd.SortByDate;
             itmGtdSortDate.Click += new EventHandler(gtdSort_Click);
 
             TheGtdEntryMenu.AddRange(new ToolStripItem[] { itmGtdSortLevel, itmGtdSortDate });
+            menuViewGtd.DropDownItems.AddRange(TheGtdEntryMenu);
         }
 
         #endregion
@@ -598,8 +601,8 @@ namespace ELLADOR.KeepMoney.Forms
         {
             if (gtdView is GtdViewDefault)
             {
-                ((ToolStripMenuItem)this.TheGtdEntryMenu[3]).Checked = !configGtd.SortByDate;
-                ((ToolStripMenuItem)this.TheGtdEntryMenu[4]).Checked = configGtd.SortByDate;
+                ((ToolStripMenuItem)this.TheGtdEntryMenu[0]).Checked = !configGtd.SortByDate;
+                ((ToolStripMenuItem)this.TheGtdEntryMenu[1]).Checked = configGtd.SortByDate;
             }
             else 
             {

@@ -488,9 +488,7 @@ namespace ELLADOR.KeepMoney.UI
                     // task to initialise from.
                     if (selectedTask == null) 
                         selectedTask = new GtdEntryField(selectedData.Id);
-                    // The popup position is converted into the parent's coordinates by adding this
-                    // control's location.
-                    newTaskDate = ShowDateForm(e.Location.X + this.Location.X, e.Location.Y + this.Location.Y);
+                    newTaskDate = ShowDateForm(e.X, e.Y);
                 }
             }
             else if (e.Y < 70)  // 过期事件提示区
@@ -540,9 +538,10 @@ namespace ELLADOR.KeepMoney.UI
                 }
                 else if (x > 35 && x < 125)  // 任务重要性
                 {
-                    // Stars start at x = 35 and are 16 px apart, so x = 36..50 gives level 1 and x
-                    // = 51..66 gives level 2. Clicking the current level sets it back to 0.
-                    int newLevel = (x - 35) / 16 + 1;
+                    // Stars start at x = 36 and are 17 px apart, so x = 36..52 gives level 1 and x
+                    // = 53..69 gives level 2; past the fifth star still gives 5. Clicking the
+                    // current level sets it back to 0.
+                    int newLevel = Math.Min((x - 36) / 17 + 1, 5);
                     if (newLevel == selectedTask.Level)
                         selectedTask.Level = 0;
                     else
@@ -742,13 +741,13 @@ namespace ELLADOR.KeepMoney.UI
             get { return this.tasks; }
         }
         /// <summary>
-        /// Opens a modal date picker at the given point and returns the chosen date formatted with
-        /// configApp.DateFormat.
+        /// Opens a modal date picker at the given point of the view and returns the chosen date
+        /// formatted with configApp.DateFormat.
         /// </summary>
         private string ShowDateForm(int y, int Y)
         {
             DateForm df = new DateForm();
-            df.Location = new Point(y, Y);
+            df.Location = PointToScreen(new Point(y, Y));
             df.Init(selectedTask);
             df.ShowDialog();
             return df.SelectedDate.ToString(configApp.DateFormat);

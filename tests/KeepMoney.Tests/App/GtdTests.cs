@@ -217,6 +217,47 @@ namespace KeepMoney.Tests.App
 		}
 
 		[Fact]
+		public void RightPartOfEachStarGivesItsLevel()
+		{
+			using (AppHost app = Start("gtd-level.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					GtdViewDefault v = View(app);
+					Type(v, 22, "Task");
+					for (int n = 1; n <= 5; n++)
+					{
+						Click(v, 34 + 17 * n, Row(0));   // the right edge of star n
+						Assert.Equal(n, v.Tasks[0].Level);
+					}
+				});
+			}
+		}
+
+		[Fact]
+		public void SortItemsOfViewMenuSortAndTickTheSortInForce()
+		{
+			using (AppHost app = Start("gtd-sort.kmd"))
+			{
+				Ui.Run(() =>
+				{
+					NewTask(0, "Soon", 1);
+					NewTask(0, "Urgent", 5, 5);
+					GtdViewDefault v = View(app);
+					v.UpdateGtdView(true);
+					ToolStripItemCollection items = app.Field<ToolStripMenuItem>("menuViewGtd").DropDownItems;
+					Assert.Equal(new[] { "按优先级排序", "按日期排序" }, items.Cast<ToolStripItem>().Select(i => i.Text));
+					Assert.True(((ToolStripMenuItem)items[0]).Checked);
+					items[1].PerformClick();
+					Assert.Equal(new[] { "Soon", "Urgent" }, v.Tasks.Select(t => t.Title));
+					Assert.Equal(new[] { false, true }, items.Cast<ToolStripMenuItem>().Select(i => i.Checked));
+					items[0].PerformClick();
+					Assert.Equal(new[] { "Urgent", "Soon" }, v.Tasks.Select(t => t.Title));
+				});
+			}
+		}
+
+		[Fact]
 		public void DeleteTaskWithCloseIconAfterAsking()
 		{
 			using (AppHost app = Start("gtd-close.kmd"))

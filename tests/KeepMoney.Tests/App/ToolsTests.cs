@@ -452,6 +452,24 @@ namespace KeepMoney.Tests.App
 		}
 
 		[Fact]
+		public void OptionsOfferNoTaskViewStyle()
+		{
+			using (AppHost app = new AppHost(null))
+			{
+				string[] shown = null;
+				Ui.Answer(f =>
+				{
+					shown = Ui.All(f).Select(c => c.Text).ToArray();
+					Click(f, "buttonCancel");
+				});
+				Ui.Run(() => app.Handler("OnOptionClick"));
+				Assert.Contains("BackgroundImage", shown);
+				Assert.DoesNotContain("DefaultStyle", shown);
+				Assert.DoesNotContain("CalendarStyle", shown);
+			}
+		}
+
+		[Fact]
 		public void TrayShowHideHidesAndShowsTheWindow()
 		{
 			AppConfigEx config = new AppConfigEx();
