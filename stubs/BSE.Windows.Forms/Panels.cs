@@ -148,11 +148,17 @@ namespace BSE.Windows.Forms
         }
     }
 
-    /// <summary>A captioned panel; with ShowExpandIcon its caption has an icon that raises PanelExpanding.</summary>
+    /// <summary>
+    /// A captioned panel; with ShowExpandIcon its caption has an icon that collapses the panel to
+    /// its caption and, on the next click, expands it again, raising PanelExpanding.
+    /// </summary>
     public class Panel : CaptionPanel
     {
         private readonly PanelCustomColors customColors = new PanelCustomColors();
         private bool showExpandIcon;
+        private bool expand = true;
+        private DockStyle expandedDock;
+        private Size expandedSize;
 
         public event EventHandler<XPanderStateChangeEventArgs> PanelExpanding;
 
@@ -168,6 +174,51 @@ namespace BSE.Windows.Forms
         {
             get { return showExpandIcon; }
             set { showExpandIcon = value; Invalidate(); }
+        }
+
+        /// <summary>
+        /// Collapsed, a panel docked left or right keeps a strip of the caption's height in width,
+        /// any other keeps its caption at the top; its content is hidden.
+        /// </summary>
+        public bool Expand
+        {
+            get { return expand; }
+            set
+            {
+                if (expand == value)
+                {
+                    return;
+                }
+                expand = value;
+                if (!value)
+                {
+                    expandedDock = Dock;
+                    expandedSize = Size;
+                    if (Dock == DockStyle.Left || Dock == DockStyle.Right)
+                    {
+                        Width = CaptionHeight;
+                    }
+                    else
+                    {
+                        Dock = Dock == DockStyle.Fill ? DockStyle.Top : Dock;
+                        Height = CaptionHeight;
+                    }
+                }
+                else
+                {
+                    Dock = expandedDock;
+                    Size = expandedSize;
+                }
+                foreach (Control c in Controls)
+                {
+                    c.Visible = value;
+                }
+                if (value && PanelExpanding != null)
+                {
+                    PanelExpanding(this, new XPanderStateChangeEventArgs());
+                }
+                Invalidate();
+            }
         }
 
         private Rectangle ExpandIconRectangle
@@ -208,9 +259,9 @@ namespace BSE.Windows.Forms
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
-            if (showExpandIcon && ExpandIconRectangle.Contains(e.Location) && PanelExpanding != null)
+            if (showExpandIcon && ExpandIconRectangle.Contains(e.Location))
             {
-                PanelExpanding(this, new XPanderStateChangeEventArgs());
+                Expand = !expand;
             }
         }
     }

@@ -29,9 +29,9 @@ namespace ELLADOR.KeepMoney.Forms {
 		// 客户端装入触发的事件
 		private void OnFormLoad(object sender, EventArgs e) {
 			string appName = "KeepMoney";
-			string appVersion = ProductVersion;
-			// The banner is built on Load, after translation, and shows the assembly's product
-			// version.
+			string appVersion = Application.ProductVersion;
+			// The banner is built on Load, after translation, and shows the program's product
+			// version (the build's InformationalVersion, as AppDefines.version).
 			Utility.BannerFactory.CreateBannerEx(this, 
 				this.m_bannerImage, Properties.Resources.rmb1_32, appName, appVersion);
 		}

@@ -499,6 +499,8 @@ namespace KeepMoney.Tests.App
 				});
 				Ui.Run(() => app.Handler("OnAboutMe"));
 				Assert.Contains("contact@mail.example", contact);
+				// The banner's version (Application.ProductVersion) is the build's product version.
+				Assert.Equal(AppDefines.version, typeof(MainForm).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion);
 			}
 		}
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using ELLADOR.KeepMoneyLibrary.Data;
 using ELLADOR.KeepMoneyLibrary.Util;
 using Xunit;
@@ -52,6 +53,27 @@ namespace KeepMoney.Tests.Library
 			Assert.Equal("钱包", Wallet.Name);
 			Assert.True(Wallet.Default);
 			Assert.Equal("admin", AccoutField.GetAccountFieldByTag("kmoney").Name);
+		}
+
+		[Fact]
+		public void ExampleListsTheEntriesOfTheFileWithTheOneItAdds()
+		{
+			data.Close();
+			MethodInfo main = Type.GetType("LibraryExample.Program, LibraryExample").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+			StringWriter output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				main.Invoke(null, new object[] { new[] { path } });
+				main.Invoke(null, new object[] { new[] { path } });
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			string second = output.ToString().Substring(output.ToString().LastIndexOf("entries:"));
+			Assert.Equal(2, second.Split(new[] { "示例收入" }, StringSplitOptions.None).Length - 1);
 		}
 
 		[Fact]
