@@ -353,11 +353,13 @@ namespace KeepMoney.Tests.App
 			Fresh("tray2.kmd");
 			AppConfigEx config = new AppConfigEx();
 			config.MainForm.CloseToTray = true;
-			AppHost app = new AppHost("tray2.kmd", config);
-			Ui.Run(() => app.Handler("OnAppExit"));
-			Assert.True(app.Form.IsDisposed);
-			Assert.True(AppSerializer.LoadConfig().MainForm.CloseToTray);
-			File.Delete(AppDefines.appPath + "KeepMoney.config.xml");
+			using (AppHost app = new AppHost("tray2.kmd", config))
+			{
+				Ui.Run(() => app.Handler("OnAppExit"));
+				Assert.True(app.Form.IsDisposed);
+				Assert.True(AppSerializer.LoadConfig().MainForm.CloseToTray);
+				File.Delete(AppDefines.appPath + "KeepMoney.config.xml");
+			}
 		}
 
 		[Fact]
