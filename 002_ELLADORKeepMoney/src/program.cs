@@ -200,6 +200,13 @@ namespace ELLADOR.KeepMoney
 
         private static void UpdateSoftware()
         {
+            // update 中有升级包时生成并启动升级程序, 本程序随即结束, 以便升级程序替换它的文件
+            if (Directory.Exists(AppDefines.appPath + "update") && Directory.GetFiles(AppDefines.appPath + "update", "*.gz").Length > 0)
+            {
+                BuildUpdateSoftExe();
+                System.Diagnostics.Process.Start(AppDefines.appPath + "updatesoft.exe", System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
+                Environment.Exit(0);
+            }
         }
 
 

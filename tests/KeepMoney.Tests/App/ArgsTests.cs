@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using ELLADOR.KeepMoney.Configuration;
 using ELLADOR.Translation;
@@ -8,13 +10,15 @@ using Xunit;
 
 namespace KeepMoney.Tests.App
 {
-	/// <summary>The command line: Program.Main with arguments runs one task and returns.</summary>
+	/// <summary>The command line: Program.Main with arguments runs one task and returns; and the start's update, which uses them.</summary>
 	public class ArgsTests : IDisposable
 	{
 		private readonly string src = Path.Combine(AppHost.Folder, "args-src");
 		// compress.gz is written with Path.Combine; under the test runner appPath has no end separator.
 		private readonly string gz = Path.Combine(AppDefines.appPath, "compress.gz");
 		private readonly string update = AppDefines.appPath + "update";
+		// The program started as a process has its own folder, with the end separator, as appPath.
+		private readonly string pack = Path.Combine(AppDefines.appPath, "update");
 
 		public ArgsTests()
 		{
@@ -28,9 +32,10 @@ namespace KeepMoney.Tests.App
 
 		public void Dispose()
 		{
-			foreach (string dir in new[] { src, update, AppDefines.languagePath })
+			foreach (string dir in new[] { src, update, pack, AppDefines.languagePath, Path.Combine(AppDefines.appPath, "sub"), Path.Combine(AppDefines.appPath, "empty") })
 				if (Directory.Exists(dir)) Directory.Delete(dir, true);
 			File.Delete(gz);
+			File.Delete(Path.Combine(AppDefines.appPath, "a.txt"));
 		}
 
 		private static void Main(params string[] args)
@@ -68,6 +73,23 @@ namespace KeepMoney.Tests.App
 			File.Move(gz, Path.Combine(update, "KeepMoney.gz"));
 			Main("-Decompress", "ignored");
 			Assert.Equal(Tree(src), Tree(update));
+		}
+
+		[Fact]
+		public void StartWithAPackageInUpdateInstallsItThroughTheUpdater()
+		{
+			Main("-Compress", src);
+			Directory.CreateDirectory(pack);
+			File.Move(gz, Path.Combine(pack, "KeepMoney.gz"));
+			// Without a display the program that the updater starts again ends at once.
+			ProcessStartInfo start = new ProcessStartInfo(Path.Combine(AppDefines.appPath, "KeepMoney.exe")) { UseShellExecute = false, RedirectStandardError = true };
+			start.EnvironmentVariables.Remove("DISPLAY");
+			Process.Start(start).WaitForExit();
+			// update is left empty when the updater has moved the last file.
+			for (int i = 0; i < 300 && Directory.GetFileSystemEntries(pack).Length > 0; i++)
+				Thread.Sleep(100);
+			Assert.Empty(Tree(src).Except(Tree(AppDefines.appPath)));
+			Assert.Empty(Directory.GetFiles(pack, "*.gz"));
 		}
 
 		[Fact]
