@@ -82,7 +82,8 @@ namespace ELLADOR.KeepMoney.Data {
         public EntryField(DataRow row) {
             Debug.Assert(row != null, "KMDataField.EntryField(DataRow row)");
             dRow = row;
-            // The sign is fixed once, when the entry is built. A zero amount counts as "-".
+            // The sign is fixed when the entry is built and when its Money is set. A zero amount
+            // counts as "-".
             if (this.Money > 0)
                 flag = "+";
             else
@@ -221,6 +222,7 @@ namespace ELLADOR.KeepMoney.Data {
                 else if (!GroupField.GetGroupType(GroupId) && value > 0)
                     result = result * -1;
                 dRow["Money"] = result;
+                flag = new EntryField(dRow).flag;
             }
         }
         /// <summary>

@@ -482,7 +482,7 @@ namespace ELLADOR.KeepMoney.Forms
                     MessageBox.Show(LanguageUtil.定期账务_无法于当前窗体编辑);
                     return null;
                 }
-                else if (entryRecord.EntryType == KMDEntryType.BankHasExpired)
+                else if (entryRecord.EntryType == KMDEntryType.BankHasExpired || !bankField.Find(bf => bf.Id == entryRecord.BankId).Enable)
                 {
                     MessageBox.Show(LanguageUtil.所属钱袋已禁用_请在钱袋配置中更改);
                     return null;

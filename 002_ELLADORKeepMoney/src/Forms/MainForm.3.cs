@@ -59,10 +59,11 @@ namespace ELLADOR.KeepMoney.Forms
                 sbFilter.Append("Date >= '" + dateTimePickerDetailStart.Value.Date + " ' And Date < '" + dateTimePickerDetailEnd.Value.Date.AddDays(1) + " '");
             }
             // An upper amount of zero turns the amount range off, so a range ending at exactly
-            // zero cannot be asked for.
+            // zero cannot be asked for. The range is of the amount's size, so expenses (stored
+            // negative) match it too.
             if (numericUpDownDetailEnd.Value != 0) {
                 if (sbFilter.Length > 0) sbFilter.Append(" And ");
-                sbFilter.Append("Money >= " + numericUpDownDetailStart.Value + " And Money <= " + numericUpDownDetailEnd.Value + " ");
+                sbFilter.Append("(Money >= " + numericUpDownDetailStart.Value + " And Money <= " + numericUpDownDetailEnd.Value + " Or Money <= -" + numericUpDownDetailStart.Value + " And Money >= -" + numericUpDownDetailEnd.Value + ") ");
             }
             
             // 按金额是否为正过滤

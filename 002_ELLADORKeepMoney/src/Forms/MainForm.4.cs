@@ -262,12 +262,13 @@ namespace ELLADOR.KeepMoney.Forms
                 return;
 
             // Takes the group from the node before the node is detached, then moves every record
-            // of that group to the drop target's id.
+            // of that group and of its subgroups to the drop target's id.
             GroupField group = (GroupField)(DraggedNode.Tag);
             DraggedNode.Remove();
 
             int id = ((GroupField)(DropNode.Tag)).Id;
-            foreach (EntryField field in entryField.FindAll(delegate(EntryField ef) { return ef.GroupId == group.Id; }))
+            List<int> ids = GroupField.GetAllSubGroupIds(group.Id);
+            foreach (EntryField field in entryField.FindAll(delegate(EntryField ef) { return ef.GroupId == group.Id || ids.Contains(ef.GroupId); }))
             {
                 field.GroupId = id;
             }

@@ -1510,6 +1510,9 @@ namespace ELLADOR.KeepMoney.Forms
             this.toolMenuFilter.Name            = "toolMenuFilter";
             this.toolMenuFilter.ShortcutsEnabled= false;
             this.toolMenuFilter.Size            = new System.Drawing.Size(200, 51);
+            // Mono sizes the box to its text (0 wide when empty); the text box's limits keep 200.
+            this.toolMenuFilter.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
+            this.toolMenuFilter.TextBox.MaximumSize = new System.Drawing.Size(200, 0);
             this.toolMenuFilter.ToolTipText     = "请输入筛选字符";
             this.toolMenuFilter.TextChanged     += new System.EventHandler(this.OnListViewEntryFilter);
             // 
