@@ -123,7 +123,8 @@ namespace KeepMoney.Tests.App
 			}
 		}
 
-		// J28: dropping one group on another moves its entries there and removes it.
+		// J28: dropping one group on another moves its entries and its subgroups' there and removes
+		// it with its subgroups.
 		[Fact]
 		public void MergeGroupsByDrag()
 		{
@@ -136,12 +137,16 @@ namespace KeepMoney.Tests.App
 					tree.SelectedNode = tree.Nodes[1];
 					app.Handler("OnNewGroup");
 					app.Handler("OnNewGroup");
+					tree.SelectedNode = tree.Nodes[1].Nodes[0];
+					app.Handler("OnNewGroup");
 					Add(1, DateTime.Now, 100, "pay");
 					EntryField food = Add(3, DateTime.Now, 30, "food");
+					EntryField snack = Add(5, DateTime.Now, 20, "snack");
 					TreeNode target = tree.Nodes[1].Nodes[1];
 					Point p = tree.PointToScreen(new Point(target.Bounds.X + 5, target.Bounds.Y + 3));
 					app.Handler("treeViewExGroup_DragDrop", tree, new DragEventArgs(new DataObject(tree.Nodes[1].Nodes[0]), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
 					Assert.Equal(4, food.GroupId);
+					Assert.Equal(4, snack.GroupId);
 					Assert.Equal(new[] { 1, 2, 4 }, GroupField.GetGroupField.Select(g => g.Id));
 					Assert.Same(target, tree.Nodes[1].Nodes.Cast<TreeNode>().Single());
 					Assert.True(Changed(app));
@@ -370,8 +375,8 @@ namespace KeepMoney.Tests.App
 		}
 
 		// J47, J49, J50, J68: 账务列设置 hides and shows a column; 显示记录统计窗体 turns on the hover
-		// details, which draw the entry; 显示分组 groups the rows; the toolbar filter keeps and
-		// highlights the matches.
+		// details, which draw the entry; 显示分组 groups the rows; the toolbar filter, laid out at
+		// its 200 px, keeps and highlights the matches.
 		[Fact]
 		public void ListColumnsHoverAndGroups()
 		{
@@ -396,6 +401,7 @@ namespace KeepMoney.Tests.App
 					app.Field<ToolStripMenuItem>("menuViewDisplayGroups").PerformClick();
 					Assert.True(list.ShowGroups);
 					Assert.Equal(2, list.Groups.Count);
+					Assert.Equal(200, app.Field<ToolStripTextBox>("toolMenuFilter").TextBox.Width);
 					app.Field<ToolStripTextBox>("toolMenuFilter").Text = "gi";
 					Assert.Equal("gift", Listed(list));
 					Assert.IsType<HighlightTextRenderer>(list.DefaultRenderer);
@@ -405,8 +411,32 @@ namespace KeepMoney.Tests.App
 			}
 		}
 
-		// J69: quick add goes to the purse picked in the list of enabled purses; a zero amount and
-		// an expense the purse cannot pay are refused.
+		// 编辑 and 删除 refuse an entry of a disabled purse; its stored type stays.
+		[Fact]
+		public void DisabledPurseEntryRefused()
+		{
+			using (AppHost app = new AppHost("ledger-disabled.kmd", Config()))
+			{
+				ObjectListView list = app.Field<ObjectListView>("listViewEntry");
+				Ui.Answer(DialogResult.OK, LanguageUtil.所属钱袋已禁用_请在钱袋配置中更改);
+				Ui.Answer(DialogResult.OK, LanguageUtil.所属钱袋已禁用_请在钱袋配置中更改);
+				Ui.Run(() =>
+				{
+					BankField card = new BankField(null);
+					card.AddNewRowToDataTable();
+					Add(1, DateTime.Now, 40, "gift", card.Id);
+					card.Enable = false;
+					app.Handler("ReLoadEntry");
+					SelectEntry(list, "gift");
+					app.Handler("OnEditEntry");
+					app.Handler("OnDeleteEntry");
+					Assert.Equal(KMDEntryType.Normal, EntryField.GetEntryField.Single().EntryType);
+				});
+			}
+		}
+
+		// J69: quick add goes to the purse picked in the list of enabled purses and shows its sign;
+		// a zero amount and an expense the purse cannot pay are refused.
 		[Fact]
 		public void QuickAddPicksPurseAndRefuses()
 		{
@@ -430,6 +460,7 @@ namespace KeepMoney.Tests.App
 					add.PerformClick();
 					Assert.Equal(new decimal[] { 0, 0, 40 }, BankField.GetBankField.Select(b => b.Balance));
 					Assert.Equal("gift", EntryField.GetEntryField.Single().columnName);
+					Assert.Equal("+40.00", EntryField.GetEntryField.Single().columnMoney);
 					Assert.Equal("40 0 40", Bar(app));
 					add.PerformClick();
 					tree.SelectedNode = tree.Nodes[1];
@@ -441,8 +472,8 @@ namespace KeepMoney.Tests.App
 		}
 
 		// J70: the search presets and 筛选 list whole days (the week holding today, the month and
-		// the last day of a date range included); 筛选 keeps amounts and income or expense; its
-		// results are the program's own entries, so one can be deleted from them.
+		// the last day of a date range included); 筛选 keeps income or expense, and amounts by their
+		// size, expenses too; its results are the program's own entries, so one can be deleted.
 		[Fact]
 		public void SearchPanel()
 		{
@@ -457,7 +488,7 @@ namespace KeepMoney.Tests.App
 					DateTime monthEnd = new DateTime(today.Year, today.Month, DateTime.DaysInMonth(today.Year, today.Month));
 					Add(1, today.AddDays(-back).AddMinutes(1), 100, "weekstart");
 					Add(1, today.AddHours(23), 10, "today");
-					Add(2, today.AddDays(-back - 1).AddHours(12), 9, "lastweek");
+					Add(2, today.AddDays(-back - 1).AddHours(12), 90, "lastweek");
 					Add(1, monthEnd.AddHours(12), 5, "monthend");
 					presets.SelectedIndex = 2;
 					Assert.Contains("today", Listed(list));
@@ -480,8 +511,8 @@ namespace KeepMoney.Tests.App
 					app.Field<NumericUpDown>("numericUpDownDetailStart").Value = 50;
 					app.Field<NumericUpDown>("numericUpDownDetailEnd").Value = 200;
 					filter.PerformClick();
-					Assert.Equal("weekstart", Listed(list));
-					list.SelectedItem = list.GetItem(0);
+					Assert.Equal("lastweek,weekstart", Listed(list));
+					SelectEntry(list, "weekstart");
 					app.Handler("OnDeleteEntry");
 					Assert.DoesNotContain("weekstart", EntryField.GetEntryField.Select(e => e.columnName));
 				});
