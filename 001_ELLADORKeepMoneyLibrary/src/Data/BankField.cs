@@ -100,11 +100,10 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 
         public static bool VerifyWhetherSufficientToPay(int bankId, decimal expenses)
         {
-            // Reads the cache directly, so GetBankField must have filled it first.
-            System.Diagnostics.Debug.Assert(fields.Count != 0);
-            BankField field = fields.Find(f => f.Id == bankId);
-            // The expense sign does not matter, and an exact zero remainder counts as not enough.
-            return field.Credit + field.Balance - Math.Abs(expenses) > 0;
+            System.Diagnostics.Debug.Assert(GetBankField.Count != 0);
+            BankField field = GetBankField.Find(f => f.Id == bankId);
+            // The expense sign does not matter, and an exact zero remainder is still enough.
+            return field.Credit + field.Balance - Math.Abs(expenses) >= 0;
         }
 
         public static List<BankField> GetBankField
@@ -143,8 +142,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
             // The add flag makes this a no-op for rows that already exist or were added before, so
             // a row is never added twice.
             if (!add) return;
+            GetBankField.Add(this);
             KMData.DataTableBanks.Rows.Add(dRow);
-            fields.Add(this);
             add = false;
         }
     }

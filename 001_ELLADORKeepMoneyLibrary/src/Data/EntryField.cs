@@ -51,10 +51,12 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
                 return gbf.Id == BankId;
             }).Enable, "钱袋已停用");
 
+            // The cache is read before the row joins the table, so one never read yet first loads
+            // the stored rows.
+            GetEntryField.Add(this);
             KMData.DataTableEntrys.Rows.Add(dRow);
             // The display sign is set again because Money was assigned after construction.
             ConfigFlag();
-            fields.Add(this);
             add = false;
             BankField.GetBankField.Find(bf => {
                 return bf.Id == BankId;
@@ -197,8 +199,14 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
                         money = -money;
                 }
 
-                // The tracker is told before the row changes, so it can still read the old amount.
-                HealthStatusUtil.EditEntry(this, money);
+                // A stored entry moves its wallet and the tracker by the change, before the row
+                // changes, so both can still read the old amount. A new one does so when added.
+                if (dRow.RowState != DataRowState.Detached) {
+                    HealthStatusUtil.EditEntry(this, money);
+                    BankField.GetBankField.Find(bf => {
+                        return bf.Id == BankId;
+                    }).SetBankBalance(money - Money);
+                }
 
                 dRow["Money"] = money;
             }

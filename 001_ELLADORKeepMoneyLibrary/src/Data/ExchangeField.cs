@@ -81,10 +81,12 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
         private static void DownloadExchange(List<ExchangeField> es) {
             //下载数据
             WebClient myWebClient = new WebClient();
+            string strr;
             // Decoded with the system default code page, so the text depends on the machine's
-            // locale.
-            string strr = Encoding.Default.GetString(myWebClient.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx"));
-            myWebClient.Dispose();
+            // locale. A failed download leaves the list as it is.
+            try { strr = Encoding.Default.GetString(myWebClient.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx")); }
+            catch (WebException) { return; }
+            finally { myWebClient.Dispose(); }
             // A very short reply is treated as no data and leaves the existing list untouched.
             if (strr.Length < 100)
                 return;

@@ -32,8 +32,10 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			if (!add)
 				return;
 
+			// A cache never read yet is loaded before the row joins the table, so it keeps the
+			// stored groups and holds this one once.
+			GetGroupField.Add(this);
 			KMData.DataTableGroups.Rows.Add(dRow);
-			fields.Add(this);
 			add = false;
 		}
 
@@ -110,8 +112,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		/// </summary>
 		public static bool GetGroupType(int groupId)
 		{
-			Debug.Assert(fields.Count != 0);
-			GroupField field = fields.Find(delegate(GroupField f) { return f.Id == groupId; });
+			Debug.Assert(GetGroupField.Count != 0);
+			GroupField field = GetGroupField.Find(delegate(GroupField f) { return f.Id == groupId; });
 			return field.IorE;
 		}
 

@@ -32,8 +32,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
             if (!add)
                 return;
 
+            GetInterestField.Add(this);
             KMData.DataTableInterest.Rows.Add(dRow);
-            fields.Add(this);
             add = false;
         }
 

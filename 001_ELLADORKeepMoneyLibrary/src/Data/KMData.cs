@@ -115,6 +115,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			InterestField.GetInterestField.Clear();
 			TagField.GetTagField.Clear();
 			GtdGroupField.GetGtdGroupField.Clear();
+			ELLADOR.KeepMoneyLibrary.Util.HealthStatusUtil.counted = false;
 			this.Clear();
 			this.Dispose(true);
 		}

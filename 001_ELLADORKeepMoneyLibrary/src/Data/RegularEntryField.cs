@@ -80,7 +80,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 
 		/// <summary>
 		/// Cached; zero means not yet computed, so a real result of zero is recomputed on every
-		/// read. Changing Money or InterestId clears the cache.
+		/// read. Changing Money, Time or InterestId clears the cache.
 		/// </summary>
 		public decimal MoneyPerTime
 		{
@@ -189,8 +189,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			if (!add)
 				return;
 
+			GetRegularEntryField.Add(this);
 			KMData.DataTableRegular.Rows.Add(dRow);
-			fields.Add(this);
 			add = false;
 		}
 
@@ -276,7 +276,11 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		public int columnTime
 		{
 			get { return (int)dRow["Time"]; }
-			set { dRow["Time"] = value; }
+			set
+			{
+				dRow["Time"] = value;
+				moneyPerTime = 0;
+			}
 		}
 
 		public int InterestId

@@ -16,6 +16,7 @@ namespace ELLADOR.KeepMoneyLibrary.Util
         static decimal IncomePlusExpenseYearly = 0;
         private static decimal globalIncome = 0;
         private static decimal globalExpense = 0;
+        internal static bool counted = false;
         /// <summary>
         /// Starts at D and moves one grade worse for each negative total, so the result is always
         /// D, E or F.
@@ -23,9 +24,8 @@ namespace ELLADOR.KeepMoneyLibrary.Util
         public static Level GetStatus()
         {
             int level = (int)Level.D;
-            // Expenses are stored as negative sums, so this difference adds their size to income
-            // rather than subtracting it.
-            if (globalIncome - globalExpense < 0) level += 1;
+            // Expenses are stored as negative sums, so adding them subtracts their size from income.
+            if (GlobalIncome + GlobalExpense < 0) level += 1;
             if (IncomePlusExpenseYearly < 0) level += 1;
             return (Level)level;
         }
@@ -44,18 +44,17 @@ namespace ELLADOR.KeepMoneyLibrary.Util
 
         internal static void EditEntry(EntryField field, decimal newValue)
         {
-            // The side is chosen by the old amount's sign, so an edit that flips the sign keeps
-            // the change on the old side.
-            if (field.Money > 0) globalIncome += newValue - field.Money; else globalExpense += newValue - field.Money;
+            // The old amount leaves its side and the new one joins the side of its own sign.
+            RemoveEntry(field);
+            if (newValue > 0) globalIncome += newValue; else globalExpense += newValue;
         }
 
         public static decimal GlobalIncome
         {
             get
             {
-                // A total of zero triggers a full recount, so a total that is really zero is
-                // recomputed on every read.
-                if (globalIncome == 0) CalculateStatistics();
+                // The first read after a data set is opened counts all its entries.
+                if (!counted) CalculateStatistics();
                 return globalIncome;
             }
         }
@@ -64,7 +63,7 @@ namespace ELLADOR.KeepMoneyLibrary.Util
         {
             get
             {
-                if (globalExpense == 0) CalculateStatistics();
+                if (!counted) CalculateStatistics();
                 return globalExpense;
             }
         }
@@ -74,6 +73,7 @@ namespace ELLADOR.KeepMoneyLibrary.Util
             globalIncome = 0;
             globalExpense = 0;
             IncomePlusExpenseYearly = 0;
+            counted = true;
             // Transfers are left out because they move money between wallets and are neither
             // income nor expense.
             List<EntryField> fields = EntryField.GetEntryField.FindAll(ef => ef.EntryType != KMDEntryType.Transfer);

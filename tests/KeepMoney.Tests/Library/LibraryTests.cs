@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
 using System.Reflection;
 using ELLADOR.KeepMoneyLibrary.Data;
 using ELLADOR.KeepMoneyLibrary.Util;
@@ -41,6 +42,14 @@ namespace KeepMoney.Tests.Library
 		private static BankField Wallet
 		{
 			get { return BankField.GetBankField[0]; }
+		}
+
+		// A property or method of the library's internal health tracker.
+		private static object Health(string name)
+		{
+			Type health = typeof(KMData).Assembly.GetType("ELLADOR.KeepMoneyLibrary.Util.HealthStatusUtil");
+			PropertyInfo total = health.GetProperty(name);
+			return total != null ? total.GetValue(null) : health.GetMethod(name).Invoke(null, null);
 		}
 
 		[Fact]
@@ -88,6 +97,11 @@ namespace KeepMoney.Tests.Library
 
 			EntryField.GetEntryField[1].Remove();
 			Assert.Equal(100m, Wallet.Balance);
+
+			EntryField.GetEntryField[0].Money = 150m;
+			Assert.Equal(150m, Wallet.Balance);
+			EntryField.GetEntryField[0].Remove();
+			Assert.Equal(0m, Wallet.Balance);
 		}
 
 		[Fact]
@@ -113,6 +127,26 @@ namespace KeepMoney.Tests.Library
 				Assert.Equal(123.45m, Wallet.Balance);
 				data.WriteXml(file, XmlWriteMode.WriteSchema);
 			}
+		}
+
+		[Fact]
+		public void AddingToAReopenedFileBeforeItsListsAreReadKeepsTheStoredRows()
+		{
+			GroupField food = new GroupField(2, "饮食", false);
+			food.AddNewRowToDataTable();
+			new EntryField(1, Wallet.Id, DateTime.Today, 100m, KMDEntryType.Normal).AddRowToDataTable();
+			int wallet = Wallet.Id, group = food.Id;
+			data.WriteXml(path, XmlWriteMode.WriteSchema);
+			data.Close();
+			data = new KMData(path, false);
+
+			new GroupField(2, "交通", false).AddNewRowToDataTable();
+			new EntryField(group, wallet, DateTime.Today, 30m, KMDEntryType.Normal).AddRowToDataTable();
+			Assert.Equal(new[] { "收入", "支出", "..饮食", "..交通" }, GroupField.GetGroupNames(GroupField.GetGroupField));
+			Assert.Equal(2, EntryField.GetEntryField.Count);
+			Assert.Equal(70m, Wallet.Balance);
+			Assert.Equal(100m, Health("GlobalIncome"));
+			Assert.Equal(-30m, Health("GlobalExpense"));
 		}
 
 		[Fact]
@@ -144,6 +178,22 @@ namespace KeepMoney.Tests.Library
 			TagField.RemoveTag("bus");
 			Assert.Equal(1, (int)KMData.DataTableTags.Select("Name = 'food'")[0]["Amout"]);
 			Assert.Equal(new[] { "food" }, TagField.GetTagField);
+		}
+
+		[Fact]
+		public void RatesStayEmptyWhenTheDownloadFails()
+		{
+			IWebProxy proxy = WebRequest.DefaultWebProxy;
+			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+			try
+			{
+				PropertyInfo rates = typeof(KMData).Assembly.GetType("ELLADOR.KeepMoneyLibrary.Data.ExchangeField").GetProperty("GetExchangeField");
+				Assert.Empty((System.Collections.IList)rates.GetValue(null));
+			}
+			finally
+			{
+				WebRequest.DefaultWebProxy = proxy;
+			}
 		}
 
 		[Fact]
@@ -205,11 +255,23 @@ namespace KeepMoney.Tests.Library
 		{
 			Wallet.Credit = 100m;
 			Assert.True(BankField.VerifyWhetherSufficientToPay(Wallet.Id, -60m));
-			Assert.False(BankField.VerifyWhetherSufficientToPay(Wallet.Id, 100m));
+			Assert.True(BankField.VerifyWhetherSufficientToPay(Wallet.Id, 100m));
+			Assert.False(BankField.VerifyWhetherSufficientToPay(Wallet.Id, 100.01m));
 
-			new EntryField(2, Wallet.Id, DateTime.Today, 100m, KMDEntryType.Normal).AddRowToDataTable();
+			new EntryField(2, Wallet.Id, DateTime.Today, 100.01m, KMDEntryType.Normal).AddRowToDataTable();
 			Assert.Empty(EntryField.GetEntryField);
 			Assert.Equal(0m, Wallet.Balance);
+		}
+
+		[Fact]
+		public void SpendingMoreThanTheIncomeLowersTheHealthStatus()
+		{
+			Wallet.Credit = 1000m;
+			new EntryField(1, Wallet.Id, DateTime.Today, 100m, KMDEntryType.Normal).AddRowToDataTable();
+			new EntryField(2, Wallet.Id, DateTime.Today, 300m, KMDEntryType.Normal).AddRowToDataTable();
+			Assert.Equal(-300m, Health("GlobalExpense"));
+			// Both the total and this year's total are below zero.
+			Assert.Equal("F", Health("GetStatus").ToString());
 		}
 
 		[Fact]
@@ -228,6 +290,9 @@ namespace KeepMoney.Tests.Library
 
 			// 5000 - 300 - 8 * 100.6
 			Assert.Equal(3895.2m, Wallet.AvailableCredit());
+			// 5000 - 300 - 20 * 50.6
+			plan.columnTime = 24;
+			Assert.Equal(3688m, Wallet.AvailableCredit());
 			plan.columnUseCredit = false;
 			Assert.Equal(4700m, Wallet.AvailableCredit());
 		}
