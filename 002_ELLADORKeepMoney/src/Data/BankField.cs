@@ -93,8 +93,8 @@ namespace ELLADOR.KeepMoney.Data {
                     return f.Id == bankId;
                 });
 
-            // At the end sufficient if removed is greater than zero after the money the bank sees the way fit.
-            return field.Credit + field.Balance - Math.Abs(expenses) > 0;
+            // Sufficient while balance plus credit covers the amount, an exact zero remainder too.
+            return field.Credit + field.Balance - Math.Abs(expenses) >= 0;
         }
               
         private static List<BankField> fields = new List<BankField>();

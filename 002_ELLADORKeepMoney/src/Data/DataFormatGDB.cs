@@ -48,6 +48,7 @@ namespace ELLADOR.KeepMoney.Data
 				// The first line is a header row and is skipped.
 				streamReader.ReadLine();
 				string text;
+				using (streamReader)
 				while ((text = streamReader.ReadLine()) != null)
 				{
 					string[] array = text.Split(new char[]

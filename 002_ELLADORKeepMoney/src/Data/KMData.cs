@@ -59,9 +59,10 @@ namespace ELLADOR.KeepMoney.Data
                         FileStream f = new FileStream(file, FileMode.Open, FileAccess.Read);
                         GZipStream z = new GZipStream(f, CompressionMode.Decompress);
                         StreamReader sr = new StreamReader(z);
+                        // Disposing the reader closes the GZip and file streams beneath it, also
+                        // when ReadXml throws on a file that is not gzip.
+                        using (sr)
                         this.ReadXml(sr);
-                        // Disposing the reader closes the GZip and file streams beneath it. If
-                        // ReadXml throws, the streams stay open until collected.
                         sr.Dispose();
                     }
                     catch

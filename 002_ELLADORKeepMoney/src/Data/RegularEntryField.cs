@@ -15,7 +15,7 @@ namespace ELLADOR.KeepMoney.Data {
         public decimal MoneyPerTime {
             get {
                 // Zero also means "not computed", so while the result stays zero it is
-                // recalculated on every read.
+                // recalculated on every read. Changing Money, Time or InterestId clears it.
                 if (moneyPerTime == 0)
                     CalcMoneyPerTime();
                 return moneyPerTime;
@@ -184,7 +184,7 @@ namespace ELLADOR.KeepMoney.Data {
         /// </summary>
         public decimal columnMoney {
             get { return (decimal)dRow["Money"]; }
-            set { dRow["Money"] = value; }
+            set { dRow["Money"] = value; moneyPerTime = 0; }
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace ELLADOR.KeepMoney.Data {
         /// </summary>
         public int columnTime {
             get { return (int)dRow["Time"]; }
-            set { dRow["Time"] = value; }
+            set { dRow["Time"] = value; moneyPerTime = 0; }
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace ELLADOR.KeepMoney.Data {
         /// </summary>
         public int InterestId {
             get { return (int)dRow["InterestId"]; }
-            set { dRow["InterestId"] = value; }
+            set { dRow["InterestId"] = value; moneyPerTime = 0; }
         }
 
         public string columnInterestName {

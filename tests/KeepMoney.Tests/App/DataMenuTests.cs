@@ -483,6 +483,9 @@ namespace KeepMoney.Tests.App
 				});
 				Assert.Equal("钱包=800 800", link("linkLabelBalance"));
 				Assert.Equal("钱包=6260 6260", link("linkLabelCredit"));
+				// 24 instalments of 5 + 50.
+				Ui.Run(() => RegularEntryField.GetRegularEntryField[0].columnTime = 24);
+				Assert.StartsWith("钱包=6320 ", link("linkLabelCredit"));
 				Assert.Equal("收入=1000 1000", link("linkLabelLoan"));
 				Assert.Equal(1, Ui.Run(() => app.Field<ObjectListView>("listViewEntry").GetItemCount()));
 				Assert.Equal("支出=-200 -200", link("linkLabelRepayment"));
