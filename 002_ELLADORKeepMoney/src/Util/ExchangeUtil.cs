@@ -21,7 +21,7 @@ namespace ELLADOR.KeepMoney.Util
             string text;
             try { text = Encoding.Default.GetString(web.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx")); }
             catch (WebException) { return; }
-            web.Dispose();
+            finally { web.Dispose(); }
 
             // Responses under 100 characters are treated as failed, and the list is left
             // unchanged.
