@@ -208,6 +208,12 @@ namespace ELLADOR.KeepMoney.Forms
 		}
 
 		private void operate(Oper o) {
+			// A zero divisor is refused before anything is computed; a point and more digits can
+			// still make it non-zero.
+			if (mude == "÷" && prestr != null && Convert.ToDecimal(prestr) == 0) {
+				MessageBox.Show(new DivideByZeroException().Message, AppDefines.fullName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			switch (o) {
 				case Oper.Add:
 					// An operator pressed straight after equals or clear starts a new expression
@@ -391,9 +397,8 @@ namespace ELLADOR.KeepMoney.Forms
 						alreq = "yes";
 						iseq = null;
 					} else {
-						// Unlike "+" and "-", "*" is accepted directly after "-". The "-" is then
-						// left pending with a null prestr.
-						if (lastchar == "+" || lastchar == "=" || lastchar == "*")
+						// Like "+", "*" is ignored directly after "-", which has no operand yet.
+						if (lastchar == "+" || lastchar == "-" || lastchar == "=" || lastchar == "*")
 							return;
 						// Pressing "*" directly after "÷" only swaps the operator. The earlier
 						// quotient is not computed twice.
@@ -435,7 +440,7 @@ namespace ELLADOR.KeepMoney.Forms
 						alreq = "yes";
 						iseq = null;
 					} else {
-						if (lastchar == "+" || lastchar == "=" || lastchar == "÷")
+						if (lastchar == "+" || lastchar == "-" || lastchar == "=" || lastchar == "÷")
 							return;
 						if (lastchar == "*") {
 							lastchar = "÷";
@@ -493,6 +498,8 @@ namespace ELLADOR.KeepMoney.Forms
 		}
 
 		private void buttonExchangeOut_Click(object sender, System.EventArgs e) {
+			// A pending calculation is finished first, so the amount shown is the one converted.
+			operate(Oper.Equal);
 			// Rates are quoted per 100 units of foreign currency. At a rate of 650, for example,
 			// 1300 in local money becomes 1300 * 100 / 650 = 200 in foreign money.
 			result = decimal.Round(result * 100 / (decimal)listViewExchange.Tag, Program.AppConfig.Money.DecimalPlaces);
@@ -503,6 +510,7 @@ namespace ELLADOR.KeepMoney.Forms
 		}
 
 		private void buttonIn_Click(object sender, System.EventArgs e) {
+			operate(Oper.Equal);
 			// This is the inverse of the conversion above. At a rate of 650, 200 in foreign money
 			// becomes 200 * 650 / 100 = 1300 in local money, rounded to the configured money
 			// decimal places.

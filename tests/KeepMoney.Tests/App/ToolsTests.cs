@@ -304,6 +304,10 @@ namespace KeepMoney.Tests.App
 					Keys(calc, "1000=");
 					Click(calc, "buttonExchangeIn");
 					Assert.Equal(47, Keys(calc, ""));
+					// An amount typed without '=' is the one converted.
+					Keys(calc, "2000");
+					Click(calc, "buttonExchangeIn");
+					Assert.Equal(95, Keys(calc, ""));
 					calc.Close();
 				});
 		}
@@ -324,6 +328,12 @@ namespace KeepMoney.Tests.App
 					// An operator right after '=' goes on from the result.
 					Assert.Equal(5, Keys(calc, "2+3="));
 					Assert.Equal(20, Keys(calc, "*4="));
+					// A zero divisor is refused at '=' or another operator, and can then be typed on.
+					Ui.Answer(DialogResult.OK);
+					Ui.Answer(DialogResult.OK);
+					foreach (string b in "num9 add num8 div num0 equ mul dot".Split(' '))
+						Click(calc, b);
+					Assert.Equal(25, Keys(calc, "5="));
 					calc.Close();
 				});
 		}
