@@ -28,6 +28,7 @@ namespace ELLADOR.KeepMoney.UI
             }
             set
             {
+                calcResult.Remove(0, calcResult.Length);
                 calcResult.Append(value);
                 RePaint();
             }
@@ -85,7 +86,7 @@ namespace ELLADOR.KeepMoney.UI
             return g;
         }
 
-        int fontSize = 0;
+        int fontSize = 9;
         private void PaintCalc(Graphics g)
         {
             StringFormat sf = new StringFormat();
@@ -94,6 +95,7 @@ namespace ELLADOR.KeepMoney.UI
             g.DrawString(calcString.ToString(), font, 
                 Brushes.Black, 
                 new RectangleF(0, 2, Width - 3, font.Size + 2), sf);
+            font.Dispose();
 
             font = new Font("宋体", fontSize,FontStyle.Bold);
             g.DrawString(calcResult.ToString(), font, 
@@ -119,12 +121,13 @@ namespace ELLADOR.KeepMoney.UI
                 calcResult.Append(e.KeyChar);
                 RePaint();
             }
-            else if (e.KeyChar == 'n')
+            else if (e.KeyChar == '.')
             {
-                // 'n' is accepted only after at least one digit and only when the entry has no
+                // '.' is accepted only after at least one digit and only when the entry has no
                 // '.'.
                 if (calcResult.Length == 0 || calcResult.ToString().Contains(".")) return;
                 calcResult.Append(e.KeyChar);                
+                RePaint();
             }
             else if (e.KeyChar == 'k' || e.KeyChar=='m' || e.KeyChar=='o' || e.KeyChar=='j')
             {
@@ -145,7 +148,7 @@ namespace ELLADOR.KeepMoney.UI
             }
             else if (e.KeyChar == (char)Keys.Back)
             {
-                if (calcString.Length == 0 || calcResult.Length == 0) return;
+                if (calcResult.Length == 0) return;
                 calcResult.Remove(calcResult.Length - 1, 1);
                 RePaint();
             }
@@ -176,6 +179,7 @@ namespace ELLADOR.KeepMoney.UI
                 {
                     components.Dispose();
                 }
+                if (offBmp != null) offBmp.Dispose();
             }
             base.Dispose(disposing);
         }

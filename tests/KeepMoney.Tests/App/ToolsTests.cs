@@ -339,6 +339,26 @@ namespace KeepMoney.Tests.App
 		}
 
 		[Fact]
+		public void CalcControlTakesDigitsPointAndValue()
+		{
+			Ui.Run(() =>
+			{
+				using (Form form = new Form())
+				{
+					ELLADOR.KeepMoney.UI.Calc calc = new ELLADOR.KeepMoney.UI.Calc();
+					form.Controls.Add(calc);
+					form.Show();
+					foreach (char k in "12.5")
+						Call(calc, "OnKeyPress", new KeyPressEventArgs(k));
+					Assert.Equal(12.5m, calc.Value);
+					calc.Value = 3;
+					calc.Value = 4;
+					Assert.Equal(4, calc.Value);
+				}
+			});
+		}
+
+		[Fact]
 		public void TrayAddTakesTheCalculatorResultIntoTheEntry()
 		{
 			using (AppHost app = new AppHost("trayadd.kmd"))
