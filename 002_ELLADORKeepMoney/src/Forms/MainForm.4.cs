@@ -254,8 +254,10 @@ namespace ELLADOR.KeepMoney.Forms
             DraggedNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
             DropNode = treeViewExGroup.GetNodeAt(treeViewExGroup.PointToClient(new Point(e.X, e.Y)));
 
-            // Dropping on empty space or onto the node itself does nothing.
-            if (DropNode == null || DraggedNode == DropNode)
+            // Dropping on empty space, onto the node itself or onto one of its subgroups does
+            // nothing.
+            if (DropNode == null || DraggedNode == DropNode
+                || GroupField.GetAllSubGroupIds(((GroupField)DraggedNode.Tag).Id).Contains(((GroupField)DropNode.Tag).Id))
                 return;
 
             if (MessageBox.Show(LanguageUtil.确定要合并群组记录吗, "", MessageBoxButtons.YesNo) == DialogResult.No)
@@ -321,15 +323,16 @@ namespace ELLADOR.KeepMoney.Forms
             if (field == null)
                 return;
 
-            // The old amount is kept so the bottom toolbar can be adjusted by the difference.
-            // Example: 50 edited to 80 passes +30.
+            // The old amount is kept so the bottom toolbar can take it out of its total and add
+            // the new amount to its own, which differs when the sign changes.
             decimal mo = field.Money;
             EntryForm EF = new EntryForm();
             EF.Init(field);
 
             if (DialogResult.OK == EF.ShowDialog())
             {
-                UpdateToolBarBottom(mo > 0, EF.GetField.Money - mo);
+                UpdateToolBarBottom(mo > 0, -mo);
+                UpdateToolBarBottom(EF.GetField.Money > 0, EF.GetField.Money);
                 listViewEntry.RefreshObjects(entryField);
                 UpdateChart(configPlot.DefaultChart);
             }
@@ -427,11 +430,11 @@ namespace ELLADOR.KeepMoney.Forms
         private void Tags_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // Clicks on the three fixed items are ignored; a tag item filters the list to entries
-            // whose tag string contains that text.
+            // that carry that tag.
             if (menuTags.DropDownItems.IndexOf(e.ClickedItem) < 3)
                 return;
 
-            listViewEntry.SetObjects(entryField.FindAll(delegate(EntryField ef) { return ef.columnTag.Contains(e.ClickedItem.Text); }));
+            listViewEntry.SetObjects(entryField.FindAll(delegate(EntryField ef) { return Array.IndexOf(ef.columnTag.Split(','), e.ClickedItem.Text) >= 0; }));
         }
 
 
@@ -456,8 +459,10 @@ namespace ELLADOR.KeepMoney.Forms
                 if (TF.GetText.Length == 0) return;
 
                 List<string> t = TagField.GetTagField;
-                foreach (string tag in TF.GetText.Split(new Char[] { ',' }))
+                foreach (string part in TF.GetText.Split(new Char[] { ',' }))
                 {
+                    // A space after a comma is not part of the tag.
+                    string tag = part.Trim();
                     // Skips empty parts, such as two commas in a row or a space after a comma.
                     if (tag.Trim().Length == 0)
                         continue;//防止有两个逗号连在一次，或有一个逗号后面只有一个空格的问题

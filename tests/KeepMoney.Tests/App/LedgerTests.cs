@@ -150,6 +150,14 @@ namespace KeepMoney.Tests.App
 					Assert.Equal(new[] { 1, 2, 4 }, GroupField.GetGroupField.Select(g => g.Id));
 					Assert.Same(target, tree.Nodes[1].Nodes.Cast<TreeNode>().Single());
 					Assert.True(Changed(app));
+					// A group dropped on its own subgroup stays as it is, without asking.
+					tree.SelectedNode = target;
+					app.Handler("OnNewGroup");
+					TreeNode child = target.Nodes[0];
+					p = tree.PointToScreen(new Point(child.Bounds.X + 5, child.Bounds.Y + 3));
+					app.Handler("treeViewExGroup_DragDrop", tree, new DragEventArgs(new DataObject(target), 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+					Assert.Equal(4, GroupField.GetGroupField.Count);
+					Assert.Same(child, target.Nodes.Cast<TreeNode>().Single());
 				});
 			}
 		}
@@ -313,7 +321,7 @@ namespace KeepMoney.Tests.App
 					ToolStripItemCollection items = menu < 0 ? tags.DropDownItems : ((ToolStripMenuItem)tags.DropDownItems[menu]).DropDownItems;
 					return items.Cast<ToolStripItem>().First(i => i.Text == text || i.Name == text);
 				};
-				Ui.Answer(f => { C<TextBox>(f, "textBox1").Text = "trip,借款"; C<Button>(f, "buttonOk").PerformClick(); });
+				Ui.Answer(f => { C<TextBox>(f, "textBox1").Text = "trip, 借款"; C<Button>(f, "buttonOk").PerformClick(); });
 				Ui.Run(() =>
 				{
 					Add(1, DateTime.Now, 100, "pay");
@@ -328,9 +336,10 @@ namespace KeepMoney.Tests.App
 					item(1, "贷款").PerformClick();
 					Assert.Equal("trip,借款", pay.columnTag);
 					Assert.Equal("借款:1,trip:1", Tags());
+					EntryField gift = EntryField.GetEntryField.First(e => e.columnName == "gift");
+					gift.columnTag = "roadtrip";
 					item(-1, "trip").PerformClick();
 					Assert.Equal("pay", Listed(list));
-					EntryField gift = EntryField.GetEntryField.First(e => e.columnName == "gift");
 					gift.columnTag = "imported";
 					app.Handler("ReLoadEntry");
 					SelectEntry(list, "gift");
