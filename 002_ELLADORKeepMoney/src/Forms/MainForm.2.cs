@@ -122,10 +122,11 @@ namespace ELLADOR.KeepMoney.Forms
                                                         e.Y - listViewGtd1.PointToScreen(new Point(0, 0)).Y -
                                                         listViewGtd1.TitleHeight);
 
-            if (item != null)
+            // Only a GtdEntryField payload is moved; other data, such as a file, is ignored.
+            if (item != null && e.Data.GetDataPresent(typeof(GtdEntryField)))
             {
-                // The payload must carry a GtdEntryField. Moving the entry only means reassigning
-                // its group, so both views are redrawn afterwards.
+                // Moving the entry only means reassigning its group, so both views are redrawn
+                // afterwards.
                 GtdEntryField field = (GtdEntryField)e.Data.GetData(typeof(GtdEntryField));
                 field.GtdGroup = item.GroupField;
                 Program.SaveKMD = true;
@@ -426,9 +427,9 @@ namespace ELLADOR.KeepMoney.Forms
                                     "⊙﹏⊙", MessageBoxButtons.YesNo) ==
                     DialogResult.Yes)
                 {
-                    // If the user cancels this dialog, the path becomes empty and OnSaveAsKMD
-                    // returns without writing. The Save item is still disabled below.
+                    // If the user cancels this dialog, nothing is written and Save stays enabled.
                     filePath = GetNewKMDfilePath(KMDformat.KMD);
+                    if (filePath == string.Empty) return;
                 }
                 else
                     return;
@@ -461,21 +462,28 @@ namespace ELLADOR.KeepMoney.Forms
             else
             {
                 FileStream mystream = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.None);
-                System.IO.Compression.GZipStream zipStream = new System.IO.Compression.GZipStream(mystream,
-                                                                                                   System.IO.
-                                                                                                       Compression.
-                                                                                                       CompressionMode.
-                                                                                                       Compress);
-                StreamWriter mystreamwriter = new StreamWriter(zipStream);
+                // The file is released even when writing fails.
+                try
+                {
+                    System.IO.Compression.GZipStream zipStream = new System.IO.Compression.GZipStream(mystream,
+                                                                                                       System.IO.
+                                                                                                           Compression.
+                                                                                                           CompressionMode.
+                                                                                                           Compress);
+                    StreamWriter mystreamwriter = new StreamWriter(zipStream);
 
-                kmData.WriteXml(mystreamwriter, System.Data.XmlWriteMode.WriteSchema);
+                    kmData.WriteXml(mystreamwriter, System.Data.XmlWriteMode.WriteSchema);
 
-                // Flushing and closing the writer pushes the remaining compressed bytes through
-                // the gzip stream into the file.
-                mystreamwriter.Flush();
-                mystreamwriter.Close();
-                mystream.Dispose();
-                zipStream.Dispose();
+                    // Flushing and closing the writer pushes the remaining compressed bytes through
+                    // the gzip stream into the file.
+                    mystreamwriter.Flush();
+                    mystreamwriter.Close();
+                    zipStream.Dispose();
+                }
+                finally
+                {
+                    mystream.Dispose();
+                }
             }
         }
 

@@ -185,6 +185,11 @@ namespace KeepMoney.Tests.App
 			{
 				AddEntry("milk");
 				File.Delete(app.FilePath("gone1.kmd"));
+				// The file dialog cancelled, nothing is written and Save stays on.
+				Ui.Answer(DialogResult.Yes, app.FilePath("gone1.kmd"));
+				Ui.Answer(DialogResult.Cancel);
+				Ui.Run(() => app.Handler("OnSaveKMD"));
+				Assert.True(CanSave(app));
 				string other = Fresh("found.kmd");
 				Ui.Answer(DialogResult.Yes, app.FilePath("gone1.kmd"));
 				Ui.AnswerFile(other);

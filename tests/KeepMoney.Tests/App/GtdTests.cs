@@ -457,6 +457,9 @@ namespace KeepMoney.Tests.App
 					GtdEntryField t = Task(View(app), "Moved");
 					ListViewGtd list = Groups(app);
 					int y = list.PointToScreen(Point.Empty).Y + list.TitleHeight + list.Font.Height + 10 + 5;
+					// A file dropped there moves nothing.
+					Call(app.Form, "OnGtdGroup_DragDrop", list, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, app.Form.Left + 30, y, DragDropEffects.Copy, DragDropEffects.Copy));
+					Assert.NotEqual("Other", t.GtdGroup.Name);
 					Call(app.Form, "OnGtdGroup_DragDrop", list, new DragEventArgs(new DataObject(t), 0, app.Form.Left + 30, y, DragDropEffects.Copy, DragDropEffects.Copy));
 					Assert.Equal("Other", Task(View(app), "Moved").GtdGroup.Name);
 				});
