@@ -6,7 +6,7 @@ namespace ELLADOR.KeepMoney.Configuration
     public sealed class AceGtd
     {
         /// <summary>
-        /// MainForm creates its task view only when this is true.
+        /// The default task view is the program's only one; MainForm sets this back to true.
         /// </summary>
         private bool defaultStyle = true;
         public bool DefaultStyle

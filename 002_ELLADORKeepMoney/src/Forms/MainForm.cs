@@ -235,14 +235,16 @@ namespace ELLADOR.KeepMoney.Forms
         /// <param name="m"></param>
         protected override void WndProc(ref Message m)
         {
-            // Other processes request a new entry or a front-most window by sending these values
-            // in WParam; the sender must use the same numbers.
+            // The hotkeys registered in the constructor ask for a new entry or a front-most window:
+            // WM_HOTKEY carries the hotkey's id in WParam.
+            const int WM_HOTKEY = 0x0312;
             const int NEW_ACCOUNT_PAGE = 0x151808;
             const int SHOW_MAIN_FORM = 0x151809;
 
             // The base handler runs first so normal window processing is kept; the WParam check
-            // then applies to every message that reaches this form, not only to one message id.
+            // then applies to WM_HOTKEY alone.
             base.WndProc(ref m);
+            if (m.Msg != WM_HOTKEY) return;
 
             IntPtr num = m.WParam;
             switch (num.ToInt32())
@@ -342,11 +344,12 @@ namespace ELLADOR.KeepMoney.Forms
             //完成表示器
             if (!configGtd.DefaultStyle)
             {
+                // The default task view is the only style the program has, so it is used.
+                configGtd.DefaultStyle = true;
             }
-            else
+            if (configGtd.DefaultStyle)
             {
-                // gtdView is only created when the default style is on; otherwise it stays null
-                // and InitMoney would throw when it sets gtdView.Visible.
+                // gtdView is the default task view; InitMoney and the task view jobs need it.
                 gtdView = new GtdViewDefault();
                 splitContainerCenter.Panel1.Controls.Add(gtdView as GtdViewDefault);
                 (gtdView as GtdViewDefault).Dock = DockStyle.Fill;

@@ -26,6 +26,8 @@ namespace KeepMoney.Tests.App
 
 			AppConfigEx saved = AppSerializer.LoadConfig();
 			Assert.Equal(file, saved.App.FileOpenRecords[0].FilePath);
+			// Settings from a program with more task view styles still start with the default one.
+			saved.Gtd.DefaultStyle = false;
 
 			// The reopened file asks for the seeded login first.
 			Ui.Answer(f =>
