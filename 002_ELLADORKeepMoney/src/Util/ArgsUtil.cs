@@ -49,10 +49,10 @@ namespace ELLADOR.KeepMoney.Util
             string[] fileList = Directory.GetFiles(path, "*.gz");
             foreach (string file in fileList)
             {
-                gzip.Decompress(path, path, Path.GetFileName(file)).Errors.ToString();
-                // The archive is deleted after it is unpacked, so running this twice does not
-                // unpack the same files again.
-                File.Delete(file);
+                // The archive is deleted after it is unpacked without errors, so running this
+                // twice does not unpack the same files again; one with errors is kept.
+                if (gzip.Decompress(path, path, Path.GetFileName(file)).Errors.Length == 0)
+                    File.Delete(file);
             }
         }
 

@@ -76,6 +76,15 @@ namespace KeepMoney.Tests.App
 		}
 
 		[Fact]
+		public void DecompressKeepsAnArchiveThatFailsToUnpack()
+		{
+			Directory.CreateDirectory(update);
+			File.WriteAllBytes(Path.Combine(update, "bad.gz"), new byte[] { 1, 2, 3 });
+			Main("-Decompress");
+			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(update, "bad.gz")));
+		}
+
+		[Fact]
 		public void StartWithAPackageInUpdateInstallsItThroughTheUpdater()
 		{
 			Main("-Compress", src);
