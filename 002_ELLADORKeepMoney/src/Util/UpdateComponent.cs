@@ -108,16 +108,12 @@ namespace ELLADOR.KeepMoney.Util
 
             MergeInfo(dictAvail);
 
-            // Check whether to update
+            // Check whether to update; each newer component is downloaded
             bool bAnyUpdate = false;
             foreach (UpdateComponentInfo uc in components)
             {
-                if (uc.Status == UpdateComponentStatus.NewVerAvailable)
-                {
+                if (uc.Status == UpdateComponentStatus.NewVerAvailable && this.DownLoadGZipFile(uc))
                     bAnyUpdate = true;
-                    this.DownLoadGZipFile(uc);
-                    break;
-                }
             }
 
             if (this.isl != null)
@@ -362,8 +358,8 @@ namespace ELLADOR.KeepMoney.Util
                 if (sAvail == null) throw new InvalidOperationException();
 
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
-                MemUtil.CopyStream(sAvail, ms);
-                sAvail.Close();
+                try { MemUtil.CopyStream(sAvail, ms); }
+                finally { sAvail.Close(); }
 
                 byte[] pbData = ms.ToArray();
                 ms.Close();
@@ -422,6 +418,8 @@ namespace ELLADOR.KeepMoney.Util
 
             if (!url.StartsWith("http://"))
                 url = url.Replace("http:/", "http://");
+            if (!url.StartsWith("https://"))
+                url = url.Replace("https:/", "https://");
 
             System.IO.Stream sDownload = null;
 
@@ -437,15 +435,20 @@ namespace ELLADOR.KeepMoney.Util
             }
 
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
-            MemUtil.CopyStream(sDownload, ms);
+            try
+            {
+                MemUtil.CopyStream(sDownload, ms);
 
-            System.IO.FileStream fs = new System.IO.FileStream(
-                AppDefines.appPath + "update\\" + componentInfo.Name + ".gz", System.IO.FileMode.Create);
-            fs.Write(ms.ToArray(), 0, (int)ms.Length);
-
-            fs.Flush();
-            sDownload.Close();
-            fs.Close();
+                using (System.IO.FileStream fs = new System.IO.FileStream(
+                    AppDefines.appPath + "update\\" + componentInfo.Name + ".gz", System.IO.FileMode.Create))
+                    fs.Write(ms.ToArray(), 0, (int)ms.Length);
+            }
+            catch
+            {
+                componentInfo.Status = UpdateComponentStatus.DownloadFailed;
+                return false;
+            }
+            finally { sDownload.Close(); }
 
             return true;
         }

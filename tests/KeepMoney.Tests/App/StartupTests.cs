@@ -66,6 +66,31 @@ namespace KeepMoney.Tests.App
 			File.WriteAllText(list, ":\nKeepMoney:9.9.0.0\n");
 			Assert.Equal(UpdateComponentStatus.DownloadFailed, Check(list, false));
 			Assert.False(File.Exists(got));
+
+			// Each newer component is downloaded, also from an https site.
+			File.WriteAllText(list, ":\nKeepMoney:9.9.0.0\nKMoney:9.9.0.0\n:\n");
+			File.WriteAllBytes(Path.Combine(site, "KMoney.gz"), new byte[] { 4 });
+			WebRequest.RegisterPrefix("https://km-site.test/", new Site(site));
+			string url = "https://km-site.test/version.xml";
+			UpdateComponent uc = new UpdateComponent(new List<UpdateComponentInfo> {
+				new UpdateComponentInfo("KeepMoney", 0, url, ""), new UpdateComponentInfo("KMoney", 0, url, "") }, url, null);
+			Assert.True(uc.CheckIfUpdateIsAvailThenInstall());
+			Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(got));
+			Assert.Equal(new byte[] { 4 }, File.ReadAllBytes(AppDefines.appPath + "update/KMoney.gz"));
+			File.Delete(got);
+			File.Delete(AppDefines.appPath + "update/KMoney.gz");
+
+			// A package that cannot be downloaded is no update.
+			File.Delete(Path.Combine(site, "KeepMoney.gz"));
+			Assert.Equal(UpdateComponentStatus.DownloadFailed, Check(list, false));
+		}
+
+		/// <summary>Serves the https requests of the update check from a folder.</summary>
+		private class Site : IWebRequestCreate
+		{
+			private readonly string folder;
+			public Site(string folder) { this.folder = folder; }
+			public WebRequest Create(System.Uri uri) { return WebRequest.Create(new System.Uri(folder + uri.AbsolutePath)); }
 		}
 
 		[Fact]
