@@ -9,7 +9,7 @@ namespace ELLADOR.KeepMoney.Plugins
         /// <return>Return true is successful, otherwise return false</return>
         public virtual bool Initialize(IPluginHost host)
         {
-            return (host == null);
+            return (host != null);
         }
 
         /// <summary>

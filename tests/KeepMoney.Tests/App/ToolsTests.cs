@@ -389,6 +389,8 @@ namespace KeepMoney.Tests.App
 						ListViewItem item = F<ListView>(form, "listViewPlugins").Items.Cast<ListViewItem>().Single();
 						Assert.Equal(new[] { "KmTestPlugin", "1.2.3.4", "测试插件" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
 						form.Close();
+						// A plugin's own Initialize succeeds with a host.
+						Assert.True(app.Field<ELLADOR.KeepMoney.Plugins.PluginManager>("pluginManager").Plugins.Single().Initialize(new ELLADOR.KeepMoney.Plugins.DefaultPluginHost()));
 					});
 			}
 			finally
