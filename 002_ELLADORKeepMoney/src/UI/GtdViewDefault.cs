@@ -197,7 +197,8 @@ namespace ELLADOR.KeepMoney.UI
             }
             else if (configGtd.BackgroundImage == 2 && File.Exists(AppDefines.gtdBackgroupImage))
             {
-                g.DrawImageUnscaledAndClipped(Image.FromFile(AppDefines.gtdBackgroupImage), ClientRectangle);
+                using (Image image = Image.FromFile(AppDefines.gtdBackgroupImage))
+                    g.DrawImageUnscaledAndClipped(image, ClientRectangle);
                 return g;
             }
             else
@@ -267,6 +268,7 @@ namespace ELLADOR.KeepMoney.UI
             if (expired != 0)
             {
                 sf.Alignment = StringAlignment.Near;
+                ft.Dispose();
                 ft = new Font("宋体", 10, FontStyle.Bold);
                 g.DrawString(expired.ToString() + LanguageUtil.任务已过期, ft, Brushes.Blue, new Rectangle(Width / 2 + 40, 52, Width, 20), sf);
             }
@@ -431,7 +433,7 @@ namespace ELLADOR.KeepMoney.UI
             // here must stay in step with it.
             if (Cursor != Cursors.Hand || e.Button!=MouseButtons.Left) return;
             int x = e.X;
-            if (e.Y < 58)
+            if (e.Y < 45)
             {
                 if (selectedData == null) return;
                 if (x > 35 && x < Width - 100)
@@ -448,7 +450,7 @@ namespace ELLADOR.KeepMoney.UI
                     textBox1.Focus();
                 }
             }
-            else
+            else if (e.Y >= 70)    // rows; the overdue notice above them takes single clicks only
             {
                 // Same row mapping as painting: the scroll value plus (y - 70) / 35. The hand
                 // cursor appears only over existing rows, which keeps this index within the list.
@@ -523,6 +525,8 @@ namespace ELLADOR.KeepMoney.UI
                             return;
                         tasks.Remove(selectedTask);
                         selectedTask.Remove();
+                        ChangedTask();
+                        Program.SaveKMD = true;
                         RePaint();
                     }
                     else if (x > Width - scrollwidth - 50)  // 任务备注
@@ -750,7 +754,9 @@ namespace ELLADOR.KeepMoney.UI
             df.Location = PointToScreen(new Point(y, Y));
             df.Init(selectedTask);
             df.ShowDialog();
-            return df.SelectedDate.ToString(configApp.DateFormat);
+            string date = df.SelectedDate.ToString(configApp.DateFormat);
+            df.Dispose();
+            return date;
         }
 
         private void OnNoteFormShow(GtdEntryField task)
@@ -761,6 +767,7 @@ namespace ELLADOR.KeepMoney.UI
             // The note changes only when the dialog is confirmed with OK.
             if (frm.ShowDialog() == DialogResult.OK)
                 task.Note = frm.GetText;
+            frm.Dispose();
         }
         #endregion
 
