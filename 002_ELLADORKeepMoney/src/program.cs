@@ -123,6 +123,8 @@ namespace ELLADOR.KeepMoney
                 // 检测更新新版本
                 ThreadPool.QueueUserWorkItem(new WaitCallback(CheckUpdate));
                 Application.Run(mainform);
+                // A second start finds the open mutex, so it is kept until the window closes.
+                GC.KeepAlive(mutex);
             }
             else
             {//发送窗体显示消息
@@ -162,8 +164,9 @@ namespace ELLADOR.KeepMoney
                     return;
 
                 case "Compress"://文件压缩
-                    // Compress expects the file path in a second argument. If it is missing,
-                    // args[1] throws IndexOutOfRangeException.
+                    // Compress expects the file path in a second argument. If it is missing, the
+                    // argument error is shown.
+                    if (args.Length < 2) goto default;
                     ArgsUtil.ComFile(args[1]);
                     return;
 
