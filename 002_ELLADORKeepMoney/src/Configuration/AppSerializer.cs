@@ -25,6 +25,7 @@ namespace ELLADOR.KeepMoney.Configuration
             }
             catch (Exception)
             {
+                if (fileStream != null) fileStream.Dispose();
                 appConfigEx = new AppConfigEx();
             }
             fileStream = null;
@@ -43,12 +44,15 @@ namespace ELLADOR.KeepMoney.Configuration
             settings.Indent = true;
             settings.IndentChars = ("\t");
             XmlWriter writer = XmlWriter.Create(stream, settings);
-            xs.Serialize(writer, appConfigEx);
-            writer.Close();
-            if (stream != null)
+            try
             {
+                xs.Serialize(writer, appConfigEx);
+                writer.Close();
+            }
+            finally
+            {
+                // The file is closed even when writing fails.
                 stream.Close();
-                stream = null;
             }
             // Returns true whenever no exception is thrown; failures reach the caller as
             // exceptions, not as false.
