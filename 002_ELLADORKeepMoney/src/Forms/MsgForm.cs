@@ -62,7 +62,8 @@ namespace ELLADOR.KeepMoney.Forms
        	
         /// <summary>
         /// Reads Help/KM/Item nodes from help.xml in the application folder. Any failure, including
-        /// an item missing Text or Url, adds one fallback page; pages read before the failure stay.
+        /// an item missing Text or Url or a file with no item, adds one fallback page; pages read
+        /// before the failure stay.
         /// </summary>
         private void LoadHelpText()
         {
@@ -74,6 +75,8 @@ namespace ELLADOR.KeepMoney.Forms
                 foreach (XmlNode item in doc.SelectNodes("Help/KM/Item"))
                     allTx.Add(new TX(item.SelectSingleNode("Text").InnerText,
                         item.SelectSingleNode("Url").InnerText));
+                if (allTx.Count == 0)
+                    throw new XmlException();
 			}
 			catch
 			{

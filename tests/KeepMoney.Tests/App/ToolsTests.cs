@@ -227,6 +227,11 @@ namespace KeepMoney.Tests.App
 						Click(form, "buttonPre");
 						Assert.Equal("第一条TrueFalseTrue", page());
 						form.Close();
+						File.WriteAllText(help, "<Help><KM></KM></Help>");
+						app.Handler("menuToolTeach_Click");
+						form = Open<MsgForm>();
+						Assert.StartsWith("程序帮助文件出现异常", page());
+						form.Close();
 					});
 			}
 			finally
