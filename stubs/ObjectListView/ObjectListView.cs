@@ -47,6 +47,7 @@ namespace BrightIdeasSoftware
         public event EventHandler<CellRightClickEventArgs> CellRightClick;
         public event EventHandler<SubItemCheckingEventArgs> SubItemChecking;
         public event EventHandler<IsHyperlinkEventArgs> IsHyperlink;
+        public event EventHandler<HyperlinkClickedEventArgs> HyperlinkClicked;
 
         // Kept as set; only their names matter to the program.
         public bool HeaderUsesThemes { get; set; }
@@ -217,6 +218,9 @@ namespace BrightIdeasSoftware
                     item.SubItems[i].Text = text;
                 else
                     item.SubItems.Add(text);
+                // As in the library, each hyperlink cell asks whether it is a link when it is filled.
+                if (column != null && column.Hyperlink && IsHyperlink != null)
+                    IsHyperlink(this, new IsHyperlinkEventArgs(text));
             }
         }
 
@@ -300,11 +304,11 @@ namespace BrightIdeasSoftware
                 return;
             if (column.CheckBoxes && CheckBoxBounds(cell).Contains(e.Location))
                 ToggleCheckBox(item, column);
-            else if (column.Hyperlink && IsHyperlink != null)
+            else if (column.Hyperlink && HyperlinkClicked != null)
             {
                 // Raised after the click is done, as the handler may open a window.
-                IsHyperlinkEventArgs args = new IsHyperlinkEventArgs(column.GetStringValue(item.RowObject));
-                BeginInvoke((MethodInvoker)delegate { IsHyperlink(this, args); });
+                HyperlinkClickedEventArgs args = new HyperlinkClickedEventArgs(column.GetStringValue(item.RowObject));
+                BeginInvoke((MethodInvoker)delegate { HyperlinkClicked(this, args); });
             }
         }
 

@@ -317,7 +317,7 @@ namespace BrightIdeasSoftware
         public CheckState NewValue { get; set; }
     }
 
-    /// <summary>Raised when a hyperlink cell is clicked; Url starts as the cell text.</summary>
+    /// <summary>Raised when a hyperlink cell is filled; Url starts as the cell text.</summary>
     public class IsHyperlinkEventArgs : EventArgs
     {
         public IsHyperlinkEventArgs(string text)
@@ -327,6 +327,17 @@ namespace BrightIdeasSoftware
         }
 
         public string Text { get; private set; }
+        public string Url { get; set; }
+    }
+
+    /// <summary>Raised when a hyperlink cell is clicked; Url is the cell text.</summary>
+    public class HyperlinkClickedEventArgs : EventArgs
+    {
+        public HyperlinkClickedEventArgs(string url)
+        {
+            Url = url;
+        }
+
         public string Url { get; set; }
     }
 }

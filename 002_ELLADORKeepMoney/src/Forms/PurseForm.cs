@@ -100,7 +100,11 @@ namespace ELLADOR.KeepMoney.Forms
             if (DialogResult.No == MessageBox.Show(LanguageUtil.此操作将移除其所属的所有账务记录_是否继续, "", MessageBoxButtons.YesNo))
                 return;
             bank.Remove();
+            bank = null;
             dataListView1.SetObjects(BankField.GetBankField);
+            for (int i = 0; i < BankField.GetBankField.Count; i++)
+                if (!BankField.GetBankField[i].Enable)
+                    this.dataListView1.Items[i].ForeColor = Color.Red;
             reloadEntryField = true;
         }
         void PurseForm_FormClosed(object sender, FormClosedEventArgs e)
@@ -160,9 +164,9 @@ namespace ELLADOR.KeepMoney.Forms
             if (bank == null)
                 return;
             contextMenuStrip1.Items.Clear();
-            // Only a purse with a positive balance offers transfer targets; every other purse
-            // appears once as a target, and the source itself is skipped.
-            if (bank.Balance > 0)
+            // Only an enabled purse with a positive balance offers transfer targets; every other
+            // purse appears once as a target, and the source itself is skipped.
+            if (bank.Enable && bank.Balance > 0)
                 for (int i = 0; i < BankField.GetBankField.Count; i++)
                 {
                     if (BankField.GetBankField[i].Id == bank.Id)
@@ -266,9 +270,8 @@ namespace ELLADOR.KeepMoney.Forms
             this.dataListView1.RefreshObjects(BankField.GetBankField);
             Program.SaveKMD = true;
         }
-        void OnHyperLinkClick(object sender, BrightIdeasSoftware.IsHyperlinkEventArgs e)
+        void OnHyperLinkClick(object sender, BrightIdeasSoftware.HyperlinkClickedEventArgs e)
         {
-            e.Url = e.Text;
             MessageBox.Show(e.Url);
         }
         void OnContextMenuItemClick(object sender, ToolStripItemClickedEventArgs e)
@@ -277,7 +280,7 @@ namespace ELLADOR.KeepMoney.Forms
             // A cancelled dialog or unparsable text leaves money at 0, which the positive-amount
             // check below rejects.
             decimal money = 0m;
-            BankField bankFrom = (BankField)this.dataListView1.SelectedObject;
+            BankField bankFrom = bank;
             BankField bankTo = (BankField)e.ClickedItem.Tag;
             TextForm tf = new TextForm();
             tf.Init(LanguageUtil.钱袋调拨, LanguageUtil.钱袋之间资金流动, "");
@@ -400,7 +403,7 @@ namespace ELLADOR.KeepMoney.Forms
             this.dataListView1.CellClick += new System.EventHandler<BrightIdeasSoftware.CellClickEventArgs>(this.OnCellClick);
             this.dataListView1.CellRightClick += new System.EventHandler<BrightIdeasSoftware.CellRightClickEventArgs>(this.OnCellRightClick);
             this.dataListView1.SubItemChecking += new System.EventHandler<BrightIdeasSoftware.SubItemCheckingEventArgs>(this.OnDefaultPurseChanged);
-            this.dataListView1.IsHyperlink += new System.EventHandler<BrightIdeasSoftware.IsHyperlinkEventArgs>(this.OnHyperLinkClick);
+            this.dataListView1.HyperlinkClicked += new System.EventHandler<BrightIdeasSoftware.HyperlinkClickedEventArgs>(this.OnHyperLinkClick);
             // 
             // olvColumn1
             // 

@@ -275,6 +275,8 @@ namespace KeepMoney.Tests.App
 
 					Get<Button>(f, "buttonDelete").PerformClick();
 					Assert.Equal(2, list.GetItemCount());
+					Get<Button>(f, "buttonDelete").PerformClick();
+					Assert.Equal(2, list.GetItemCount());
 				});
 				Ui.Answer(DialogResult.Yes, LanguageUtil.此操作将移除其所属的所有账务记录_是否继续);
 				Run(() => app.Handler("OnPurseConfig"));
@@ -293,7 +295,10 @@ namespace KeepMoney.Tests.App
 				{
 					ObjectListView list = Get<ObjectListView>(f, "dataListView1");
 					Click(list, 0, 0);
-					Click(list, 0, 0, 1, MouseButtons.Right);
+					Message down = Message.Create(list.Handle, 0x100, (IntPtr)Keys.Down, IntPtr.Zero);
+					list.PreProcessMessage(ref down);
+					Assert.Equal(1, list.SelectedIndices[0]);
+					Click(list, 1, 0, 1, MouseButtons.Right);
 					ContextMenuStrip menu = Get<ContextMenuStrip>(f, "contextMenuStrip1");
 					Assert.Equal(LanguageUtil.调整到 + "新钱袋", menu.Items[0].Text);
 					menu.Close();
