@@ -213,9 +213,10 @@ namespace ELLADOR.KeepMoney.Forms
             {
                 labelError.Text = LanguageUtil.数据检测中_请稍后;
                 buttonCheck.Enabled = false;
-                // Hiding the control box stops the window from closing while the worker still
-                // reads the purse and entry lists.
+                // Hiding the control box and disabling the window stop it from closing or changing
+                // purses while the worker still reads the purse and entry lists.
                 this.ControlBox = false;
+                this.Enabled = false;
                 this.bgworker = new BackgroundWorker();
                 this.bgworker.DoWork += new DoWorkEventHandler(bgworker_DoWork);
                 this.bgworker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgworker_RunWorkerCompleted);
@@ -241,7 +242,10 @@ namespace ELLADOR.KeepMoney.Forms
             buttonCheck.Enabled = true;
             labelError.ResetText();
             this.ControlBox = true;
-            if (ht.Count == 0)
+            this.Enabled = true;
+            if (e.Error != null)
+                labelError.Text = e.Error.Message;
+            else if (ht.Count == 0)
             {
                 labelError.Text = LanguageUtil.数据一致;
                 buttonCheck.Enabled = false;
