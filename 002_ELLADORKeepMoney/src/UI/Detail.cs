@@ -37,8 +37,8 @@ namespace ELLADOR.KeepMoney.UI
         private Image imguncheck;
         private ArrayList items;
         /// <summary>
-        /// Reused two ways. Inside the row loops it holds the top of the current row. After
-        /// PaintWidget it holds the total list height, which Height2 reads.
+        /// Reused two ways. Inside PaintWidget's row loop it holds the top of the current row;
+        /// after PaintWidget it holds the total list height, which Height2 reads.
         /// </summary>
         private int heightList;
         private int heightItem;
@@ -91,8 +91,8 @@ namespace ELLADOR.KeepMoney.UI
             {
                 // Row top in list coordinates. The mouse Y is moved into the same space by adding
                 // the scroll offset.
-                heightList = heightItem * num;
-                if (e.Y + scrollValue * heightItem >= HeightList && e.Y + scrollValue * heightItem < HeightList + heightItem)
+                int top = heightItem * num;
+                if (e.Y + scrollValue * heightItem >= top && e.Y + scrollValue * heightItem < top + heightItem)
                 {
                     // The left 23 pixels are the check column, the same width used when drawing
                     // the box and placing the editor. A click there toggles the check and leaves
@@ -533,6 +533,12 @@ namespace ELLADOR.KeepMoney.UI
                 {
                     components.Dispose();
                 }
+                pen1.Dispose();
+                sb1.Dispose();
+                imgcheck.Dispose();
+                imguncheck.Dispose();
+                if (_offBmp != null)
+                    _offBmp.Dispose();
             }
             base.Dispose(disposing);
         }

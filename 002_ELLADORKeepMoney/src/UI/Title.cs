@@ -36,6 +36,12 @@ namespace ELLADOR.KeepMoney.UI {
 			if (disposing && components != null) {
 				components.Dispose();
 			}
+			if (disposing) {
+				pen1.Dispose();
+				sb1.Dispose();
+				if (_offBmp != null)
+					_offBmp.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 		#endregion
