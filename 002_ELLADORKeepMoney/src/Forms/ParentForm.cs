@@ -31,7 +31,7 @@ namespace ELLADOR.KeepMoney.Forms
             // 55 and rightC lands at 165.
             var left = (Width - leftC.Width - rightC.Width) / 2 - 5;
             leftC.Left = left < 0 ? 0 : left;
-            rightC.Left = leftC.Width + left + 10;
+            rightC.Left = leftC.Right + 10;
         }
         /// <summary>
         /// 设置一个或多个控件的位置, 自动排列于控件水平中心位置上
