@@ -617,9 +617,11 @@ namespace ELLADOR.KeepMoney.Forms
             }
             else 
             {
-                for (int i = 0; i < 3; i++)
+                // Items 0 and 1 are the sort items; calendar style items would follow them, and
+                // the menu builds none, so none is ticked.
+                for (int i = 0; i < 3 && i + 2 < this.TheGtdEntryMenu.Count; i++)
                 {
-                    ((ToolStripMenuItem)this.TheGtdEntryMenu[i]).Checked = !(i != (int)configGtd.CalendarStyle);
+                    ((ToolStripMenuItem)this.TheGtdEntryMenu[i + 2]).Checked = !(i != (int)configGtd.CalendarStyle);
                 }
             }
             gtdView.UpdateGtdView(true);
