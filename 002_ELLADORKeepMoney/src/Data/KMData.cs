@@ -63,7 +63,6 @@ namespace ELLADOR.KeepMoney.Data
                         // when ReadXml throws on a file that is not gzip.
                         using (sr)
                         this.ReadXml(sr);
-                        sr.Dispose();
                     }
                     catch
                     {

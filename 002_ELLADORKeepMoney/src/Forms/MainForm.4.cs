@@ -464,7 +464,7 @@ namespace ELLADOR.KeepMoney.Forms
                     // A space after a comma is not part of the tag.
                     string tag = part.Trim();
                     // Skips empty parts, such as two commas in a row or a space after a comma.
-                    if (tag.Trim().Length == 0)
+                    if (tag.Length == 0)
                         continue;//防止有两个逗号连在一次，或有一个逗号后面只有一个空格的问题
 
                     // A tag that is new overall is registered and added; a known tag is added only
