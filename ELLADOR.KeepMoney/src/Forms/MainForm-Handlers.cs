@@ -182,8 +182,8 @@ namespace ELLADOR.KeepMoney.Forms
             adsenseTimer.Start();
 
             // 注册全局快捷键
-            WinUtil.RegisterHotKey(Handle, 1382408, (Keys)configApp.HotkeyEntry);
-            WinUtil.RegisterHotKey(Handle, 1382409, (Keys)configApp.HotkeyForm);
+            WinUtil.RegisterHotKey(Handle, AppDefines.hotkeyNewEntry, (Keys)configApp.HotkeyEntry);
+            WinUtil.RegisterHotKey(Handle, AppDefines.hotkeyShowMainForm, (Keys)configApp.HotkeyForm);
 
             // 插件接口初始化
             DefaultPluginHost host = new DefaultPluginHost();
@@ -348,8 +348,8 @@ namespace ELLADOR.KeepMoney.Forms
                     }
                 }
 
-                WinUtil.UnregisterHotKey(Handle, 1382408);
-                WinUtil.UnregisterHotKey(Handle, 1382409);
+                WinUtil.UnregisterHotKey(Handle, AppDefines.hotkeyNewEntry);
+                WinUtil.UnregisterHotKey(Handle, AppDefines.hotkeyShowMainForm);
 
                 // Passing null is the same call OnCloseKMD uses to clear the file history before
                 // the config is written.

@@ -238,8 +238,8 @@ namespace ELLADOR.KeepMoney.Forms
             // The hotkeys registered in the constructor ask for a new entry or a front-most window:
             // WM_HOTKEY carries the hotkey's id in WParam.
             const int WM_HOTKEY = 0x0312;
-            const int NEW_ACCOUNT_PAGE = 0x151808;
-            const int SHOW_MAIN_FORM = 0x151809;
+            const int NEW_ACCOUNT_PAGE = AppDefines.hotkeyNewEntry;
+            const int SHOW_MAIN_FORM = AppDefines.hotkeyShowMainForm;
 
             // The base handler runs first so normal window processing is kept; the WParam check
             // then applies to WM_HOTKEY alone.
