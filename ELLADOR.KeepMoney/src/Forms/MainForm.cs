@@ -246,8 +246,7 @@ namespace ELLADOR.KeepMoney.Forms
             base.WndProc(ref m);
             if (m.Msg != WM_HOTKEY) return;
 
-            IntPtr num = m.WParam;
-            switch (num.ToInt32())
+            switch (m.WParam.ToInt32())
             {
                 case NEW_ACCOUNT_PAGE:
                     toolMenuNewEntry.PerformClick();
@@ -553,7 +552,7 @@ namespace ELLADOR.KeepMoney.Forms
             // again for each entry.
             int groupId = (treeViewExGroup.SelectedNode.Tag as GroupField).Id;
 
-            List<EntryField> temp = new List<EntryField>(
+            List<EntryField> entries = new List<EntryField>(
                 entryField.FindAll(ef => ef.GroupId == groupId)
             );
             if (configMainForm.ShowSubGroupEntry)
@@ -562,22 +561,22 @@ namespace ELLADOR.KeepMoney.Forms
                 // order GetAllSubGroupIds returns.
                 foreach (int id in GroupField.GetAllSubGroupIds(groupId))
                 {
-                    temp.AddRange(entryField.FindAll(ef => ef.GroupId == id));
+                    entries.AddRange(entryField.FindAll(ef => ef.GroupId == id));
                 }
             }
             // Only the entries of YearShown's month (and year) are kept.
             if (configApp.ShowOverdueData == false)
-                temp.RemoveAll(ef => !(ef.Date.Month == Program.YearShown.Month && ef.Date.Year == Program.YearShown.Year));
+                entries.RemoveAll(ef => !(ef.Date.Month == Program.YearShown.Month && ef.Date.Year == Program.YearShown.Year));
 
             foreach (BankField bf in bankField)
             {
                 // Entries belonging to hidden accounts are removed after the group and month
                 // filters.
                 if (bf.Visible == false)
-                    temp.RemoveAll(ef => ef.BankId == bf.Id);
+                    entries.RemoveAll(ef => ef.BankId == bf.Id);
             }
 
-            listViewEntry.SetObjects(temp);
+            listViewEntry.SetObjects(entries);
             listViewEntry.ResumeLayout();
         }
 
