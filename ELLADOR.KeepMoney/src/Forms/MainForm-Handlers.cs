@@ -268,7 +268,6 @@ namespace ELLADOR.KeepMoney.Forms
             Donations.Donations.Init(xmlDoc);
 
             // 绑定赞助商
-            ToolStripSplitButton adSense = (ToolStripSplitButton)adsense;
             foreach (XmlNode xn in xmlDoc.SelectNodes("Ads/Url"))
             {
                 // Only Url nodes whose Tag text contains the character "4" become menu items. A
