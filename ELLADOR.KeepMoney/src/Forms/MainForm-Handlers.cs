@@ -951,7 +951,7 @@ namespace ELLADOR.KeepMoney.Forms
                 Process.Start(uri.AbsoluteUri);
         }
 
-        private void OnAdsenseClick2(object sender, MouseEventArgs e)
+        private void OnAdsenseMouseDown(object sender, MouseEventArgs e)
         {
             if (toolMenuAdsense.Tag == null) return;
             // The rightmost 15 pixels are left to the split button's dropdown arrow. Clicks there

@@ -1549,7 +1549,7 @@ namespace ELLADOR.KeepMoney.Forms
             this.toolMenuAdsense.Size           = new System.Drawing.Size(89, 48);
             this.toolMenuAdsense.Text           = "~@^_^@~";
             this.toolMenuAdsense.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.OnAdsenseClick);
-            this.toolMenuAdsense.MouseDown      += new System.Windows.Forms.MouseEventHandler(this.OnAdsenseClick2);
+            this.toolMenuAdsense.MouseDown      += new System.Windows.Forms.MouseEventHandler(this.OnAdsenseMouseDown);
             this.toolMenuAdsense.MouseEnter     += new System.EventHandler(this.OnAdsenseEnter);
             this.toolMenuAdsense.MouseLeave     += new System.EventHandler(this.OnAdsenseLeave);
             // 
