@@ -31,10 +31,9 @@ namespace ELLADOR.KeepMoney.Forms
         }
 
         /// <summary>
-        /// Although named for the chart splitter, this saves the distance of splitContainerCenter
-        /// as the chart height.
+        /// Saves the distance of splitContainerCenter as the chart height.
         /// </summary>
-        private void splitContainerChart_SplitterMoved(object sender, SplitterEventArgs e)
+        private void splitContainerCenter_SplitterMoved(object sender, SplitterEventArgs e)
         {
             configMainForm.ChartHeight = splitContainerCenter.SplitterDistance;
         }

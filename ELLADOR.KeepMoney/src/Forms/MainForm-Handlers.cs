@@ -200,7 +200,7 @@ namespace ELLADOR.KeepMoney.Forms
             splitContainerLeft.SplitterMoved += splitContainerLeft_SplitterMoved;
 
             splitContainerCenter.SplitterDistance = configMainForm.ChartHeight;
-            splitContainerCenter.SplitterMoved += splitContainerChart_SplitterMoved;
+            splitContainerCenter.SplitterMoved += splitContainerCenter_SplitterMoved;
 
             // 界面基本控件英文转换中文
             ApplyTranslate();
