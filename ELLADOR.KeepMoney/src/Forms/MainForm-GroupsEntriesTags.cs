@@ -333,7 +333,7 @@ namespace ELLADOR.KeepMoney.Forms
                 UpdateToolBarBottom(mo > 0, -mo);
                 UpdateToolBarBottom(EF.GetField.Money > 0, EF.GetField.Money);
                 listViewEntry.RefreshObjects(entryField);
-                UpdateChart(configPlot.DefaultChart);
+                UpdateChart(configChart.DefaultChart);
             }
         }
 

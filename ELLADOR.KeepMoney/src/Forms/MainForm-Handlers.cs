@@ -144,7 +144,6 @@ namespace ELLADOR.KeepMoney.Forms
         private readonly AceGtd configGtd = Program.AppConfig.Gtd;
         private readonly AceApplication configApp = Program.AppConfig.App;
 
-        private readonly AceChart configPlot = Program.AppConfig.Charts;
         private readonly AceMainForm configMainForm = Program.AppConfig.MainForm;
         private readonly AceChart configChart = Program.AppConfig.Charts;
         private readonly AceBill configBill = Program.AppConfig.Bill;
