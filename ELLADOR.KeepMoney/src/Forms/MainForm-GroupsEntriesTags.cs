@@ -155,29 +155,29 @@ namespace ELLADOR.KeepMoney.Forms
                 case UiType.Money:
                     TreeNode node = new TreeNode(LanguageUtil.新群组);
 
-                    GroupField groupField;
+                    GroupField newGroup;
                     // With no node selected, the group goes to the root with parent id 0 and the
                     // flag true; otherwise it becomes a child that takes the parent's id and IorE
                     // value.
                     if (treeViewExGroup.SelectedNode == null)//依据是否选择了某子节点来处理插入新群组的位置
                     {
-                        groupField = new GroupField(0, node.Text, true);
+                        newGroup = new GroupField(0, node.Text, true);
                         treeViewExGroup.Nodes.Add(node);
                     }
                     else
                     {
                         GroupField selected = (GroupField)(treeViewExGroup.SelectedNode.Tag);
-                        groupField = new GroupField(selected.Id, node.Text, selected.IorE);
+                        newGroup = new GroupField(selected.Id, node.Text, selected.IorE);
                         treeViewExGroup.SelectedNode.Nodes.Add(node);
                         treeViewExGroup.ExpandAll();
                     }
                     // The group is written to the data table and to the shared list before the
                     // node's Tag is set, so every tree node holds a GroupField that is already
                     // stored.
-                    groupField.AddNewRowToDataTable();
+                    newGroup.AddNewRowToDataTable();
 
 
-                    node.Tag = groupField;
+                    node.Tag = newGroup;
 
                     break;
             }
@@ -200,10 +200,10 @@ namespace ELLADOR.KeepMoney.Forms
                     UpdateUI(UIState.DataHasBeenChanged);
                     break;
                 case UiType.Money:
-                    GroupForm GF = new GroupForm();
+                    GroupForm form = new GroupForm();
                     // Assumes a node is selected; there is no null check here.
-                    GF.Init((GroupField)(treeViewExGroup.SelectedNode.Tag));
-                    if (GF.ShowDialog() == DialogResult.OK)
+                    form.Init((GroupField)(treeViewExGroup.SelectedNode.Tag));
+                    if (form.ShowDialog() == DialogResult.OK)
                         ShowGroupField();
 
                     break;
@@ -324,14 +324,14 @@ namespace ELLADOR.KeepMoney.Forms
 
             // The old amount is kept so the bottom toolbar can take it out of its total and add
             // the new amount to its own, which differs when the sign changes.
-            decimal mo = field.Money;
-            EntryForm EF = new EntryForm();
-            EF.Init(field);
+            decimal oldMoney = field.Money;
+            EntryForm form = new EntryForm();
+            form.Init(field);
 
-            if (DialogResult.OK == EF.ShowDialog())
+            if (DialogResult.OK == form.ShowDialog())
             {
-                UpdateToolBarBottom(mo > 0, -mo);
-                UpdateToolBarBottom(EF.GetField.Money > 0, EF.GetField.Money);
+                UpdateToolBarBottom(oldMoney > 0, -oldMoney);
+                UpdateToolBarBottom(form.GetField.Money > 0, form.GetField.Money);
                 listViewEntry.RefreshObjects(entryField);
                 UpdateChart(configChart.DefaultChart);
             }
@@ -526,9 +526,9 @@ namespace ELLADOR.KeepMoney.Forms
         /// <summary>
         /// 移除提醒日期
         /// </summary>
-        /// <param name="sener"></param>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnRemoveAlertDate(object sener, EventArgs e)
+        private void OnRemoveAlertDate(object sender, EventArgs e)
         {
             EntryField field = (EntryField)listViewEntry.SelectedObject;
             field.AlertDate = null;
