@@ -378,16 +378,15 @@ namespace ELLADOR.KeepMoney.Forms
 
         private void Tags_DropDownOpening(object sender, EventArgs e)
         {
-            List<string> Tag = TagField.GetTagField;
+            List<string> tags = TagField.GetTagField;
             // The first three drop-down items are fixed (add, delete and one more); only the tag
             // items after them are rebuilt each time.
             while (menuTags.DropDownItems.Count > 3)
                 menuTags.DropDownItems.RemoveAt(3);
 
-            foreach (string tagString in Tag)
+            foreach (string tagString in tags)
             {
-                string t = tagString;
-                menuTags.DropDownItems.Add(t);
+                menuTags.DropDownItems.Add(tagString);
             }
 
             EntryField field = (EntryField)listViewEntry.SelectedObject;
@@ -406,23 +405,21 @@ namespace ELLADOR.KeepMoney.Forms
 
             // Tags are kept on the entry as one comma-separated string; empty parts are dropped
             // when splitting.
-            List<string> Tag2 = new List<string>(field.columnTag.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+            List<string> entryTags = new List<string>(field.columnTag.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
             // Keeps the first two add-menu items (the new-tag command and its separator) and
             // rebuilds the known tags that the entry lacks.
             while (tsmAdd.DropDownItems.Count > 2)
                 tsmAdd.DropDownItems.RemoveAt(2);
 
-            foreach (string tagString in Tag)
+            foreach (string tagString in tags)
             {
-                string t = tagString;
-                if (!Tag2.Contains(t))
-                    tsmAdd.DropDownItems.Add(t);
+                if (!entryTags.Contains(tagString))
+                    tsmAdd.DropDownItems.Add(tagString);
             }
             tsmDelete.DropDownItems.Clear();
-            foreach (string tagString in Tag2)
+            foreach (string tagString in entryTags)
             {
-                string t = tagString;
-                tsmDelete.DropDownItems.Add(t);
+                tsmDelete.DropDownItems.Add(tagString);
             }
         }
 
@@ -443,22 +440,21 @@ namespace ELLADOR.KeepMoney.Forms
                 return;
 
             EntryField field = (EntryField)listViewEntry.SelectedObject;
-            string s = field.columnTag;
 
             // This split keeps empty parts, so an empty tag string gives [""]; that leading empty
             // item is why the joined result below is checked for a leading comma.
-            List<string> Tag = new List<string>(s.Split(','));
-            List<string> NewTag = new List<string>();
+            List<string> entryTags = new List<string>(field.columnTag.Split(','));
+            List<string> newTags = new List<string>();
 
             if (e.ClickedItem.Name == "NewTag")
             {//新建标签
-                TextForm TF = new TextForm();
-                TF.Init(LanguageUtil.新增标记, LanguageUtil.支持多标记输入_请用逗号分隔, "");
-                if (TF.ShowDialog() != DialogResult.OK) return;
-                if (TF.GetText.Length == 0) return;
+                TextForm form = new TextForm();
+                form.Init(LanguageUtil.新增标记, LanguageUtil.支持多标记输入_请用逗号分隔, "");
+                if (form.ShowDialog() != DialogResult.OK) return;
+                if (form.GetText.Length == 0) return;
 
-                List<string> t = TagField.GetTagField;
-                foreach (string part in TF.GetText.Split(new Char[] { ',' }))
+                List<string> knownTags = TagField.GetTagField;
+                foreach (string part in form.GetText.Split(new Char[] { ',' }))
                 {
                     // A space after a comma is not part of the tag.
                     string tag = part.Trim();
@@ -468,30 +464,30 @@ namespace ELLADOR.KeepMoney.Forms
 
                     // A tag that is new overall is registered and added; a known tag is added only
                     // when the entry does not have it yet.
-                    if (!t.Contains(tag))//如果不存在，则表示不能和已有的匹配，否则先看field中是否有这个tag，不存在才能添加
+                    if (!knownTags.Contains(tag))//如果不存在，则表示不能和已有的匹配，否则先看field中是否有这个tag，不存在才能添加
                     {
-                        NewTag.Add(tag);
+                        newTags.Add(tag);
                         TagField.NewTag(tag);
                     }
-                    else if (!Tag.Contains(tag))
-                        NewTag.Add(tag);
+                    else if (!entryTags.Contains(tag))
+                        newTags.Add(tag);
                 }
             }
             else
             {//添加已有的标签
-                if (Tag.Contains(e.ClickedItem.Text))
+                if (entryTags.Contains(e.ClickedItem.Text))
                     return;
-                NewTag.Add(e.ClickedItem.Text);
+                newTags.Add(e.ClickedItem.Text);
             }
 
 
-            Tag.AddRange(NewTag);
-            TagField.AddTag(NewTag);
+            entryTags.AddRange(newTags);
+            TagField.AddTag(newTags);
 
             //进行“，”的清除操作
-            string t1 = String.Join(",", Tag.ToArray());
+            string joined = String.Join(",", entryTags.ToArray());
             // Example: "" plus "food" joins to ",food" and is stored as "food".
-            field.columnTag = t1.StartsWith(",") ? t1.Remove(0, 1) : t1;
+            field.columnTag = joined.StartsWith(",") ? joined.Remove(0, 1) : joined;
 
 
 
@@ -508,12 +504,12 @@ namespace ELLADOR.KeepMoney.Forms
         {
             EntryField field = (EntryField)listViewEntry.SelectedObject;
             TagField.RemoveTag(e.ClickedItem.Text);
-            // Tag.Remove removes only the first match, so a tag that appears twice on the entry
-            // keeps one copy.
-            List<string> Tag = new List<string>(field.columnTag.Split(new Char[] { ',' }));
+            // entryTags.Remove removes only the first match, so a tag that appears twice on the
+            // entry keeps one copy.
+            List<string> entryTags = new List<string>(field.columnTag.Split(new Char[] { ',' }));
 
-            Tag.Remove(e.ClickedItem.Text);
-            field.columnTag = string.Join(",", Tag.ToArray());
+            entryTags.Remove(e.ClickedItem.Text);
+            field.columnTag = string.Join(",", entryTags.ToArray());
 
             listViewEntry.RefreshObject(listViewEntry.SelectedObject);
             if (configChart.DefaultChart == ChartType.Normal)
