@@ -155,15 +155,12 @@ namespace ELLADOR.KeepMoney.Forms
                 // below.
                 foreach (AceColumn ace in configMainForm.ListViewEntryColumns)
                 {
-                    ac = ace;
-                    string name = ac.GetDisplayName();
-
-                    ToolStripMenuItem menuItem = new ToolStripMenuItem(name);
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(ace.GetDisplayName());
                     // The Name "column" + Type is the key for the menu lookup and for the list
                     // column. Two columns of the same Type would share a key.
-                    menuItem.Name = "column" + ac.Type;
-                    ac.ColumnName = menuItem.Name;
-                    menuItem.Tag = ac;
+                    menuItem.Name = "column" + ace.Type;
+                    ace.ColumnName = menuItem.Name;
+                    menuItem.Tag = ace;
 
                     menuItem.CheckOnClick = true;
                     menuViewEntryColumn.DropDownItems.Add(menuItem);
@@ -175,11 +172,10 @@ namespace ELLADOR.KeepMoney.Forms
 
                 foreach (AceColumn ace in configMainForm.ListViewEntryColumns)
                 {
-                    ac = ace;
-                    if (ac.Show)
+                    if (ace.Show)
                     {
-                        ((ToolStripMenuItem)menuViewEntryColumn.DropDownItems[ac.ColumnName]).Checked = true;
-                        AddListViewEntryColumn(ac);
+                        ((ToolStripMenuItem)menuViewEntryColumn.DropDownItems[ace.ColumnName]).Checked = true;
+                        AddListViewEntryColumn(ace);
                     }
                 }
             }
@@ -265,7 +261,7 @@ namespace ELLADOR.KeepMoney.Forms
             if (!File.Exists(file))
             {
                 MessageBox.Show(LanguageUtil.文件无法访问_可能文件已移除);
-                return false; ;
+                return false;
             }
 
             // kmData is replaced before login. If login fails it stays assigned to the new file,
