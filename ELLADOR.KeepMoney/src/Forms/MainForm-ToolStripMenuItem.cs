@@ -300,7 +300,7 @@ namespace ELLADOR.KeepMoney.Forms
         {
             // With null, only the selected group of the current file (record 0) is saved. With a
             // path, that path moves to the front of the recent list.
-            AceFileOpenRecord afOpenRce;
+            AceFileOpenRecord record;
 
             // no valid file opened
             if (lastestFile == null)
@@ -312,21 +312,21 @@ namespace ELLADOR.KeepMoney.Forms
             }
             else
             {
-                afOpenRce = configApp.FileOpenRecords.Find(delegate(AceFileOpenRecord ofr)
+                record = configApp.FileOpenRecords.Find(delegate(AceFileOpenRecord ofr)
                 {
                     return ofr.FilePath == lastestFile;
                 });
 
-                if (afOpenRce != null)
+                if (record != null)
                 {
                     // An existing record is taken out and re-inserted at index 0, so the list
                     // never holds the same path twice.
-                    configApp.FileOpenRecords.Remove(afOpenRce);
+                    configApp.FileOpenRecords.Remove(record);
                 }
                 else
                 {
-                    afOpenRce = new AceFileOpenRecord();
-                    afOpenRce.FilePath = lastestFile;
+                    record = new AceFileOpenRecord();
+                    record.FilePath = lastestFile;
                 }
 
                 // Caps the list at five. For example, opening a new file with five entries drops
@@ -336,7 +336,7 @@ namespace ELLADOR.KeepMoney.Forms
                 {
                     configApp.FileOpenRecords.RemoveAt(4);
                 }
-                configApp.FileOpenRecords.Insert(0, afOpenRce);
+                configApp.FileOpenRecords.Insert(0, record);
                 ReadFileOpenRecord();
             }
         }
@@ -354,13 +354,13 @@ namespace ELLADOR.KeepMoney.Forms
             }
 
             int quantity = configApp.FileOpenRecords.Count;
-            AceFileOpenRecord afOpenRce;
+            AceFileOpenRecord record;
             for (int i = 0; i < quantity; i++)
             {
-                afOpenRce = configApp.FileOpenRecords[i];
+                record = configApp.FileOpenRecords[i];
                 // Each entry's text is the file path, which FileOpenRecord_Click can use to reopen
                 // it.
-                menuFileOpen.DropDownItems.Add(afOpenRce.FilePath, null, new EventHandler(FileOpenRecord_Click));
+                menuFileOpen.DropDownItems.Add(record.FilePath, null, new EventHandler(FileOpenRecord_Click));
             }
         }
 
