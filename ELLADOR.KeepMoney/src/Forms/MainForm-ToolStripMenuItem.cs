@@ -617,7 +617,7 @@ namespace ELLADOR.KeepMoney.Forms
                 // the menu builds none, so none is ticked.
                 for (int i = 0; i < 3 && i + 2 < this.TheGtdEntryMenu.Count; i++)
                 {
-                    ((ToolStripMenuItem)this.TheGtdEntryMenu[i + 2]).Checked = !(i != (int)configGtd.CalendarStyle);
+                    ((ToolStripMenuItem)this.TheGtdEntryMenu[i + 2]).Checked = i == (int)configGtd.CalendarStyle;
                 }
             }
             gtdView.UpdateGtdView(true);
@@ -690,7 +690,7 @@ namespace ELLADOR.KeepMoney.Forms
 
         private void UpdateUI_ConfigEditMenu()
         {
-            bool enableAddGroup = false;
+            bool enableModifyGroup = false;
             bool enableAddEntry = false;
             bool enableModifyEntry = false;
             bool enableAlertDate = false;
@@ -702,12 +702,12 @@ namespace ELLADOR.KeepMoney.Forms
             switch (configMainForm.UItype)
             {
                 case UiType.Gtd:
-                    if (listViewGtd1.Items.Count > 0) enableAddGroup = true;
+                    if (listViewGtd1.Items.Count > 0) enableModifyGroup = true;
                     break;
                 case UiType.Money:
                     enableMenuTag = true;
-                    // Adding entries or groups needs a selected group node.
-                    enableAddEntry = enableAddGroup = (treeViewExGroup.SelectedNode == null) ? false : true;
+                    // Adding entries and changing groups need a selected group node.
+                    enableAddEntry = enableModifyGroup = treeViewExGroup.SelectedNode != null;
 
                     EntryField entryRecord = (EntryField)listViewEntry.SelectedObject;
                     if (entryRecord != null)
@@ -728,9 +728,9 @@ namespace ELLADOR.KeepMoney.Forms
                     break;
             }
 
-            // Positions 1 and 2 of TheGroupMenu are the group add commands.
-            TheGroupMenu[1].Enabled = enableAddGroup;
-            TheGroupMenu[2].Enabled = enableAddGroup;
+            // Positions 1 and 2 of TheGroupMenu are the group edit and delete commands.
+            TheGroupMenu[1].Enabled = enableModifyGroup;
+            TheGroupMenu[2].Enabled = enableModifyGroup;
 
             TheEntryMenu[0].Enabled = enableAddEntry;
             TheEntryMenu[1].Enabled = enableModifyEntry;
