@@ -516,20 +516,20 @@ namespace ELLADOR.KeepMoney.Forms
             globalExpense = 0;
 
             // income or expenses including regular entry (being not created).
-            foreach (EntryField entryField in entryField.FindAll(delegate(EntryField ef)
+            foreach (EntryField entry in entryField.FindAll(delegate(EntryField ef)
             {
                 return ef.EntryType != KMDEntryType.Transfer;
             }))
             {
                 // Income is positive and expense is negative, so globalExpense holds a negative
                 // sum. A zero amount adds nothing either way.
-                if (entryField.Money > 0)
+                if (entry.Money > 0)
                 {
-                    globalIncome += entryField.Money;
+                    globalIncome += entry.Money;
                 }
                 else
                 {
-                    globalExpense += entryField.Money;
+                    globalExpense += entry.Money;
                 }
             }
         }
@@ -661,24 +661,24 @@ namespace ELLADOR.KeepMoney.Forms
             comboBoxPurse.Items.Clear();
 
             ToolStripMenuItem menuItem;
-            foreach (BankField bankField in bankField)
+            foreach (BankField bf in bankField)
             {
-                menuItem = new ToolStripMenuItem(bankField.Name);
-                menuItem.Tag = bankField;
-                if (bankField.Default)
+                menuItem = new ToolStripMenuItem(bf.Name);
+                menuItem.Tag = bf;
+                if (bf.Default)
                     menuItem.Text = menuItem.Text + " - (" + LanguageUtil.默认+ ")";
-                menuItem.Checked = bankField.Visible;
+                menuItem.Checked = bf.Visible;
                 menuItem.CheckOnClick = true;
                 menuViewPurseColumn.DropDownItems.Add(menuItem);
 
-                if (bankField.Enable)
+                if (bf.Enable)
                 {
                     // Disabled purses appear in the view menu but cannot be picked in the combo
                     // box.
                     comboBoxPurse.Items.Add(menuItem.Text);
                 }
 
-                if (bankField.Default)
+                if (bf.Default)
                 {
                     // Selects the most recently added combo item when the purse is the default.
                     comboBoxPurse.SelectedIndex = comboBoxPurse.Items.Count - 1;
@@ -891,7 +891,7 @@ namespace ELLADOR.KeepMoney.Forms
             decimal totalRepayment = 0;
             // Only purses with a positive balance are summed, so overdrawn purses do not lower the
             // total.
-            foreach (BankField bf in bankField.FindAll(delegate(BankField bankField) { return bankField.Balance > 0; }))
+            foreach (BankField bf in bankField.FindAll(delegate(BankField purse) { return purse.Balance > 0; }))
             {
                 sum += bf.Balance;
             }
@@ -899,7 +899,7 @@ namespace ELLADOR.KeepMoney.Forms
 
             sum = 0;
             // Available credit is summed only over purses that have a credit limit above zero.
-            foreach (BankField bf in bankField.FindAll(delegate(BankField bankField) { return bankField.Credit > 0; }))
+            foreach (BankField bf in bankField.FindAll(delegate(BankField purse) { return purse.Credit > 0; }))
             {
                 sum += bf.AvailableCredit();
             }
@@ -908,19 +908,19 @@ namespace ELLADOR.KeepMoney.Forms
             sum = 0;
             List<EntryField> listLoan=new List<EntryField>();
             List<EntryField> listRepayment = new List<EntryField>();
-            foreach (EntryField entryField in entryField)
+            foreach (EntryField entry in entryField)
             {
                 // Entries are matched by the translated tag text in columnTag. The loan tag is
                 // checked first, so an entry carrying both tags counts only as a loan.
-                if (entryField.columnTag.Contains(LanguageUtil.贷款))
+                if (entry.columnTag.Contains(LanguageUtil.贷款))
                 {
-                    sum += entryField.Money;
-                    listLoan.Add(entryField);
+                    sum += entry.Money;
+                    listLoan.Add(entry);
                 }
-                else if (entryField.columnTag.Contains(LanguageUtil.借款))
+                else if (entry.columnTag.Contains(LanguageUtil.借款))
                 {
-                    totalRepayment += entryField.Money;
-                    listRepayment.Add(entryField);
+                    totalRepayment += entry.Money;
+                    listRepayment.Add(entry);
                 }
             }
             linkLabelLoan.Text = sum.ToString();
