@@ -28,7 +28,7 @@ namespace ELLADOR.KeepMoney.Forms
                     break;
                 case 1: // 当月
                     dtS = DateTime.ParseExact(DateTime.Now.ToString("yyyyMM") + "01", "yyyyMMdd", null);
-                    dtE = dtS.AddDays((double)DateTime.DaysInMonth(dtS.Year, dtS.Month) - 1);
+                    dtE = dtS.AddDays(DateTime.DaysInMonth(dtS.Year, dtS.Month) - 1);
                     break;
                 case 2: // 当週
                     // DayOfWeek counts Sunday as 0, so this steps back to the latest Sunday; with
