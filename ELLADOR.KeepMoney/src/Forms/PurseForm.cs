@@ -26,7 +26,7 @@ namespace ELLADOR.KeepMoney.Forms
         /// Maps each enabled purse whose stored balance disagrees with its entries to the
         /// recomputed sum; filled by the background check and read by repair.
         /// </summary>
-        Hashtable ht = new Hashtable();
+        Hashtable recomputedBalances = new Hashtable();
 
         public PurseForm()
         {
@@ -225,16 +225,16 @@ namespace ELLADOR.KeepMoney.Forms
         }
         void bgworker_DoWork(object sender, DoWorkEventArgs e)
         {
-            ht.Clear();
+            recomputedBalances.Clear();
             // Disabled purses are not checked, so repair never changes them. Example: entries of
             // 100, -30 and 5 give 75; a stored balance of 80 is recorded as 75.
-            foreach (BankField bank in BankField.GetBankField.FindAll(bf => bf.Enable))
+            foreach (BankField purse in BankField.GetBankField.FindAll(bf => bf.Enable))
             {
                 decimal money = 0.00m;
-                foreach (EntryField ef in EntryField.GetEntryField.FindAll(ef => ef.BankId == bank.Id))
+                foreach (EntryField ef in EntryField.GetEntryField.FindAll(ef => ef.BankId == purse.Id))
                     money += ef.Money;
-                if (money != bank.Balance)
-                    ht[bank] = money;
+                if (money != purse.Balance)
+                    recomputedBalances[purse] = money;
             }
         }
         void bgworker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -245,7 +245,7 @@ namespace ELLADOR.KeepMoney.Forms
             this.Enabled = true;
             if (e.Error != null)
                 labelError.Text = e.Error.Message;
-            else if (ht.Count == 0)
+            else if (recomputedBalances.Count == 0)
             {
                 labelError.Text = LanguageUtil.数据一致;
                 buttonCheck.Enabled = false;
@@ -267,7 +267,7 @@ namespace ELLADOR.KeepMoney.Forms
         {
             buttonRepair.Enabled = false;
             this.dataListView1.GetItem(this.dataListView1.Items.Count - 1).Decoration = null;
-            foreach (DictionaryEntry de in ht)
+            foreach (DictionaryEntry de in recomputedBalances)
             {
                 ((BankField)de.Key).Balance = (decimal)de.Value;
             }
