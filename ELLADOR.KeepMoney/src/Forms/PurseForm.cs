@@ -299,34 +299,34 @@ namespace ELLADOR.KeepMoney.Forms
                 {
                     // The two entries use separate default groups, requested with false and true;
                     // if either is missing, nothing is written.
-                    GroupField gField1 = GroupField.GetDefaultGroup(false);
-                    if (gField1 == null) return;
-                    GroupField gField2 = GroupField.GetDefaultGroup(true);
-                    if (gField2 == null) return;
-                    EntryField ef1 = new EntryField(gField1.Id);
-                    EntryField ef2 = new EntryField(gField2.Id);
-                    ef1.columnName = LanguageUtil.钱袋调拨;
-                    ef1.GroupId = gField1.Id;
-                    ef1.Money = money;
-                    ef1.Date = DateTime.Now;
-                    ef1.columnNote = LanguageUtil.从 + bankFrom.Name + " " + LanguageUtil.调出 + LanguageUtil.到 + bankTo.Name;
-                    ef1.BankId = bankFrom.Id;
-                    ef1.EntryType = KMDEntryType.Transfer;
+                    GroupField expenseGroup = GroupField.GetDefaultGroup(false);
+                    if (expenseGroup == null) return;
+                    GroupField incomeGroup = GroupField.GetDefaultGroup(true);
+                    if (incomeGroup == null) return;
+                    EntryField entryOut = new EntryField(expenseGroup.Id);
+                    EntryField entryIn = new EntryField(incomeGroup.Id);
+                    entryOut.columnName = LanguageUtil.钱袋调拨;
+                    entryOut.GroupId = expenseGroup.Id;
+                    entryOut.Money = money;
+                    entryOut.Date = DateTime.Now;
+                    entryOut.columnNote = LanguageUtil.从 + bankFrom.Name + " " + LanguageUtil.调出 + LanguageUtil.到 + bankTo.Name;
+                    entryOut.BankId = bankFrom.Id;
+                    entryOut.EntryType = KMDEntryType.Transfer;
                     // Each entry's Mark holds the Id of its partner, so both Ids must exist before
                     // either row is added.
-                    ef1.Mark = ef2.Id.ToString();
+                    entryOut.Mark = entryIn.Id.ToString();
                     // Adding each entry moves its purse's balance, which keeps the balance equal to
                     // the entry sum the check recomputes.
-                    ef1.AddRowToDataTable();
-                    ef2.columnName = LanguageUtil.钱袋调拨;
-                    ef2.GroupId = gField2.Id;
-                    ef2.Money = money;
-                    ef2.Date = DateTime.Now;
-                    ef2.columnNote = LanguageUtil.从 + bankTo.Name + " " + LanguageUtil.调入 + LanguageUtil.到 + bankFrom.Name;
-                    ef2.BankId = bankTo.Id;
-                    ef2.EntryType = KMDEntryType.Transfer;
-                    ef2.Mark = ef1.Id.ToString();
-                    ef2.AddRowToDataTable();
+                    entryOut.AddRowToDataTable();
+                    entryIn.columnName = LanguageUtil.钱袋调拨;
+                    entryIn.GroupId = incomeGroup.Id;
+                    entryIn.Money = money;
+                    entryIn.Date = DateTime.Now;
+                    entryIn.columnNote = LanguageUtil.从 + bankTo.Name + " " + LanguageUtil.调入 + LanguageUtil.到 + bankFrom.Name;
+                    entryIn.BankId = bankTo.Id;
+                    entryIn.EntryType = KMDEntryType.Transfer;
+                    entryIn.Mark = entryOut.Id.ToString();
+                    entryIn.AddRowToDataTable();
                     this.dataListView1.RefreshObjects(BankField.GetBankField);
                     reloadEntryField = true;
                 }
