@@ -17,19 +17,19 @@ namespace ELLADOR.KeepMoney.Forms
         /// <summary>
         /// One page of the popup: its text and an optional link for the "more" label.
         /// </summary>
-        struct TX
+        struct Page
         {
             public string text;
             public string url;
 
-            public TX(string t, string u)
+            public Page(string t, string u)
             {
                 this.text = t;
                 this.url = u;
             }
         }
 
-        private List<TX> allTx = new List<TX>();
+        private List<Page> pages = new List<Page>();
         private int index = 0;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button buttonPre;
@@ -52,12 +52,12 @@ namespace ELLADOR.KeepMoney.Forms
             text.Append(LanguageUtil.于 + "\r\n");
             text.Append(field.columnAlertDate);
             text.Append(LanguageUtil.账务到期提醒);
-            allTx.Add(new TX(text.ToString(), string.Empty));
+            pages.Add(new Page(text.ToString(), string.Empty));
         }
         
         public void Add(string text, string url)
         {
-            allTx.Add(new TX(text, url));
+            pages.Add(new Page(text, url));
         }
        	
         /// <summary>
@@ -73,14 +73,14 @@ namespace ELLADOR.KeepMoney.Forms
 				XmlDocument doc = new XmlDocument();
                 doc.Load(AppDefines.appPath + "help.xml");					
                 foreach (XmlNode item in doc.SelectNodes("Help/KM/Item"))
-                    allTx.Add(new TX(item.SelectSingleNode("Text").InnerText,
+                    pages.Add(new Page(item.SelectSingleNode("Text").InnerText,
                         item.SelectSingleNode("Url").InnerText));
-                if (allTx.Count == 0)
+                if (pages.Count == 0)
                     throw new XmlException();
 			}
 			catch
 			{
-                allTx.Add(new TX("程序帮助文件出现异常,请点击底部按钮获取更多信息...", 
+                pages.Add(new Page("程序帮助文件出现异常,请点击底部按钮获取更多信息...", 
                     "http://www.help-site.example/help/use/error.html#help"));
 			}
         }
@@ -92,12 +92,12 @@ namespace ELLADOR.KeepMoney.Forms
 
         private void MsgForm_Load(object sender, EventArgs e)
         {
-            // Help pages load only when the caller added nothing, so allTx is never empty when
-            // SetTX runs.
-            if (allTx.Count == 0) LoadHelpText();
-            SetTX();
+            // Help pages load only when the caller added nothing, so pages is never empty when
+            // ShowPage runs.
+            if (pages.Count == 0) LoadHelpText();
+            ShowPage();
             buttonPre.Enabled = false;
-            if (allTx.Count <= 1) buttonNext.Enabled = false;
+            if (pages.Count <= 1) buttonNext.Enabled = false;
         }
 
         private void buttonPre_Click(object sender, EventArgs e)
@@ -105,9 +105,9 @@ namespace ELLADOR.KeepMoney.Forms
             index--;
             buttonNext.Enabled = true;
             buttonPre.Enabled = true;
-            // Disabling the buttons at either end keeps index within 0..allTx.Count - 1.
+            // Disabling the buttons at either end keeps index within 0..pages.Count - 1.
             if (index == 0) buttonPre.Enabled = false;
-            SetTX();
+            ShowPage();
         }
 
         private void buttonNext_Click(object sender, EventArgs e)
@@ -115,16 +115,16 @@ namespace ELLADOR.KeepMoney.Forms
             index++;
             buttonNext.Enabled = true;
             buttonPre.Enabled = true;
-            if (index == allTx.Count - 1) buttonNext.Enabled = false;
-            SetTX();
+            if (index == pages.Count - 1) buttonNext.Enabled = false;
+            ShowPage();
         }
 
-        private void SetTX()
+        private void ShowPage()
         {
-            labelText.Text = allTx[index].text;
+            labelText.Text = pages[index].text;
             // A link counts as present only when longer than 5 characters; an empty url hides the
             // label.
-            if (allTx[index].url.Length > 5)
+            if (pages[index].url.Length > 5)
                 linkLabelMore.Visible = true;
             else
                 linkLabelMore.Visible = false;
@@ -132,7 +132,7 @@ namespace ELLADOR.KeepMoney.Forms
 
         private void linkLabelMore_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            string url = allTx[index].url;
+            string url = pages[index].url;
             // Opens the link with the shell's default handler.
             if (url.Length > 5)
                 System.Diagnostics.Process.Start(url);
