@@ -31,7 +31,7 @@ namespace ELLADOR.KeepMoney.Forms
         /// </summary>
         bool IsUsed(InterestField field)
         {
-            return RegularEntryField.GetRegularEntryField.Exists(ref1 => ref1.InterestId == field.Id);
+            return RegularEntryField.GetRegularEntryField.Exists(regular => regular.InterestId == field.Id);
         }
 
         void buttonAdd_Click(object sender, EventArgs e)
