@@ -141,9 +141,8 @@ namespace ELLADOR.KeepMoney.Forms
 			
 			// Add the default Simplified Chinese item in ListView
                 ListViewItem lvi = listView1.Items.Add("简体中文");
-			string version = "5.0.0.121010";
-			string[] temp = version.Split('.');
-			lvi.SubItems.Add(temp[0]+"."+temp[1]);
+			string[] version = AppDefines.version.Split('.');
+			lvi.SubItems.Add(version[0]+"."+version[1]);
 			lvi.SubItems.Add("KeepMoney");
 			lvi.SubItems.Add("http://www.ledgerapp.example");
 			LoadLanguageInfo();
@@ -152,7 +151,7 @@ namespace ELLADOR.KeepMoney.Forms
 		
 		void	OnMoreLanguage(object sender , EventArgs e)
 		{
-			AppDefines.WebSite.Show("language.html");
+			AppDefines.WebSite.Show(AppDefines.WebSite.languageUrl);
 		}
 		
 		void	OnLanguageChanged(object sender , EventArgs e)
@@ -167,7 +166,7 @@ namespace ELLADOR.KeepMoney.Forms
                          MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == System.Windows.Forms.DialogResult.Yes) {
                         Program.AppConfig.App.Language = listView1.SelectedItems[0].Text;
 
-                        if (Program.AppConfig.App.Language == "简体中文")
+                        if (Program.AppConfig.App.Language == AppDefines.defaultLanguage)
                             MessageBox.Show(LanguageUtil.更新完成_请重启KeepMoney);
                         else {
                             Program.LoadTranslation();
