@@ -28,12 +28,10 @@ namespace ELLADOR.KeepMoney.Forms {
 
 		// 客户端装入触发的事件
 		private void OnFormLoad(object sender, EventArgs e) {
-			string appName = "KeepMoney";
-			string appVersion = Application.ProductVersion;
 			// The banner is built on Load, after translation, and shows the program's product
 			// version (the build's InformationalVersion, as AppDefines.version).
 			Utility.BannerFactory.CreateBannerEx(this, 
-				this.m_bannerImage, Properties.Resources.rmb1_32, appName, appVersion);
+				this.m_bannerImage, Properties.Resources.rmb1_32, AppDefines.fullName, Application.ProductVersion);
 		}
 
                 /// <summary>
@@ -58,7 +56,7 @@ namespace ELLADOR.KeepMoney.Forms {
 
                 private void OnLinkDonate(object sender, LinkLabelLinkClickedEventArgs e)
                 {
-                    AppDefines.WebSite.Show("donate.html");
+                    AppDefines.WebSite.Show(AppDefines.WebSite.DonationsUrl);
                     Close();
                 } 
 
