@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using ELLADOR.KeepMoney.Configuration;
 
 namespace ELLADOR.KeepMoney.Forms
 {
@@ -24,7 +25,7 @@ namespace ELLADOR.KeepMoney.Forms
         /// <param name="rightC">位于右边的控件</param>
         public virtual void SetControlLocation(Control leftC, Control rightC)
         {
-            if (Program.AppConfig.App.Language == "简体中文")
+            if (Program.AppConfig.App.Language == AppDefines.defaultLanguage)
                 return;
 
             // Centres the pair with a 10-pixel gap; for Width 300 and widths 100 and 80, left is
@@ -61,19 +62,19 @@ namespace ELLADOR.KeepMoney.Forms
         /// <param name="controls">控件列表</param>
         public virtual void SetControlLocation(List<Control[]> controls)
         {
-            if (Program.AppConfig.App.Language == "简体中文")
+            if (Program.AppConfig.App.Language == AppDefines.defaultLanguage)
                 return;
 
             int maxWidth = 0, maxLeft = 0;
             foreach (var item in controls)
             {
-                var t = item[0].Width + item[1].Width;
-                if (maxWidth < t)
+                var pairWidth = item[0].Width + item[1].Width;
+                if (maxWidth < pairWidth)
                 {
-                    maxWidth = t;
+                    maxWidth = pairWidth;
                     // The widest pair sets the shared split point so every pair lines up on it;
                     // each item needs at least two controls.
-                    maxLeft = (Width - t) / 2 + item[0].Width;
+                    maxLeft = (Width - pairWidth) / 2 + item[0].Width;
                 }
             }
             foreach (var item in controls)
