@@ -32,7 +32,7 @@ namespace ELLADOR.KeepMoney.Forms
             task.EndTime = monthCalendar1.SelectionEnd;
             Close();
         }
-        private void OnFormLeave(object sender, EventArgs e)
+        private void OnFormDeactivate(object sender, EventArgs e)
         {
             Close();
         }
@@ -85,7 +85,7 @@ namespace ELLADOR.KeepMoney.Forms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FormDate";
-            this.Deactivate += new System.EventHandler(this.OnFormLeave);
+            this.Deactivate += new System.EventHandler(this.OnFormDeactivate);
             this.Load += new System.EventHandler(this.DateForm_Load);
             this.ResumeLayout(false);
 
