@@ -86,7 +86,7 @@ namespace ELLADOR.KeepMoney.Forms
 			{
 				gtdItem.Text = textBox1.Text.Trim();
 				gtdItem.GroupField.Color = (GtdColor)comboBoxColor.SelectedIndex;
-				gtdItem.Color = (gtdItem.GroupField.ColorBorder);
+				gtdItem.Color = gtdItem.GroupField.ColorBorder;
 			}
 			this.DialogResult =  DialogResult.OK;
 		}
