@@ -94,8 +94,7 @@ namespace ELLADOR.KeepMoney.Forms
         void buttonCalc_Click(object sender, EventArgs e)
         {
             // CalcForm pushes its result into Value while this form is its owner.
-            CalcForm calcForm = new CalcForm();
-            calcForm.ShowDialog(this);
+            new CalcForm().ShowDialog(this);
         }
 
         void buttonOk_Click(object sender, EventArgs e)
