@@ -65,7 +65,7 @@ namespace ELLADOR.KeepMoney.Forms
                 labelError.Text = LanguageUtil.默认钱袋不能禁用;
                 return;
             }
-            if (RegularEntryField.GetRegularEntryField.Find(gef => gef.BankId == bank.Id && gef.Finish != gef.columnTime) != null)
+            if (RegularEntryField.GetRegularEntryField.Find(regular => regular.BankId == bank.Id && regular.Finish != regular.columnTime) != null)
             {
                 labelError.Text = LanguageUtil.钱袋有未完成的定期账务_无法禁用;
                 return;
