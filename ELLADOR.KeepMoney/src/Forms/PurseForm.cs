@@ -26,7 +26,7 @@ namespace ELLADOR.KeepMoney.Forms
         /// Maps each enabled purse whose stored balance disagrees with its entries to the
         /// recomputed sum; filled by the background check and read by repair.
         /// </summary>
-        Hashtable ht = new Hashtable();
+        Hashtable recomputedBalances = new Hashtable();
 
         public PurseForm()
         {
@@ -65,7 +65,7 @@ namespace ELLADOR.KeepMoney.Forms
                 labelError.Text = LanguageUtil.默认钱袋不能禁用;
                 return;
             }
-            if (RegularEntryField.GetRegularEntryField.Find(gef => gef.BankId == bank.Id && gef.Finish != gef.columnTime) != null)
+            if (RegularEntryField.GetRegularEntryField.Find(regular => regular.BankId == bank.Id && regular.Finish != regular.columnTime) != null)
             {
                 labelError.Text = LanguageUtil.钱袋有未完成的定期账务_无法禁用;
                 return;
@@ -225,16 +225,16 @@ namespace ELLADOR.KeepMoney.Forms
         }
         void bgworker_DoWork(object sender, DoWorkEventArgs e)
         {
-            ht.Clear();
+            recomputedBalances.Clear();
             // Disabled purses are not checked, so repair never changes them. Example: entries of
             // 100, -30 and 5 give 75; a stored balance of 80 is recorded as 75.
-            foreach (BankField bank in BankField.GetBankField.FindAll(bf => bf.Enable))
+            foreach (BankField purse in BankField.GetBankField.FindAll(bf => bf.Enable))
             {
                 decimal money = 0.00m;
-                foreach (EntryField ef in EntryField.GetEntryField.FindAll(ef => ef.BankId == bank.Id))
+                foreach (EntryField ef in EntryField.GetEntryField.FindAll(ef => ef.BankId == purse.Id))
                     money += ef.Money;
-                if (money != bank.Balance)
-                    ht[bank] = money;
+                if (money != purse.Balance)
+                    recomputedBalances[purse] = money;
             }
         }
         void bgworker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -245,7 +245,7 @@ namespace ELLADOR.KeepMoney.Forms
             this.Enabled = true;
             if (e.Error != null)
                 labelError.Text = e.Error.Message;
-            else if (ht.Count == 0)
+            else if (recomputedBalances.Count == 0)
             {
                 labelError.Text = LanguageUtil.数据一致;
                 buttonCheck.Enabled = false;
@@ -267,7 +267,7 @@ namespace ELLADOR.KeepMoney.Forms
         {
             buttonRepair.Enabled = false;
             this.dataListView1.GetItem(this.dataListView1.Items.Count - 1).Decoration = null;
-            foreach (DictionaryEntry de in ht)
+            foreach (DictionaryEntry de in recomputedBalances)
             {
                 ((BankField)de.Key).Balance = (decimal)de.Value;
             }
@@ -299,34 +299,34 @@ namespace ELLADOR.KeepMoney.Forms
                 {
                     // The two entries use separate default groups, requested with false and true;
                     // if either is missing, nothing is written.
-                    GroupField gField1 = GroupField.GetDefaultGroup(false);
-                    if (gField1 == null) return;
-                    GroupField gField2 = GroupField.GetDefaultGroup(true);
-                    if (gField2 == null) return;
-                    EntryField ef1 = new EntryField(gField1.Id);
-                    EntryField ef2 = new EntryField(gField2.Id);
-                    ef1.columnName = LanguageUtil.钱袋调拨;
-                    ef1.GroupId = gField1.Id;
-                    ef1.Money = money;
-                    ef1.Date = DateTime.Now;
-                    ef1.columnNote = LanguageUtil.从 + bankFrom.Name + " " + LanguageUtil.调出 + LanguageUtil.到 + bankTo.Name;
-                    ef1.BankId = bankFrom.Id;
-                    ef1.EntryType = KMDEntryType.Transfer;
+                    GroupField expenseGroup = GroupField.GetDefaultGroup(false);
+                    if (expenseGroup == null) return;
+                    GroupField incomeGroup = GroupField.GetDefaultGroup(true);
+                    if (incomeGroup == null) return;
+                    EntryField entryOut = new EntryField(expenseGroup.Id);
+                    EntryField entryIn = new EntryField(incomeGroup.Id);
+                    entryOut.columnName = LanguageUtil.钱袋调拨;
+                    entryOut.GroupId = expenseGroup.Id;
+                    entryOut.Money = money;
+                    entryOut.Date = DateTime.Now;
+                    entryOut.columnNote = LanguageUtil.从 + bankFrom.Name + " " + LanguageUtil.调出 + LanguageUtil.到 + bankTo.Name;
+                    entryOut.BankId = bankFrom.Id;
+                    entryOut.EntryType = KMDEntryType.Transfer;
                     // Each entry's Mark holds the Id of its partner, so both Ids must exist before
                     // either row is added.
-                    ef1.Mark = ef2.Id.ToString();
+                    entryOut.Mark = entryIn.Id.ToString();
                     // Adding each entry moves its purse's balance, which keeps the balance equal to
                     // the entry sum the check recomputes.
-                    ef1.AddRowToDataTable();
-                    ef2.columnName = LanguageUtil.钱袋调拨;
-                    ef2.GroupId = gField2.Id;
-                    ef2.Money = money;
-                    ef2.Date = DateTime.Now;
-                    ef2.columnNote = LanguageUtil.从 + bankTo.Name + " " + LanguageUtil.调入 + LanguageUtil.到 + bankFrom.Name;
-                    ef2.BankId = bankTo.Id;
-                    ef2.EntryType = KMDEntryType.Transfer;
-                    ef2.Mark = ef1.Id.ToString();
-                    ef2.AddRowToDataTable();
+                    entryOut.AddRowToDataTable();
+                    entryIn.columnName = LanguageUtil.钱袋调拨;
+                    entryIn.GroupId = incomeGroup.Id;
+                    entryIn.Money = money;
+                    entryIn.Date = DateTime.Now;
+                    entryIn.columnNote = LanguageUtil.从 + bankTo.Name + " " + LanguageUtil.调入 + LanguageUtil.到 + bankFrom.Name;
+                    entryIn.BankId = bankTo.Id;
+                    entryIn.EntryType = KMDEntryType.Transfer;
+                    entryIn.Mark = entryOut.Id.ToString();
+                    entryIn.AddRowToDataTable();
                     this.dataListView1.RefreshObjects(BankField.GetBankField);
                     reloadEntryField = true;
                 }
