@@ -37,67 +37,66 @@ namespace ELLADOR.KeepMoney.Data
 				return list;
 			}
 			// Every imported entry is assigned to the bank marked Default.
-			int iD = BankField.GetBankField.Find((BankField bf)=>{
+			int defaultBankId = BankField.GetBankField.Find((BankField bf)=>{
                     return bf.Default;
 				}).Id;
-			int iD2 = GroupField.GetDefaultGroup(true).Id;
-			int iD3 = GroupField.GetDefaultGroup(false).Id;
+			int incomeGroupId = GroupField.GetDefaultGroup(true).Id;
+			int expenseGroupId = GroupField.GetDefaultGroup(false).Id;
 			try
 			{
 				StreamReader streamReader = new StreamReader(file, Encoding.Default);
 				// The first line is a header row and is skipped.
 				streamReader.ReadLine();
-				string text;
+				string line;
 				using (streamReader)
-				while ((text = streamReader.ReadLine()) != null)
+				while ((line = streamReader.ReadLine()) != null)
 				{
-					string[] array = text.Split(new char[]
+					string[] cells = line.Split(new char[]
 					{
 						','
 					});
 					// Column 3 holds one amount and column 4 the other. Whichever one is non-blank
 					// decides the entry's group.
-					string text2 = array[3];
+					string expenseCell = cells[3];
 					EntryField entryField;
-					string text3;
-					if (!string.IsNullOrEmpty(text2.Replace("\"", "").Trim()))
+					string amount;
+					if (!string.IsNullOrEmpty(expenseCell.Replace("\"", "").Trim()))
 					{
-						entryField = new EntryField(iD3);
+						entryField = new EntryField(expenseGroupId);
 						// An amount with a thousands separator is quoted, so Split(',') cuts it in
 						// two. For example, "1,234.50" becomes "\"1" and "234.50\"", and joining
-						// array[3] and array[4] gives back 1234.50.
-						if (text2.EndsWith("\""))
+						// cells[3] and cells[4] gives back 1234.50.
+						if (expenseCell.EndsWith("\""))
 						{
-							text3 = text2.Replace("\"", "").Trim();
+							amount = expenseCell.Replace("\"", "").Trim();
 						}
 						else
 						{
-							text3 = (array[3] + array[4]).Replace("\"", "").Trim();
+							amount = (cells[3] + cells[4]).Replace("\"", "").Trim();
 						}
 					}
 					else
 					{
-						entryField = new EntryField(iD2);
-						text3 = array[4];
-						if (!text3.StartsWith("\"") || text3.EndsWith("\""))
+						entryField = new EntryField(incomeGroupId);
+						amount = cells[4];
+						if (!amount.StartsWith("\"") || amount.EndsWith("\""))
 						{
-							text3 = text3.Replace("\"", "").Trim();
+							amount = amount.Replace("\"", "").Trim();
 						}
 						else
 						{
-							text3 = (array[4] + array[5]).Replace("\"", "").Trim();
+							amount = (cells[4] + cells[5]).Replace("\"", "").Trim();
 						}
 					}
-					entryField.Money = decimal.Parse(text3);
-					entryField.Date = DateTime.Parse(array[0]);
-					entryField.columnName = array[2];
+					entryField.Money = decimal.Parse(amount);
+					entryField.Date = DateTime.Parse(cells[0]);
+					entryField.columnName = cells[2];
 					// The note is read from the last column because a split amount shifts every
 					// later index by one.
-					entryField.columnNote = array[array.Length - 1];
-					entryField.BankId = iD;
+					entryField.columnNote = cells[cells.Length - 1];
+					entryField.BankId = defaultBankId;
 					list.Add(entryField);
 				}
-				streamReader.Dispose();
 			}
 			catch
 			{
