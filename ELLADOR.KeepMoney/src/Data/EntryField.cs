@@ -25,7 +25,7 @@ namespace ELLADOR.KeepMoney.Data {
             fields.Remove(this);
         }
 
-        private static AceMoney configUI = Program.AppConfig.Money;
+        private static AceMoney configMoney = Program.AppConfig.Money;
         private static AceApplication configApp = Program.AppConfig.App;
         private static List<EntryField> fields = new List<EntryField>();
 
@@ -77,7 +77,7 @@ namespace ELLADOR.KeepMoney.Data {
             get { return dRow; }
         }
 
-        private string flag = string.Empty;
+        private string sign = string.Empty;
 
         public EntryField(DataRow row) {
             Debug.Assert(row != null, "KMDataField.EntryField(DataRow row)");
@@ -85,13 +85,13 @@ namespace ELLADOR.KeepMoney.Data {
             // The sign is fixed when the entry is built and when its Money is set. A zero amount
             // counts as "-".
             if (this.Money > 0)
-                flag = "+";
+                sign = "+";
             else
-                flag = "-";
+                sign = "-";
 
             // && binds tighter than ||, so each sign is hidden only by its own setting.
-            if (!configUI.ShowPlus && flag.Equals("+") || !configUI.ShowMinus && flag.Equals("-"))
-                flag = string.Empty;
+            if (!configMoney.ShowPlus && sign.Equals("+") || !configMoney.ShowMinus && sign.Equals("-"))
+                sign = string.Empty;
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace ELLADOR.KeepMoney.Data {
             get {
                 // Example: with DecimalPlaces 2, a Money of -12.5 and ShowMinus on, this gives
                 // "-12.50".
-                return flag + string.Format("{0:f" + Program.AppConfig.Money.DecimalPlaces + "}", Math.Abs(Money));
+                return sign + string.Format("{0:f" + Program.AppConfig.Money.DecimalPlaces + "}", Math.Abs(Money));
             }
         }
 
@@ -222,7 +222,7 @@ namespace ELLADOR.KeepMoney.Data {
                 else if (!GroupField.GetGroupType(GroupId) && value > 0)
                     result = result * -1;
                 dRow["Money"] = result;
-                flag = new EntryField(dRow).flag;
+                sign = new EntryField(dRow).sign;
             }
         }
         /// <summary>
