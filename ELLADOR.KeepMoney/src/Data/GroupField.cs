@@ -83,7 +83,7 @@ namespace ELLADOR.KeepMoney.Data {
         /// </summary>
         public bool IorE {
             get { return (bool)dRow["IorE"]; }
-            set { dRow["IorE"] = (bool)value; }
+            set { dRow["IorE"] = value; }
         }
 
         /// <summary>
@@ -108,20 +108,20 @@ namespace ELLADOR.KeepMoney.Data {
         public void Remove(bool removeEntryField) {
             // Child groups are removed first, depth-first, so no row is left pointing at a removed
             // parent.
-            List<GroupField> fields2 = fields.FindAll(
+            List<GroupField> subGroups = fields.FindAll(
                     delegate(GroupField gf) { return gf.ParentGroupId == Id; }
                 );
-            foreach (GroupField field in fields2) {
+            foreach (GroupField field in subGroups) {
                 field.Remove(removeEntryField);
             }
 
             // When false, the group's entries stay and keep this GroupId.
             if (removeEntryField) {
-                List<EntryField> fields3 = EntryField.GetEntryField.FindAll(
+                List<EntryField> entries = EntryField.GetEntryField.FindAll(
                 delegate(EntryField ef) { return ef.GroupId == Id; }
                 );
 
-                foreach (EntryField field in fields3) {
+                foreach (EntryField field in entries) {
                     field.Remove();
                 }
             }
@@ -198,19 +198,19 @@ namespace ELLADOR.KeepMoney.Data {
             return comboxItems.ToArray();
         }
 
-        private static void ReFillGroups(int level, int Id, List<GroupField> fields, List<string> comboxItems) {
-            StringBuilder billSpace = new StringBuilder();
+        private static void ReFillGroups(int level, int parentGroupId, List<GroupField> fields, List<string> comboxItems) {
+            StringBuilder indent = new StringBuilder();
             for (int i = 0; i < level; i++) {
                 // Each level adds "..". Example: a level-2 group named Food shows as "....Food".
-                billSpace.Append("..");
+                indent.Append("..");
             }
-            foreach (GroupField gf in fields.FindAll((GroupField gfield) => { return gfield.ParentGroupId == Id; })) {
+            foreach (GroupField gf in fields.FindAll((GroupField gfield) => { return gfield.ParentGroupId == parentGroupId; })) {
                 gf.index = comboxItems.Count;
-                comboxItems.Add(billSpace.ToString() + gf.Name);
+                comboxItems.Add(indent.ToString() + gf.Name);
                 if (fields.Find((GroupField f) => { return f.ParentGroupId == gf.Id; }) != null)
                     ReFillGroups(level + 1, gf.Id, fields, comboxItems);
             }
-            billSpace.Remove(0, billSpace.Length);
+            indent.Remove(0, indent.Length);
         }
 
         /// <summary>
