@@ -18,17 +18,16 @@ namespace ELLADOR.KeepMoney.Data {
             // Remaining credit is the limit plus any negative balance plus instalments not yet
             // paid. Example: Credit 5000, Balance -1200 and 2 open payments of 100 give 4000. A
             // positive balance adds nothing.
-            decimal PreCredit = 0;
-            foreach (RegularEntryField rhField in RegularEntryField.GetRegularEntryField.FindAll(
+            decimal unpaid = 0;
+            foreach (RegularEntryField plan in RegularEntryField.GetRegularEntryField.FindAll(
                 delegate(RegularEntryField gref) {
                 // Plans with every payment finished are skipped.
                 return gref.BankId == Id && gref.Finish != gref.columnTime;
                 })) {
-                PreCredit += (rhField.columnTime - rhField.Finish) * rhField.MoneyPerTime;
+                unpaid += (plan.columnTime - plan.Finish) * plan.MoneyPerTime;
             }
 
-            decimal result = Credit + (Balance > 0 ? 0 : Balance) + PreCredit;
-            return result;
+            return Credit + (Balance > 0 ? 0 : Balance) + unpaid;
         }
 
         private bool add = false;

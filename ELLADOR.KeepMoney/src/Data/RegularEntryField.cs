@@ -47,8 +47,7 @@ namespace ELLADOR.KeepMoney.Data {
                 // Loads lazily. An empty table is rescanned on every access.
                 if (fields.Count == 0) {
                     foreach (DataRow row in KMData.DataTableRegular.Rows) {
-                        RegularEntryField field = new RegularEntryField(row);
-                        fields.Add(field);
+                        fields.Add(new RegularEntryField(row));
                     }
                 }
                 return fields;
