@@ -88,11 +88,11 @@ namespace ELLADOR.KeepMoney.Data
 			decimal result = 0;
 			InterestField iField = new InterestField(KMData.DataTableInterest.Select("Id = " + field.InterestId)[0]);
 			switch (iField.Mode) {
-				case 0:
+				case (int)InterestField.InterestMode.日息:
 					break;
-				case 1:
+				case (int)InterestField.InterestMode.周息:
 					break;
-				case 2:
+				case (int)InterestField.InterestMode.月息:
 					// Values above 1 are treated as a fixed amount per period. Values of 1 or less
 					// are treated as a rate applied to the full principal.
 					if (iField.Value > 1)
@@ -100,7 +100,7 @@ namespace ELLADOR.KeepMoney.Data
 					else
 						result = field.columnMoney * iField.Value;
 					break;
-				case 3:
+				case (int)InterestField.InterestMode.年息:
 					break;
 			}
 			return result;
