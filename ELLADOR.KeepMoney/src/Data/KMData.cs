@@ -234,12 +234,12 @@ namespace ELLADOR.KeepMoney.Data
         /// </summary>
         public static DataRow[] GetAllSubGroupRows(int parentGroupId)
         {
-            List<DataRow> l = new List<DataRow>();
-            DataRow[] dc = dtEntryGroup.Select("ParentGroupId = " + parentGroupId);
-            l.AddRange(dc);
-            foreach (DataRow dr in dc)
-                l.AddRange(GetAllSubGroupRows((int)dr["Id"]));
-            return l.ToArray();
+            List<DataRow> rows = new List<DataRow>();
+            DataRow[] children = dtEntryGroup.Select("ParentGroupId = " + parentGroupId);
+            rows.AddRange(children);
+            foreach (DataRow dr in children)
+                rows.AddRange(GetAllSubGroupRows((int)dr["Id"]));
+            return rows.ToArray();
         }
 
         /// <summary>
@@ -247,11 +247,11 @@ namespace ELLADOR.KeepMoney.Data
         /// </summary>
         public static string GetGroupNameById(int groupId)
         {
-            DataRow[] dc = dtEntryGroup.Select("Id = " + groupId);
-            if (dc.Length == 0)
+            DataRow[] rows = dtEntryGroup.Select("Id = " + groupId);
+            if (rows.Length == 0)
                 return string.Empty;
             else
-                return (string)dc[0]["Name"];
+                return (string)rows[0]["Name"];
         }
 
         public static DataRow[] GetEntrysByDate(DateTime start, DateTime end)
@@ -259,8 +259,7 @@ namespace ELLADOR.KeepMoney.Data
             // Both bounds are cut to midnight of their day. An entry dated later than 00:00 on the
             // end day is therefore excluded. The DateTime is converted to a filter literal through
             // the current culture's ToString.
-            StringBuilder sb = new StringBuilder("Date >= '" + DateTime.ParseExact(start.ToString("yyyyMMdd"), "yyyyMMdd", null) + " ' and Date <= '" + DateTime.ParseExact(end.ToString("yyyyMMdd"), "yyyyMMdd", null) + " '");
-            return dtEntry.Select(sb.ToString());
+            return dtEntry.Select("Date >= '" + DateTime.ParseExact(start.ToString("yyyyMMdd"), "yyyyMMdd", null) + " ' and Date <= '" + DateTime.ParseExact(end.ToString("yyyyMMdd"), "yyyyMMdd", null) + " '");
         }
 
         /// <summary>
@@ -270,7 +269,7 @@ namespace ELLADOR.KeepMoney.Data
         /// </summary>
         public static bool SetRowValue(DataTableName tableName, int rowId, string columnName, object newValue)
         {
-            bool b = true;
+            bool updated = true;
             try
             {
                 switch (tableName)
@@ -280,15 +279,15 @@ namespace ELLADOR.KeepMoney.Data
                         break;
 
                     default:
-                        b = false;
+                        updated = false;
                         break;
                 }
             }
             catch
             {
-                b = false;
+                updated = false;
             }
-            return b;
+            return updated;
         }
     }
 
@@ -630,7 +629,7 @@ namespace ELLADOR.KeepMoney.Data
 
             tgeTemp.Columns.AddRange(new DataColumn[] { tgeCol1, tgeCol2, tgeCol3, tgeCol4, tgeCol5, tgeCol6, tgeCol7, tgeCol8, tgeCol9, tgeCol10 });
 
-            DataTable ttTemp2 = new DataTable("RegularEntrys");
+            DataTable trTemp = new DataTable("RegularEntrys");
 
             DataColumn ttCol3 = new DataColumn("Id", typeof(Int32));
             ttCol3.Unique = true;
@@ -699,7 +698,7 @@ namespace ELLADOR.KeepMoney.Data
             ttCol16.DefaultValue = false;
             ttCol16.Unique = false;
 
-            ttTemp2.Columns.AddRange(new DataColumn[]							{																		ttCol3, 
+            trTemp.Columns.AddRange(new DataColumn[]							{																		ttCol3, 
 																								ttCol14, 
 																								ttCol4, 
 																								ttCol5, 
@@ -714,7 +713,7 @@ namespace ELLADOR.KeepMoney.Data
 																									ttCol16											});
             // RegularEntrys is added on its own before the rest. The set's table order is
             // therefore RegularEntrys first and Interests last.
-            ds.Tables.Add(ttTemp2);
+            ds.Tables.Add(trTemp);
 
 
             ds.Tables.AddRange(new DataTable[] { tgTemp, teTemp, ttTemp, tbTemp, taTemp, tggTemp, tgeTemp, tiTemp });
@@ -737,7 +736,7 @@ namespace ELLADOR.KeepMoney.Data
         {
             DataRow dr = table.NewRow();
             dr["Name"] = "工作";
-            dr["Color"] = 0;
+            dr["Color"] = (int)GtdColor.蓝色;
             dr["Checked"] = true;
             table.Rows.Add(dr);
         }
@@ -747,7 +746,7 @@ namespace ELLADOR.KeepMoney.Data
             DataRow r1 = table.NewRow();
             DataRow r2 = table.NewRow();
             r1["Name"] = "信用卡";
-            r1["Mode"] = 0;
+            r1["Mode"] = (int)InterestField.InterestMode.日息;
             // The double values are converted to the Decimal column type when assigned. r2 leaves
             // Mode at its default of 0.
             r1["Value"] = 0.0005;
