@@ -22,14 +22,14 @@ namespace ELLADOR.KeepMoney.Configuration
 
         public string DateFormat
         {
-            get { return dtf; }
-            set { dtf = value; }
+            get { return dateFormat; }
+            set { dateFormat = value; }
         }
 
         public string Language
         {
-            get { return lang; }
-            set { lang = value; }
+            get { return language; }
+            set { language = value; }
         }
 
         public string UrlName
@@ -46,8 +46,8 @@ namespace ELLADOR.KeepMoney.Configuration
 
         public bool DisplayThePromptForm
         {
-            get { return displayTheForm; }
-            set { displayTheForm = value; }
+            get { return displayThePromptForm; }
+            set { displayThePromptForm = value; }
         }
 
         public bool DisplayTheLoginForm
@@ -70,14 +70,14 @@ namespace ELLADOR.KeepMoney.Configuration
 
         public ulong HotkeyEntry
         {
-            get { return hotkey1; }
-            set { hotkey1 = value; }
+            get { return hotkeyEntry; }
+            set { hotkeyEntry = value; }
         }
 
         public ulong HotkeyForm
         {
-            get { return hotkey2; }
-            set { hotkey2 = value; }
+            get { return hotkeyForm; }
+            set { hotkeyForm = value; }
         }
 
         public bool ShowOverdueData
@@ -95,18 +95,18 @@ namespace ELLADOR.KeepMoney.Configuration
 
         private bool encryption = true;
         private bool firstDayIsSunday = false;
-        private string dtf = "yyyy-MM-dd  dddd";
-        private string lang = "简体中文";
+        private string dateFormat = "yyyy-MM-dd  dddd";
+        private string language = "简体中文";
 
         private string urlName = string.Empty;
         private string urlPwd = string.Empty;
-        private bool displayTheForm = true;
+        private bool displayThePromptForm = true;
         private bool displayTheLoginForm = true;
         private bool enableAlertMessage = true;
         private bool autoRun = false;
-        private ulong hotkey1 = ((ulong)(System.Windows.Forms.Keys.Control |
+        private ulong hotkeyEntry = ((ulong)(System.Windows.Forms.Keys.Control |
             System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.N));
-        private ulong hotkey2 = ((ulong)(System.Windows.Forms.Keys.Control |
+        private ulong hotkeyForm = ((ulong)(System.Windows.Forms.Keys.Control |
             System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F));
         private bool showOverdueData = false;
 
@@ -118,8 +118,8 @@ namespace ELLADOR.KeepMoney.Configuration
     {
         public int LastSelectedGroupId
         {
-            get { return id; }
-            set { id = value; }
+            get { return lastSelectedGroupId; }
+            set { lastSelectedGroupId = value; }
         }
 
         public string FilePath
@@ -128,7 +128,7 @@ namespace ELLADOR.KeepMoney.Configuration
             set { filePath = value; }
         }
 
-        private int id = 0;
+        private int lastSelectedGroupId = 0;
         private string filePath = string.Empty;
     }
 }

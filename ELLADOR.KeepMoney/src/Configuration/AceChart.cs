@@ -5,29 +5,29 @@ namespace ELLADOR.KeepMoney.Configuration
     /// </summary>
     public sealed class AceChart
     {
-        private bool d = false;
+        private bool enable3D = false;
         public bool Enable3D
         {
             get
             {
-                return d;
+                return enable3D;
             }
             set
             {
-                d = value;
+                enable3D = value;
             }
         }
 
-        private ChartType ptype = ChartType.Line;
+        private ChartType defaultChart = ChartType.Line;
         public ChartType DefaultChart
         {
             get
             {
-                return ptype;
+                return defaultChart;
             }
             set
             {
-                ptype = value;
+                defaultChart = value;
             }
         }
 

@@ -98,29 +98,29 @@ namespace ELLADOR.KeepMoney.Configuration
         /// Colours are stored as ARGB ints, so they serialize as plain numbers. Color.FromArgb
         /// restores them.
         /// </summary>
-        private int mColor = Color.Red.ToArgb();
+        private int minusColor = Color.Red.ToArgb();
         public int MinusColor
         {
             get
             {
-                return mColor;
+                return minusColor;
             }
             set
             {
-                mColor = value;
+                minusColor = value;
             }
         }
 
-        private int pColor = Color.Blue.ToArgb();
+        private int plusColor = Color.Blue.ToArgb();
         public int PlusColor
         {
             get
             {
-                return pColor;
+                return plusColor;
             }
             set
             {
-                pColor = value;
+                plusColor = value;
             }
         }
     }

@@ -9,7 +9,7 @@ namespace ELLADOR.KeepMoney.Configuration
         /// <summary>
         /// The list is never null by default, but the setter lets the XML serializer replace it.
         /// </summary>
-        private List<string> m_aItems = new List<string>();
+        private List<string> autoRun = new List<string>();
 
         #region Properties
         /// <summary>
@@ -18,8 +18,8 @@ namespace ELLADOR.KeepMoney.Configuration
         [XmlArrayItem("Item")]
         public List<string> AutoRun
         {
-            get { return m_aItems; }
-            set { m_aItems = value; }
+            get { return autoRun; }
+            set { autoRun = value; }
         }
         #endregion
     }
