@@ -81,41 +81,41 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
         private static void DownloadExchange(List<ExchangeField> es) {
             //下载数据
             WebClient myWebClient = new WebClient();
-            string strr;
+            string page;
             // Decoded with the system default code page, so the text depends on the machine's
             // locale. A failed download leaves the list as it is.
-            try { strr = Encoding.Default.GetString(myWebClient.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx")); }
+            try { page = Encoding.Default.GetString(myWebClient.DownloadData("http://data.bank.hexun.com/ll/rmbhl.aspx")); }
             catch (WebException) { return; }
             finally { myWebClient.Dispose(); }
             // A very short reply is treated as no data and leaves the existing list untouched.
-            if (strr.Length < 100)
+            if (page.Length < 100)
                 return;
             try {
-                int st;
-                int en;
+                int start;
+                int end;
                 // The first row after the main block holds the headers and the second holds the
                 // values; both are cut up to their closing tag.
-                st = strr.IndexOf("<div class=\"dzMain\">");
-                strr = strr.Remove(0, st);
-                st = strr.IndexOf("<tr");
-                en = strr.IndexOf("</tr") + 6;
-                string item = strr.Substring(st, en - st);
-                strr = strr.Remove(0, en);
-                st = strr.IndexOf("<tr");
-                en = strr.IndexOf("</tr");
-                string value = strr.Substring(st, en - st);
+                start = page.IndexOf("<div class=\"dzMain\">");
+                page = page.Remove(0, start);
+                start = page.IndexOf("<tr");
+                end = page.IndexOf("</tr") + 6;
+                string headerRow = page.Substring(start, end - start);
+                page = page.Remove(0, end);
+                start = page.IndexOf("<tr");
+                end = page.IndexOf("</tr");
+                string valueRow = page.Substring(start, end - start);
                 // The list is cleared only after both rows were found, so a page without them
                 // keeps the old rates.
                 es.Clear();
 
-                string[] item2 = item.Split(new string[] { "</th>" }, System.StringSplitOptions.RemoveEmptyEntries);
-                string[] value2 = value.Split(new string[] { "</td>" }, System.StringSplitOptions.RemoveEmptyEntries);
+                string[] headers = headerRow.Split(new string[] { "</th>" }, System.StringSplitOptions.RemoveEmptyEntries);
+                string[] cells = valueRow.Split(new string[] { "</td>" }, System.StringSplitOptions.RemoveEmptyEntries);
                 // Column 0 of the values row holds the date rather than a rate, so pairing starts
                 // at 1; the text after the last '>' of each cell is kept.
-                for (int s = 1; s < value2.Length; s++) {
-                    es.Add(new ExchangeField(item2[s].Remove(0, item2[s].LastIndexOf(">") + 1), "", value2[s].Remove(0, value2[s].LastIndexOf(">") + 1)));
+                for (int i = 1; i < cells.Length; i++) {
+                    es.Add(new ExchangeField(headers[i].Remove(0, headers[i].LastIndexOf(">") + 1), "", cells[i].Remove(0, cells[i].LastIndexOf(">") + 1)));
                 }
-                day = value2[0].Remove(0, value2[0].LastIndexOf(">") + 1);
+                day = cells[0].Remove(0, cells[0].LastIndexOf(">") + 1);
             } catch {
             }
         }
