@@ -12,7 +12,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
     public class EntryField {
         private bool add = false;
         private DataRow dRow = null;
-        private string flag = string.Empty;
+        private string sign = string.Empty;
 
         private static List<EntryField> fields = new List<EntryField>();
 
@@ -33,8 +33,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
         public static List<EntryField> GetEntryField {
             get {
                 if (fields.Count == 0)
-                    foreach (DataRow f in KMData.DataTableEntrys.Rows)
-                        fields.Add(new EntryField(f));
+                    foreach (DataRow row in KMData.DataTableEntrys.Rows)
+                        fields.Add(new EntryField(row));
                 return fields;
             }
         }
@@ -56,7 +56,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
             GetEntryField.Add(this);
             KMData.DataTableEntrys.Rows.Add(dRow);
             // The display sign is set again because Money was assigned after construction.
-            ConfigFlag();
+            ConfigSign();
             add = false;
             BankField.GetBankField.Find(bf => {
                 return bf.Id == BankId;
@@ -69,7 +69,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
         public EntryField(DataRow row) {
             Debug.Assert(row != null, "KMDataField.EntryField(DataRow row)");
             dRow = row;
-            ConfigFlag();
+            ConfigSign();
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
 
         public string columnMoney {
             get {
-                return flag + Math.Abs(Money).ToString();//配置flag后使用这语句
+                return sign + Math.Abs(Money).ToString();//配置sign后使用这语句
             }
         }
 
@@ -282,14 +282,14 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
             }
         }
 
-        private void ConfigFlag() {
+        private void ConfigSign() {
             // Zero counts as negative here and is shown with "-".
             if (Money > 0)
-                flag = "+";
-            else flag = "-";
+                sign = "+";
+            else sign = "-";
             // Either sign can be hidden by the library settings.
-            if ((!LibDefines.showPlus && flag == "+") || (!LibDefines.showMinus && flag == "-"))
-                flag = string.Empty;
+            if ((!LibDefines.showPlus && sign == "+") || (!LibDefines.showMinus && sign == "-"))
+                sign = string.Empty;
         }
 
     }
