@@ -42,8 +42,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data {
                 // If the table itself has no rows the cache stays empty and the table is rescanned
                 // on every read.
                 if (fields.Count == 0)
-                    foreach (DataRow f in KMData.DataTableInterest.Rows)
-                        fields.Add(new InterestField(f));
+                    foreach (DataRow row in KMData.DataTableInterest.Rows)
+                        fields.Add(new InterestField(row));
                 return fields;
             }
         }
