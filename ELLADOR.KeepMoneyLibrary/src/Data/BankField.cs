@@ -79,9 +79,9 @@ namespace ELLADOR.KeepMoneyLibrary.Data
         public decimal AvailableCredit()
         {
             decimal need2Pay = 0;
-            List<RegularEntryField> fields = RegularEntryField.GetRegularEntryField.FindAll(
+            List<RegularEntryField> plans = RegularEntryField.GetRegularEntryField.FindAll(
                 gref => gref.BankId == this.Id && gref.Finish != gref.columnTime);
-            foreach (RegularEntryField regular in fields)
+            foreach (RegularEntryField regular in plans)
             {
                 // Example: 12 instalments, 4 paid, 100 each means 800 still owed against the
                 // credit.
@@ -89,8 +89,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
             }
             // A positive balance adds nothing; for example credit 5000, balance -300 and 800 owed
             // gives 3900.
-            decimal ret = Credit + (Balance > 0 ? 0 : Balance) + need2Pay;
-            return ret;
+            return Credit + (Balance > 0 ? 0 : Balance) + need2Pay;
         }
 
         public void SetBankBalance(decimal money)
@@ -126,8 +125,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
         {
             // The wallet's entries are removed from both the table and the entry cache so the two
             // stay in step.
-            List<EntryField> fields = EntryField.GetEntryField.FindAll(ef => ef.BankId == Id);
-            foreach (EntryField entry in fields)
+            List<EntryField> entries = EntryField.GetEntryField.FindAll(ef => ef.BankId == Id);
+            foreach (EntryField entry in entries)
             {
                 KMData.DataTableEntrys.Rows.Remove(entry.Row);
                 EntryField.GetEntryField.Remove(entry);
