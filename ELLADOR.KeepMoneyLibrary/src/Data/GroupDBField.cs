@@ -172,12 +172,12 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		/// <summary>
 		/// Each level adds two dots. For example, level 2 gives the prefix "....".
 		/// </summary>
-		private static void ReFillGroups(int level, int Id, List<GroupField> fields, List<string> comboxItems)
+		private static void ReFillGroups(int level, int parentId, List<GroupField> fields, List<string> comboxItems)
 		{
 			StringBuilder prefix = new StringBuilder();
 			for (int i = 0; i < level; i++)
 				prefix.Append("..");
-			foreach (GroupField gf in fields.FindAll(delegate(GroupField gfield) { return gfield.ParentGroupId == Id; }))
+			foreach (GroupField gf in fields.FindAll(delegate(GroupField gfield) { return gfield.ParentGroupId == parentId; }))
 			{
 				gf.index = comboxItems.Count;
 				comboxItems.Add(prefix.ToString() + gf.Name);
@@ -337,9 +337,9 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		/// <summary>
 		/// Each name in the list adds one to its count, so a name listed twice is counted twice.
 		/// </summary>
-		public static void AddTag(List<string> tags)
+		public static void AddTag(List<string> names)
 		{
-			foreach (String tag in tags)
+			foreach (String tag in names)
 			{
 				DataRow[] rows = KMData.DataTableTags.Select("Name = '" + EscapeFilterValue(tag) + "'");
 				DataRow row;
