@@ -43,7 +43,6 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 						// Disposing closes the file even when it is not gzip, so it can be saved again.
 						using (sr)
 						ReadXml(sr);
-						sr.Dispose();
 					}
 					catch
 					{
