@@ -21,8 +21,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			if (row == null)
 			{
-				DataTable dt = KMData.DataTableRegular;
-				dRow = dt.NewRow();
+				dRow = KMData.DataTableRegular.NewRow();
 				add = true;
 			}
 			else
@@ -161,8 +160,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 				{
 					foreach (DataRow row in KMData.DataTableRegular.Rows)
 					{
-						RegularEntryField ref1 = new RegularEntryField(row);
-						fields.Add(ref1);
+						fields.Add(new RegularEntryField(row));
 					}
 				}
 
@@ -176,8 +174,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		/// </summary>
 		public void Remove()
 		{
-			List<EntryField> idList = EntryField.GetEntryField.FindAll(delegate(EntryField ef) { return ef.Mark == this.Id.ToString(); });
-			foreach (EntryField ef in idList)
+			List<EntryField> booked = EntryField.GetEntryField.FindAll(delegate(EntryField ef) { return ef.Mark == this.Id.ToString(); });
+			foreach (EntryField ef in booked)
 				ef.Remove();
 
 			KMData.DataTableRegular.Rows.Remove(dRow);
@@ -225,8 +223,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			get
 			{
-				GroupField gField = GroupField.GetGroupField.Find(delegate(GroupField gf) { return gf.Id == this.GroupId; });
-				return gField.Name;
+				return GroupField.GetGroupField.Find(delegate(GroupField gf) { return gf.Id == this.GroupId; }).Name;
 			}
 		}
 
@@ -240,8 +237,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			get
 			{
-				BankField gField = BankField.GetBankField.Find(delegate(BankField bf) { return bf.Id == (int)dRow["BankId"]; });
-				return gField.Name;
+				return BankField.GetBankField.Find(delegate(BankField bf) { return bf.Id == (int)dRow["BankId"]; }).Name;
 			}
 		}
 
