@@ -254,8 +254,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
             // Start and end times have no default, so a to-do item must set both before it is
             // added.
             GtdEntryStart.AllowDBNull = false; GtdEntryStart.Unique = false;
-            DataColumn GtdEntryFinish = new DataColumn("EndDateTime", typeof(DateTime));
-            GtdEntryFinish.AllowDBNull = false; GtdEntryFinish.Unique = false;
+            DataColumn GtdEntryEnd = new DataColumn("EndDateTime", typeof(DateTime));
+            GtdEntryEnd.AllowDBNull = false; GtdEntryEnd.Unique = false;
             DataColumn GtdEntryFinished = new DataColumn("Finish", typeof(bool));
             GtdEntryFinished.AllowDBNull = false; GtdEntryFinished.Unique = false; GtdEntryFinished.DefaultValue = false;
             DataColumn GtdEntryAlert = new DataColumn("Alert", typeof(string));
@@ -265,7 +265,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
             DataColumn GtdEntryLevel = new DataColumn("Level", typeof(int));
             GtdEntryLevel.AllowDBNull = false; GtdEntryLevel.Unique = false; GtdEntryLevel.DefaultValue = 0;
             dataTableGtdEntry.Columns.AddRange(new DataColumn[] { GtdEntryId, GtdEntryGroupId, GtdEntryName, 
-                GtdEntryNote, GtdEntryStart,GtdEntryFinish,GtdEntryFinished,GtdEntryAlert,GtdEntryAlertType,GtdEntryLevel});
+                GtdEntryNote, GtdEntryStart,GtdEntryEnd,GtdEntryFinished,GtdEntryAlert,GtdEntryAlertType,GtdEntryLevel});
 
             DataTable dtableRegularEntrys = new DataTable("RegularEntrys");
             DataColumn regularId = new DataColumn("Id", typeof(int));
@@ -320,12 +320,12 @@ namespace ELLADOR.KeepMoneyLibrary.Data
         }
         internal void InitInterestsData(DataTable table)
         {
-            DataRow drowAccount = table.NewRow();
-            drowAccount["Name"] = "信用卡";
-            drowAccount["Mode"] = 0;
+            DataRow drowCreditCard = table.NewRow();
+            drowCreditCard["Name"] = "信用卡";
+            drowCreditCard["Mode"] = 0;
             // Value is a rate as a fraction, so 0.0005 means 0.05%; the double is converted to
             // decimal by the column.
-            drowAccount["Value"] = 0.0005;
+            drowCreditCard["Value"] = 0.0005;
 
             DataRow drowSaving = table.NewRow();
             // Mode is left unset here, so it takes the column default of 0, the same as the
@@ -333,7 +333,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
             drowSaving["Name"] = "0.05%";
             drowSaving["Value"] = 0.0005;
 
-            table.Rows.Add(drowAccount);
+            table.Rows.Add(drowCreditCard);
             table.Rows.Add(drowSaving);
         }
         internal void InitBanksData(DataTable table)
@@ -346,22 +346,22 @@ namespace ELLADOR.KeepMoneyLibrary.Data
         }
         internal void InitGroupsData(DataTable table)
         {
-            DataRow row = table.NewRow();
-            row["Name"] = "收入";
-            row["IorE"] = true;
-            row["ParentGroupId"] = 0;
-            row["IconIndex"] = 1;
-            row["Dirty"] = false;
+            DataRow incomeRow = table.NewRow();
+            incomeRow["Name"] = "收入";
+            incomeRow["IorE"] = true;
+            incomeRow["ParentGroupId"] = 0;
+            incomeRow["IconIndex"] = 1;
+            incomeRow["Dirty"] = false;
 
-            DataRow row1 = table.NewRow();
-            row1["Name"] = "支出";
-            row1["IorE"] = false;
-            row1["ParentGroupId"] = 0;
-            row1["IconIndex"] = 2;
-            row1["Dirty"] = false;
+            DataRow expenseRow = table.NewRow();
+            expenseRow["Name"] = "支出";
+            expenseRow["IorE"] = false;
+            expenseRow["ParentGroupId"] = 0;
+            expenseRow["IconIndex"] = 2;
+            expenseRow["Dirty"] = false;
 
-            table.Rows.Add(row);
-            table.Rows.Add(row1);
+            table.Rows.Add(incomeRow);
+            table.Rows.Add(expenseRow);
         }
         /// <summary>
         /// Has no body, so calling it changes nothing.
