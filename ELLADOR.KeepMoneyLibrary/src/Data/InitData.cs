@@ -314,7 +314,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
         {
             DataRow dr = table.NewRow();
             dr["Name"] = "工作";
-            dr["Color"] = 0;
+            dr["Color"] = (int)Util.GtdColor.蓝色;
             dr["Checked"] = true;
             table.Rows.Add(dr);
         }
@@ -322,7 +322,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
         {
             DataRow drowCreditCard = table.NewRow();
             drowCreditCard["Name"] = "信用卡";
-            drowCreditCard["Mode"] = 0;
+            drowCreditCard["Mode"] = (int)InterestField.InterestMode.日息;
             // Value is a rate as a fraction, so 0.0005 means 0.05%; the double is converted to
             // decimal by the column.
             drowCreditCard["Value"] = 0.0005;

@@ -54,16 +54,16 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 				entry.columnNote = this.Finish.ToString() + "期";
 				switch (interest.Mode)
 				{
-					case 0:
+					case (int)InterestField.InterestMode.日息:
 						entry.Date = this.columnStartDate.AddDays(Finish);
 						break;
-					case 1:
+					case (int)InterestField.InterestMode.周息:
 						entry.Date = this.columnStartDate.AddDays(Finish * 7);
 						break;
-					case 2:
+					case (int)InterestField.InterestMode.月息:
 						entry.Date = this.columnStartDate.AddMonths(Finish);
 						break;
-					case 3:
+					case (int)InterestField.InterestMode.年息:
 						entry.Date = this.columnStartDate.AddYears(Finish);
 						break;
 					default:
@@ -102,25 +102,25 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			int usableTime = 0;
 			switch (interest.Mode)
 			{
-				case 0:				// day
+				case (int)InterestField.InterestMode.日息:				// day
 					usableTime = DateTime.Now.DayOfYear - this.columnStartDate.DayOfYear;
 					for (int year = this.columnStartDate.Year; year < DateTime.Now.Year; year++)
 						usableTime += year % 4 == 0 ? 366 : 365;
 					break;
-				case 1:				// week
+				case (int)InterestField.InterestMode.周息:				// week
 					usableTime = DateTime.Now.DayOfYear - this.columnStartDate.DayOfYear;
 					for (int year = this.columnStartDate.Year; year < DateTime.Now.Year; year++)
 						usableTime += year % 4 == 0 ? 366 : 365;
 					usableTime /= 7;
 					break;
-				case 2:				//month
+				case (int)InterestField.InterestMode.月息:				//month
 					usableTime = DateTime.Now.Month - this.columnStartDate.Month;
 					for (int year = this.columnStartDate.Year; year < DateTime.Now.Year; year++)
 						usableTime += 12;
 					if (DateTime.Now.Day < this.columnStartDate.Day)
 						usableTime--;
 					break;
-				case 3:				//year
+				case (int)InterestField.InterestMode.年息:				//year
 					usableTime = DateTime.Now.Year - this.columnStartDate.Year;
 					if (DateTime.Now.DayOfYear < this.columnStartDate.DayOfYear)
 						usableTime--;
