@@ -55,8 +55,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 					// only if that update throws.
 					try
 					{
-						InitData init = new InitData();
-						init.UpdateDataSet(this);
+						new InitData().UpdateDataSet(this);
 					}
 					catch
 					{
@@ -90,8 +89,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			this.Reset();
 			DataSetName = "KeepMoney";
-			InitData init = new InitData();
-			init.InitDataSet(this);
+			new InitData().InitDataSet(this);
 		}
 
 		private void InitializeComponent()
@@ -129,8 +127,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			{
 				if (dtInterest.Rows.Count == 0)
 				{
-					InitData init = new InitData();
-					init.InitInterestsData(dtInterest);
+					new InitData().InitInterestsData(dtInterest);
 				}
 				return dtInterest;
 			}
@@ -147,8 +144,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			{
 				if (dtEntryGroup.Rows.Count == 0)
 				{
-					InitData init = new InitData();
-					init.InitGroupsData(dtEntryGroup);
+					new InitData().InitGroupsData(dtEntryGroup);
 				}
 				return dtEntryGroup;
 			}
@@ -170,8 +166,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			{
 				if (dtEntryBank.Rows.Count == 0)
 				{
-					InitData init = new InitData();
-					init.InitBanksData(dtEntryBank);
+					new InitData().InitBanksData(dtEntryBank);
 				}
 				return dtEntryBank;
 			}
@@ -188,8 +183,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			{
 				if (dtGtdGroup.Rows.Count == 0)
 				{
-					InitData init = new InitData();
-					init.InitGtdGroupData(dtGtdGroup);
+					new InitData().InitGtdGroupData(dtGtdGroup);
 				}
 				return dtGtdGroup;
 			}
