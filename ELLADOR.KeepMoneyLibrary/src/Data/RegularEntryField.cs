@@ -21,8 +21,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			if (row == null)
 			{
-				DataTable dt = KMData.DataTableRegular;
-				dRow = dt.NewRow();
+				dRow = KMData.DataTableRegular.NewRow();
 				add = true;
 			}
 			else
@@ -55,16 +54,16 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 				entry.columnNote = this.Finish.ToString() + "期";
 				switch (interest.Mode)
 				{
-					case 0:
+					case (int)InterestField.InterestMode.日息:
 						entry.Date = this.columnStartDate.AddDays(Finish);
 						break;
-					case 1:
+					case (int)InterestField.InterestMode.周息:
 						entry.Date = this.columnStartDate.AddDays(Finish * 7);
 						break;
-					case 2:
+					case (int)InterestField.InterestMode.月息:
 						entry.Date = this.columnStartDate.AddMonths(Finish);
 						break;
-					case 3:
+					case (int)InterestField.InterestMode.年息:
 						entry.Date = this.columnStartDate.AddYears(Finish);
 						break;
 					default:
@@ -103,25 +102,25 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 			int usableTime = 0;
 			switch (interest.Mode)
 			{
-				case 0:				// day
+				case (int)InterestField.InterestMode.日息:				// day
 					usableTime = DateTime.Now.DayOfYear - this.columnStartDate.DayOfYear;
 					for (int year = this.columnStartDate.Year; year < DateTime.Now.Year; year++)
 						usableTime += year % 4 == 0 ? 366 : 365;
 					break;
-				case 1:				// week
+				case (int)InterestField.InterestMode.周息:				// week
 					usableTime = DateTime.Now.DayOfYear - this.columnStartDate.DayOfYear;
 					for (int year = this.columnStartDate.Year; year < DateTime.Now.Year; year++)
 						usableTime += year % 4 == 0 ? 366 : 365;
 					usableTime /= 7;
 					break;
-				case 2:				//month
+				case (int)InterestField.InterestMode.月息:				//month
 					usableTime = DateTime.Now.Month - this.columnStartDate.Month;
 					for (int year = this.columnStartDate.Year; year < DateTime.Now.Year; year++)
 						usableTime += 12;
 					if (DateTime.Now.Day < this.columnStartDate.Day)
 						usableTime--;
 					break;
-				case 3:				//year
+				case (int)InterestField.InterestMode.年息:				//year
 					usableTime = DateTime.Now.Year - this.columnStartDate.Year;
 					if (DateTime.Now.DayOfYear < this.columnStartDate.DayOfYear)
 						usableTime--;
@@ -161,8 +160,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 				{
 					foreach (DataRow row in KMData.DataTableRegular.Rows)
 					{
-						RegularEntryField ref1 = new RegularEntryField(row);
-						fields.Add(ref1);
+						fields.Add(new RegularEntryField(row));
 					}
 				}
 
@@ -176,8 +174,8 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		/// </summary>
 		public void Remove()
 		{
-			List<EntryField> idList = EntryField.GetEntryField.FindAll(delegate(EntryField ef) { return ef.Mark == this.Id.ToString(); });
-			foreach (EntryField ef in idList)
+			List<EntryField> booked = EntryField.GetEntryField.FindAll(delegate(EntryField ef) { return ef.Mark == this.Id.ToString(); });
+			foreach (EntryField ef in booked)
 				ef.Remove();
 
 			KMData.DataTableRegular.Rows.Remove(dRow);
@@ -225,8 +223,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			get
 			{
-				GroupField gField = GroupField.GetGroupField.Find(delegate(GroupField gf) { return gf.Id == this.GroupId; });
-				return gField.Name;
+				return GroupField.GetGroupField.Find(delegate(GroupField gf) { return gf.Id == this.GroupId; }).Name;
 			}
 		}
 
@@ -240,8 +237,7 @@ namespace ELLADOR.KeepMoneyLibrary.Data
 		{
 			get
 			{
-				BankField gField = BankField.GetBankField.Find(delegate(BankField bf) { return bf.Id == (int)dRow["BankId"]; });
-				return gField.Name;
+				return BankField.GetBankField.Find(delegate(BankField bf) { return bf.Id == (int)dRow["BankId"]; }).Name;
 			}
 		}
 
