@@ -86,12 +86,12 @@ namespace ELLADOR.KeepMoney.UI
         private void Content_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             IsChangeText();
-            int num = 0;
+            int row = 0;
             foreach (ListViewItemGtd item in items)
             {
                 // Row top in list coordinates. The mouse Y is moved into the same space by adding
                 // the scroll offset.
-                int top = heightItem * num;
+                int top = heightItem * row;
                 if (e.Y + scrollValue * heightItem >= top && e.Y + scrollValue * heightItem < top + heightItem)
                 {
                     // The left 23 pixels are the check column, the same width used when drawing
@@ -115,7 +115,7 @@ namespace ELLADOR.KeepMoney.UI
                     }
                     Repaint2();
                 }
-                num++;
+                row++;
             }
         }
 
@@ -169,8 +169,8 @@ namespace ELLADOR.KeepMoney.UI
         private Image GetResourceImage(string name)
         {
             Assembly assembly = Assembly.GetCallingAssembly();
-            Stream gw = assembly.GetManifestResourceStream("ELLADOR.Controls.ListView." + name);
-            return Image.FromStream(gw);
+            Stream stream = assembly.GetManifestResourceStream("ELLADOR.Controls.ListView." + name);
+            return Image.FromStream(stream);
         }
 
         //双缓冲呈现区域控件的高度
@@ -215,8 +215,7 @@ namespace ELLADOR.KeepMoney.UI
                 {
                     // Draws straight onto the window outside WM_PAINT, so selection and check
                     // changes show at once without Invalidate.
-                    IntPtr mem_dc = this.Handle;
-                    Graphics g = Graphics.FromHwnd(mem_dc);
+                    Graphics g = Graphics.FromHwnd(this.Handle);
                     g.DrawImage(_offBmp, 0, -(scrollValue * heightItem));
                     if (-(this.scrollValue * heightItem) + _offBmp.Height < this.ClientRectangle.Height)
                     {
@@ -254,8 +253,8 @@ namespace ELLADOR.KeepMoney.UI
             Font ft = new Font("Tahoma", 8);
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Near;
-            int num = 0;
-            bool flag = false;
+            int row = 0;
+            bool selectedShown = false;
             // Row height is recomputed on every paint, so a value set through HeightItem lasts
             // only until the next repaint. A 13-pixel font gives 23-pixel rows.
             heightItem = ft.Height + 10;
@@ -263,10 +262,10 @@ namespace ELLADOR.KeepMoney.UI
             // Every entry in items must be a ListViewItemGtd, or the loop's cast throws.
             foreach (ListViewItemGtd item in items)
             {
-                heightList = heightItem * num;
+                heightList = heightItem * row;
                 if (item == selected)
                 {
-                    flag = true;
+                    selectedShown = true;
                     // Starts one pixel below the row top to leave room for the divider line drawn
                     // at heightList.
                     Rectangle rect = new Rectangle(0, heightList + 1, ClientRectangle.Width, heightItem - 1);
@@ -335,7 +334,7 @@ namespace ELLADOR.KeepMoney.UI
                 if (item == selected) sb1.Color = Color.FromArgb(255, 255, 255, 255);
                 else sb1.Color = Color.FromArgb(255, 0, 0, 0);
                 g.DrawString(item.Text, ft, sb1, 21, heightList + 5, sf);
-                num++;
+                row++;
             }
             // Total list height, which Height2 and the next bitmap size depend on.
             heightList = items.Count * heightItem;
@@ -345,7 +344,7 @@ namespace ELLADOR.KeepMoney.UI
             // When the selection is not in the list, the first item is selected. This goes through
             // the Selected setter, so it repaints again and raises OnSelectedChanged. An empty
             // list keeps the old selection.
-            if (!flag && items.Count>0)
+            if (!selectedShown && items.Count>0)
             {
                 Selected = (ListViewItemGtd)items[0];
             }
@@ -499,19 +498,19 @@ namespace ELLADOR.KeepMoney.UI
         // 编辑选择的节点
         public void EditLabel()
         {
-            int num = 0;
+            int row = 0;
             foreach (ListViewItemGtd item in items)
             {
                 if (item == selected)
                 {
                     break;
                 }
-                num++;
+                row++;
             }
             textBox1.Left = 23;
             // Screen position of the row: (row - scroll) * rowHeight + 1. Row 5 with scroll 2 and
             // 23-pixel rows gives 70.
-            textBox1.Top = num * heightItem - scrollValue * heightItem + 1;
+            textBox1.Top = row * heightItem - scrollValue * heightItem + 1;
             textBox1.Height = heightItem - 2;
             textBox1.Width = ClientRectangle.Width - 24;
             textBox1.Visible = true;
