@@ -108,10 +108,7 @@ namespace ELLADOR.KeepMoney.UI {
 					return;
 				}
 
-				IntPtr hDC = new IntPtr();
-				hDC = base.Handle;
-
-				Graphics g = Graphics.FromHwnd(hDC);
+				Graphics g = Graphics.FromHwnd(base.Handle);
 				g.DrawImage(_offBmp, 0, 0);
 				g.Dispose();
 			}
