@@ -748,10 +748,10 @@ namespace ELLADOR.KeepMoney.UI
         /// Opens a modal date picker at the given point of the view and returns the chosen date
         /// formatted with configApp.DateFormat.
         /// </summary>
-        private string ShowDateForm(int y, int Y)
+        private string ShowDateForm(int x, int y)
         {
             DateForm df = new DateForm();
-            df.Location = PointToScreen(new Point(y, Y));
+            df.Location = PointToScreen(new Point(x, y));
             df.Init(selectedTask);
             df.ShowDialog();
             string date = df.SelectedDate.ToString(configApp.DateFormat);
