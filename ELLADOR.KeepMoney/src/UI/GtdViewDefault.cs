@@ -276,15 +276,15 @@ namespace ELLADOR.KeepMoney.UI
 
             sf.Alignment = StringAlignment.Near;            // sf相关设置可在PaintTask中更改
             // 显示TASK
-            for (int lop = 0; lop < taskRow; lop++)
+            for (int row = 0; row < taskRow; row++)
             {
                 if (selectedTask == null)
                 {
                     // Stops after the last task, in case fewer tasks remain than visible rows.
-                    if (vScrollBar1.Value + lop == tasks.Count)
+                    if (vScrollBar1.Value + row == tasks.Count)
                         break;
                 }
-                PaintTask(g, 10, lop * 35 + rectangleTop, vScrollBar1.Value + lop, sf);
+                PaintTask(g, 10, row * 35 + rectangleTop, vScrollBar1.Value + row, sf);
             }
 
             sf.Dispose();
@@ -324,18 +324,18 @@ namespace ELLADOR.KeepMoney.UI
             g.DrawImage(note, Width - 40 - scrollwidth - rectangleLeft, imageTop);
 
             //title与endtime重叠时优先显示endtime
-            int i2 = 40 + endtime.Length * 8 + scrollwidth - (rectangleLeft>0?-rectangleLeft:rectangleLeft);
+            int dateFromRight = 40 + endtime.Length * 8 + scrollwidth - (rectangleLeft>0?-rectangleLeft:rectangleLeft);
             // Text width is estimated at 8 px per character. If the title does not fit before the
             // date, it is clipped to a rectangle and the date keeps its place.
-            if (Width - i2 - 160 > title.Length * 8)
+            if (Width - dateFromRight - 160 > title.Length * 8)
             {
                 g.DrawString(title, this.Font, sb, rectangleLeft + 115, imageTop, sf);
-                g.DrawString(endtime, this.Font, sb, Width - i2, imageTop, sf);
+                g.DrawString(endtime, this.Font, sb, Width - dateFromRight, imageTop, sf);
             }
             else
             {
-                g.DrawString(title, this.Font, sb, new RectangleF(rectangleLeft + 115, imageTop, Width - i2 - 130, 16));
-                g.DrawString(endtime, this.Font, sb, Width - i2, imageTop, sf);
+                g.DrawString(title, this.Font, sb, new RectangleF(rectangleLeft + 115, imageTop, Width - dateFromRight - 130, 16));
+                g.DrawString(endtime, this.Font, sb, Width - dateFromRight, imageTop, sf);
             }
             sb.Dispose();
         }
@@ -654,12 +654,12 @@ namespace ELLADOR.KeepMoney.UI
             tasks.Sort(CompareDate);
             if (!Program.AppConfig.Gtd.SortByDate)
             {
-                List<GtdEntryField> tasks2 = tasks.FindAll(delegate(GtdEntryField gef) { return !gef.Finish; });
-                // The unfinished tasks are exactly the first tasks2.Count entries after the date
+                List<GtdEntryField> unfinished = tasks.FindAll(delegate(GtdEntryField gef) { return !gef.Finish; });
+                // The unfinished tasks are exactly the first unfinished.Count entries after the date
                 // sort. They are replaced by the same tasks ordered by level.
-                tasks.RemoveRange(0, tasks2.Count);
-                tasks2.Sort(CompareLevel);
-                tasks.InsertRange(0, tasks2);
+                tasks.RemoveRange(0, unfinished.Count);
+                unfinished.Sort(CompareLevel);
+                tasks.InsertRange(0, unfinished);
             }
             // A task counts as expired only if it is unfinished and its due date falls before the
             // start of today, so a task due today is not counted.
@@ -671,18 +671,18 @@ namespace ELLADOR.KeepMoney.UI
         /// <summary>
         /// Higher levels come first. Equal levels are ordered by due date.
         /// </summary>
-        private int CompareLevel(GtdEntryField obj1, GtdEntryField obj2)
+        private int CompareLevel(GtdEntryField x, GtdEntryField y)
         {
             int r = 0;
-            if (obj1.Level > obj2.Level)
+            if (x.Level > y.Level)
                 r = -1;
-            else if (obj1.Level < obj2.Level)
+            else if (x.Level < y.Level)
                 r = 1;
             else
             {
-                if (obj1.EndTime > obj2.EndTime)
+                if (x.EndTime > y.EndTime)
                     r = 1;
-                else if (obj1.EndTime < obj2.EndTime)
+                else if (x.EndTime < y.EndTime)
                     r = -1;
             }
             return r;
@@ -691,23 +691,23 @@ namespace ELLADOR.KeepMoney.UI
         /// 比较日期
         /// </summary>
         // 截止日期改变时对Task排序
-        private int CompareDate(GtdEntryField obj1, GtdEntryField obj2)
+        private int CompareDate(GtdEntryField x, GtdEntryField y)
         {
             int r = 0;
-            if (obj1.Finish && obj2.Finish)
+            if (x.Finish && y.Finish)
             {
-                if (obj1.EndTime > obj2.EndTime)
+                if (x.EndTime > y.EndTime)
                     r = -1;
-                else if (obj1.EndTime < obj2.EndTime)
+                else if (x.EndTime < y.EndTime)
                     r = 1;
             }
-            else if (!obj1.Finish && obj2.Finish) r = -1;
-            else if (obj1.Finish && !obj2.Finish) r = 1;
+            else if (!x.Finish && y.Finish) r = -1;
+            else if (x.Finish && !y.Finish) r = 1;
             else
             {
-                if (obj1.EndTime > obj2.EndTime)
+                if (x.EndTime > y.EndTime)
                     r = 1;
-                else if (obj1.EndTime < obj2.EndTime)
+                else if (x.EndTime < y.EndTime)
                     r = -1;
             }
             return r;
