@@ -22,14 +22,14 @@ namespace ELLADOR.KeepMoney.Forms
 		private string premude = null;
 		private decimal pre = 0;
 		/// <summary>
-		/// A pending "+" or "-" lives in flag with its running total in pre. A pending "*" or "÷"
+		/// A pending "+" or "-" lives in sign with its running total in pre. A pending "*" or "÷"
 		/// lives in mude with its left factor in premude, so multiplication and division bind
 		/// tighter than addition and subtraction.
 		/// </summary>
 		private enum Oper { Add, Subtract, Equal, Multiply, Divide }
 		private decimal result = 0;
 		private string alreq = null;
-		private string flag = null;
+		private string sign = null;
 		/// <summary>
 		/// "eq" means the last action was equals or a clear. The next digit then starts a fresh
 		/// display, and the next operator chains from result.
@@ -126,7 +126,7 @@ namespace ELLADOR.KeepMoney.Forms
 			this.lastchar = null;
 			this.textBoxString.Text = "0.";
 			this.pre = 0;
-			this.flag = null;
+			this.sign = null;
 			this.mude = null;
 			this.iseq = "eq";
 		}
@@ -222,7 +222,7 @@ namespace ELLADOR.KeepMoney.Forms
 						lastchar = "+";
                         this.textBoxString.Text = this.result.ToString() + "+";
 						pre = this.result;
-						flag = "+";
+						sign = "+";
 						mude = null;
 						prestr = null;
 						alreq = "yes";
@@ -238,35 +238,35 @@ namespace ELLADOR.KeepMoney.Forms
 						if (lastchar == "-") {
 							lastchar = "+";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "+";
-							flag = "+";
+							sign = "+";
 						} else {
 							// A pending product or quotient is finished first and then folded into
 							// pre with the pending sign. For example, 2+3*4 followed by "+" gives
 							// pre = 2 + 3*4 = 14.
 							if (mude != null) {
 								if (mude == "*") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 								} else if (mude == "÷") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 								}
 							} else {
-								if (flag != null) {
-									if (flag == "+")
+								if (sign != null) {
+									if (sign == "+")
 										pre += Convert.ToDecimal(prestr);
-									else if (flag == "-") {
+									else if (sign == "-") {
 										pre -= Convert.ToDecimal(prestr);
 									}
-								} else if (flag == null) {
+								} else if (sign == null) {
 									pre = Convert.ToDecimal(prestr);
 								}
 							}
@@ -274,7 +274,7 @@ namespace ELLADOR.KeepMoney.Forms
 							prestr = null;
 							lastchar = "+";
 							this.textBoxString.Text += "+";
-							flag = "+";
+							sign = "+";
 						}
 					}
 					break;
@@ -284,7 +284,7 @@ namespace ELLADOR.KeepMoney.Forms
 						lastchar = "-";
                         this.textBoxString.Text = this.result.ToString() + "-";
                         pre = this.result;
-						flag = "-";
+						sign = "-";
 						mude = null;
 						prestr = null;
 						alreq = "yes";
@@ -297,33 +297,33 @@ namespace ELLADOR.KeepMoney.Forms
 						if (lastchar == "+") {
 							lastchar = "-";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "-";
-							flag = "-";
+							sign = "-";
 						} else {
 							if (mude != null) {
 								if (mude == "*") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 								}
 								if (mude == "÷") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 								}
 							} else {
-								if (flag != null) {
-									if (flag == "+")
+								if (sign != null) {
+									if (sign == "+")
 										pre += Convert.ToDecimal(prestr);
-									else if (flag == "-") {
+									else if (sign == "-") {
 										pre -= Convert.ToDecimal(prestr);
 									}
-								} else if (flag == null) {
+								} else if (sign == null) {
 									pre = Convert.ToDecimal(prestr);
 								}
 							}
@@ -331,7 +331,7 @@ namespace ELLADOR.KeepMoney.Forms
 							prestr = null;
 							lastchar = "-";
 							this.textBoxString.Text += "-";
-							flag = "-";
+							sign = "-";
 						}
 					}
 					break;
@@ -347,28 +347,28 @@ namespace ELLADOR.KeepMoney.Forms
 					// instead of pre. For example, 10-6÷3= gives 10 - 2 = 8.
 					if (mude != null) {
 						if (mude == "*") {
-							if (flag == "+") {
+							if (sign == "+") {
 								result = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-							} else if (flag == "-") {
+							} else if (sign == "-") {
 								result = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 							} else
 								result = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 						} else if (mude == "÷") {
-							if (flag == "+") {
+							if (sign == "+") {
 								result = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
-							} else if (flag == "-") {
+							} else if (sign == "-") {
 								result = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 							} else
 								result = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 						}
 					} else {
-						if (flag != null) {
-							if (flag == "+")
+						if (sign != null) {
+							if (sign == "+")
 								result = pre + Convert.ToDecimal(prestr);
-							else if (flag == "-") {
+							else if (sign == "-") {
 								result = pre - Convert.ToDecimal(prestr);
 							}
-						} else if (flag == null) {
+						} else if (sign == null) {
 							result = Convert.ToDecimal(prestr);
 						}
 					}
@@ -378,7 +378,7 @@ namespace ELLADOR.KeepMoney.Forms
 					// result is appended after "=", so the display keeps the whole expression, as
 					// in "2+3=5".
 					this.textBoxString.Text += "=" + result;
-					flag = null;
+					sign = null;
 					iseq = "eq";
 					alreq = null;
 					break;
@@ -387,11 +387,11 @@ namespace ELLADOR.KeepMoney.Forms
 					if (iseq == "eq") {
 						lastchar = "*";
                         this.textBoxString.Text = this.result.ToString() + "*";
-						// Chaining "*" from a previous answer clears flag, so the earlier total is
+						// Chaining "*" from a previous answer clears sign, so the earlier total is
 						// replaced by premude rather than added to.
 						pre = result;
 						premude = result.ToString();
-						flag = null;
+						sign = null;
 						mude = "*";
 						prestr = null;
 						alreq = "yes";
@@ -434,7 +434,7 @@ namespace ELLADOR.KeepMoney.Forms
                         this.textBoxString.Text = this.result.ToString() + "÷";
 						pre = result;
 						premude = result.ToString();
-						flag = null;
+						sign = null;
 						mude = "÷";
 						prestr = null;
 						alreq = "yes";
