@@ -487,10 +487,10 @@ namespace ELLADOR.KeepMoney.Forms
 		}
 
 		private void OnExchangeMoney(object sender, System.EventArgs e) {
-			bool cannot = this.listViewExchange.SelectedItems.Count == 0;
-			this.buttonExchangeOut.Enabled = !cannot;
-			this.buttonExchangeIn.Enabled = !cannot;
-			if (cannot) return;
+			bool noneSelected = this.listViewExchange.SelectedItems.Count == 0;
+			this.buttonExchangeOut.Enabled = !noneSelected;
+			this.buttonExchangeIn.Enabled = !noneSelected;
+			if (noneSelected) return;
 			// The selected rate is cached in Tag as a decimal, and both convert buttons read it
 			// from there. They stay disabled until a row is selected, so Tag is set before either
 			// can run.
