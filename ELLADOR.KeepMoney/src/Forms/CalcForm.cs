@@ -132,43 +132,43 @@ namespace ELLADOR.KeepMoney.Forms
 		}
 
 		private void num0_Click(object sender, System.EventArgs e) {
-			caculate("0");
+			AppendInput("0");
 		}
 
 		private void num1_Click(object sender, System.EventArgs e) {
-			caculate("1");
+			AppendInput("1");
 		}
 
 		private void num2_Click(object sender, System.EventArgs e) {
-			caculate("2");
+			AppendInput("2");
 		}
 
 		private void num3_Click(object sender, System.EventArgs e) {
-			caculate("3");
+			AppendInput("3");
 		}
 
 		private void num4_Click(object sender, System.EventArgs e) {
-			caculate("4");
+			AppendInput("4");
 		}
 
 		private void num5_Click(object sender, System.EventArgs e) {
-			caculate("5");
+			AppendInput("5");
 		}
 
 		private void num6_Click(object sender, System.EventArgs e) {
-			caculate("6");
+			AppendInput("6");
 		}
 
 		private void num7_Click(object sender, System.EventArgs e) {
-			caculate("7");
+			AppendInput("7");
 		}
 
 		private void num8_Click(object sender, System.EventArgs e) {
-			caculate("8");
+			AppendInput("8");
 		}
 
 		private void num9_Click(object sender, System.EventArgs e) {
-			caculate("9");
+			AppendInput("9");
 		}
 
 		private void dot_Click(object sender, System.EventArgs e) {
@@ -180,13 +180,13 @@ namespace ELLADOR.KeepMoney.Forms
 				return;
 			if (prestr.Contains("."))
 				return;
-			caculate(".");
+			AppendInput(".");
 			lastchar = ".";
 		}
 		#endregion
 
 		#region 私有方法
-		public void caculate(string num) {
+		public void AppendInput(string num) {
 			// A leading zero blocks every further digit except the point, so "0" can become "0."
 			// but never "05".
 			if (prestr == "0") {
