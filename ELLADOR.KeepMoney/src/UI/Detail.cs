@@ -78,14 +78,14 @@ namespace ELLADOR.KeepMoney.UI
         {
             // Commits an open edit first, because the text box sits at fixed pixels and would no
             // longer match its row after the resize.
-            IsChangeText();
+            CommitEdit();
             Repaint2();
         }
 
         //鼠标左击选择节点
         private void Content_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            IsChangeText();
+            CommitEdit();
             int row = 0;
             foreach (ListViewItemGtd item in items)
             {
@@ -142,14 +142,14 @@ namespace ELLADOR.KeepMoney.UI
 
         private void textBox1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            // Escape restores the old text so IsChangeText finds no change and raises no
+            // Escape restores the old text so CommitEdit finds no change and raises no
             // AfterLabelEdit. Enter commits. Handled stops the multiline box from taking the key;
             // other keys pass through as typing.
             switch (keyPressed)
             {
                 case Keys.Escape:
                     textBox1.Text = Selected.Text;
-                    IsChangeText();
+                    CommitEdit();
                     e.Handled = true;
                     return;
                 case Keys.Enter:
@@ -157,13 +157,13 @@ namespace ELLADOR.KeepMoney.UI
                 default:
                     return; 
             }
-            IsChangeText();
+            CommitEdit();
             e.Handled = true;
         }
 
         private void textBox1_Leave(object sender, System.EventArgs e)
         {
-            IsChangeText();
+            CommitEdit();
         }
 
         private Image GetResourceImage(string name)
@@ -387,7 +387,7 @@ namespace ELLADOR.KeepMoney.UI
             {
                 // Commits an open edit before scrolling, since the editor would stay at its old
                 // pixel position.
-                IsChangeText();
+                CommitEdit();
                 scrollValue = value;
                 Repaint2();
             }
@@ -482,7 +482,7 @@ namespace ELLADOR.KeepMoney.UI
         /// Closes the inline editor if it is open. AfterLabelEdit is raised only when the text
         /// actually changed. Selected must be non-null while the editor is visible.
         /// </summary>
-        private void IsChangeText()
+        private void CommitEdit()
         {
             if (textBox1.Visible)
             {
