@@ -36,7 +36,7 @@ namespace ELLADOR.KeepMoney.UI
 
             // Keys pressed in the item area are forwarded so KeyDown handlers attached to this
             // control still see them.
-            Content1.KeyDown+=new  KeyEventHandler(CCKeyDown);
+            Content1.KeyDown+=new  KeyEventHandler(ContentKeyDown);
             Enter+=new EventHandler(ListViewEnter);
             Leave+=new EventHandler(ListViewLeave);
             this.Resize += new EventHandler(ListViewResize);
@@ -50,15 +50,15 @@ namespace ELLADOR.KeepMoney.UI
         {
             Content1.IsFocused = true;
         }
-        private void CCKeyDown(object sender, KeyEventArgs e)
+        private void ContentKeyDown(object sender, KeyEventArgs e)
         {
            OnKeyDown(e);
         }
         private void ListViewResize(object sender, EventArgs e)
         {
-            Resize2();
+            LayoutParts();
         }
-        private void Resize2()
+        private void LayoutParts()
         {
             // Layout is skipped while the control has no area, for example during creation or when
             // its window is minimized.
@@ -108,7 +108,7 @@ namespace ELLADOR.KeepMoney.UI
         public void UpdateList()
         {
             Content1.UpdateList() ;
-            Resize2();
+            LayoutParts();
         }
         public void EditLabel()
         {
