@@ -22,14 +22,14 @@ namespace ELLADOR.KeepMoney.Forms
 		private string premude = null;
 		private decimal pre = 0;
 		/// <summary>
-		/// A pending "+" or "-" lives in flag with its running total in pre. A pending "*" or "÷"
+		/// A pending "+" or "-" lives in sign with its running total in pre. A pending "*" or "÷"
 		/// lives in mude with its left factor in premude, so multiplication and division bind
 		/// tighter than addition and subtraction.
 		/// </summary>
 		private enum Oper { Add, Subtract, Equal, Multiply, Divide }
 		private decimal result = 0;
 		private string alreq = null;
-		private string flag = null;
+		private string sign = null;
 		/// <summary>
 		/// "eq" means the last action was equals or a clear. The next digit then starts a fresh
 		/// display, and the next operator chains from result.
@@ -126,49 +126,49 @@ namespace ELLADOR.KeepMoney.Forms
 			this.lastchar = null;
 			this.textBoxString.Text = "0.";
 			this.pre = 0;
-			this.flag = null;
+			this.sign = null;
 			this.mude = null;
 			this.iseq = "eq";
 		}
 
 		private void num0_Click(object sender, System.EventArgs e) {
-			caculate("0");
+			AppendInput("0");
 		}
 
 		private void num1_Click(object sender, System.EventArgs e) {
-			caculate("1");
+			AppendInput("1");
 		}
 
 		private void num2_Click(object sender, System.EventArgs e) {
-			caculate("2");
+			AppendInput("2");
 		}
 
 		private void num3_Click(object sender, System.EventArgs e) {
-			caculate("3");
+			AppendInput("3");
 		}
 
 		private void num4_Click(object sender, System.EventArgs e) {
-			caculate("4");
+			AppendInput("4");
 		}
 
 		private void num5_Click(object sender, System.EventArgs e) {
-			caculate("5");
+			AppendInput("5");
 		}
 
 		private void num6_Click(object sender, System.EventArgs e) {
-			caculate("6");
+			AppendInput("6");
 		}
 
 		private void num7_Click(object sender, System.EventArgs e) {
-			caculate("7");
+			AppendInput("7");
 		}
 
 		private void num8_Click(object sender, System.EventArgs e) {
-			caculate("8");
+			AppendInput("8");
 		}
 
 		private void num9_Click(object sender, System.EventArgs e) {
-			caculate("9");
+			AppendInput("9");
 		}
 
 		private void dot_Click(object sender, System.EventArgs e) {
@@ -180,13 +180,13 @@ namespace ELLADOR.KeepMoney.Forms
 				return;
 			if (prestr.Contains("."))
 				return;
-			caculate(".");
+			AppendInput(".");
 			lastchar = ".";
 		}
 		#endregion
 
 		#region 私有方法
-		public void caculate(string num) {
+		public void AppendInput(string num) {
 			// A leading zero blocks every further digit except the point, so "0" can become "0."
 			// but never "05".
 			if (prestr == "0") {
@@ -222,7 +222,7 @@ namespace ELLADOR.KeepMoney.Forms
 						lastchar = "+";
                         this.textBoxString.Text = this.result.ToString() + "+";
 						pre = this.result;
-						flag = "+";
+						sign = "+";
 						mude = null;
 						prestr = null;
 						alreq = "yes";
@@ -238,35 +238,35 @@ namespace ELLADOR.KeepMoney.Forms
 						if (lastchar == "-") {
 							lastchar = "+";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "+";
-							flag = "+";
+							sign = "+";
 						} else {
 							// A pending product or quotient is finished first and then folded into
 							// pre with the pending sign. For example, 2+3*4 followed by "+" gives
 							// pre = 2 + 3*4 = 14.
 							if (mude != null) {
 								if (mude == "*") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 								} else if (mude == "÷") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 								}
 							} else {
-								if (flag != null) {
-									if (flag == "+")
+								if (sign != null) {
+									if (sign == "+")
 										pre += Convert.ToDecimal(prestr);
-									else if (flag == "-") {
+									else if (sign == "-") {
 										pre -= Convert.ToDecimal(prestr);
 									}
-								} else if (flag == null) {
+								} else if (sign == null) {
 									pre = Convert.ToDecimal(prestr);
 								}
 							}
@@ -274,7 +274,7 @@ namespace ELLADOR.KeepMoney.Forms
 							prestr = null;
 							lastchar = "+";
 							this.textBoxString.Text += "+";
-							flag = "+";
+							sign = "+";
 						}
 					}
 					break;
@@ -284,7 +284,7 @@ namespace ELLADOR.KeepMoney.Forms
 						lastchar = "-";
                         this.textBoxString.Text = this.result.ToString() + "-";
                         pre = this.result;
-						flag = "-";
+						sign = "-";
 						mude = null;
 						prestr = null;
 						alreq = "yes";
@@ -297,33 +297,33 @@ namespace ELLADOR.KeepMoney.Forms
 						if (lastchar == "+") {
 							lastchar = "-";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "-";
-							flag = "-";
+							sign = "-";
 						} else {
 							if (mude != null) {
 								if (mude == "*") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 								}
 								if (mude == "÷") {
-									if (flag == "+") {
+									if (sign == "+") {
 										pre = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
-									} else if (flag == "-") {
+									} else if (sign == "-") {
 										pre = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 									} else
 										pre = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 								}
 							} else {
-								if (flag != null) {
-									if (flag == "+")
+								if (sign != null) {
+									if (sign == "+")
 										pre += Convert.ToDecimal(prestr);
-									else if (flag == "-") {
+									else if (sign == "-") {
 										pre -= Convert.ToDecimal(prestr);
 									}
-								} else if (flag == null) {
+								} else if (sign == null) {
 									pre = Convert.ToDecimal(prestr);
 								}
 							}
@@ -331,7 +331,7 @@ namespace ELLADOR.KeepMoney.Forms
 							prestr = null;
 							lastchar = "-";
 							this.textBoxString.Text += "-";
-							flag = "-";
+							sign = "-";
 						}
 					}
 					break;
@@ -347,28 +347,28 @@ namespace ELLADOR.KeepMoney.Forms
 					// instead of pre. For example, 10-6÷3= gives 10 - 2 = 8.
 					if (mude != null) {
 						if (mude == "*") {
-							if (flag == "+") {
+							if (sign == "+") {
 								result = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-							} else if (flag == "-") {
+							} else if (sign == "-") {
 								result = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 							} else
 								result = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
 						} else if (mude == "÷") {
-							if (flag == "+") {
+							if (sign == "+") {
 								result = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
-							} else if (flag == "-") {
+							} else if (sign == "-") {
 								result = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 							} else
 								result = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
 						}
 					} else {
-						if (flag != null) {
-							if (flag == "+")
+						if (sign != null) {
+							if (sign == "+")
 								result = pre + Convert.ToDecimal(prestr);
-							else if (flag == "-") {
+							else if (sign == "-") {
 								result = pre - Convert.ToDecimal(prestr);
 							}
-						} else if (flag == null) {
+						} else if (sign == null) {
 							result = Convert.ToDecimal(prestr);
 						}
 					}
@@ -378,7 +378,7 @@ namespace ELLADOR.KeepMoney.Forms
 					// result is appended after "=", so the display keeps the whole expression, as
 					// in "2+3=5".
 					this.textBoxString.Text += "=" + result;
-					flag = null;
+					sign = null;
 					iseq = "eq";
 					alreq = null;
 					break;
@@ -387,11 +387,11 @@ namespace ELLADOR.KeepMoney.Forms
 					if (iseq == "eq") {
 						lastchar = "*";
                         this.textBoxString.Text = this.result.ToString() + "*";
-						// Chaining "*" from a previous answer clears flag, so the earlier total is
+						// Chaining "*" from a previous answer clears sign, so the earlier total is
 						// replaced by premude rather than added to.
 						pre = result;
 						premude = result.ToString();
-						flag = null;
+						sign = null;
 						mude = "*";
 						prestr = null;
 						alreq = "yes";
@@ -434,7 +434,7 @@ namespace ELLADOR.KeepMoney.Forms
                         this.textBoxString.Text = this.result.ToString() + "÷";
 						pre = result;
 						premude = result.ToString();
-						flag = null;
+						sign = null;
 						mude = "÷";
 						prestr = null;
 						alreq = "yes";
@@ -487,10 +487,10 @@ namespace ELLADOR.KeepMoney.Forms
 		}
 
 		private void OnExchangeMoney(object sender, System.EventArgs e) {
-			bool cannot = this.listViewExchange.SelectedItems.Count == 0;
-			this.buttonExchangeOut.Enabled = !cannot;
-			this.buttonExchangeIn.Enabled = !cannot;
-			if (cannot) return;
+			bool noneSelected = this.listViewExchange.SelectedItems.Count == 0;
+			this.buttonExchangeOut.Enabled = !noneSelected;
+			this.buttonExchangeIn.Enabled = !noneSelected;
+			if (noneSelected) return;
 			// The selected rate is cached in Tag as a decimal, and both convert buttons read it
 			// from there. They stay disabled until a row is selected, so Tag is set before either
 			// can run.
