@@ -58,41 +58,40 @@ namespace ELLADOR.KeepMoney.Util
                 XYvalue = new List<XY>();
                 for (int i = 1; i <= DateTime.DaysInMonth(Program.YearShown.Year, Program.YearShown.Month); i++)
                 {
-                    List<EntryField> efs = EntryField.GetEntryField.FindAll((EntryField ef)=>{ 
+                    List<EntryField> dayEntries = EntryField.GetEntryField.FindAll((EntryField ef)=>{ 
                              // Entries match on the shown year, month and day. Transfers never count.
                              return ef.EntryType != KMDEntryType.Transfer && ef.Date.Year == Program.YearShown.Year && ef.Date.Month == Program.YearShown.Month && ef.Date.Day == i;
 					});
 					// A day with no entries is skipped unless LineMode is set. With LineMode it is
 					// plotted as 0/0 so the line stays continuous.
-					if (!(efs.Count == 0 && !Program.AppConfig.Charts.LineMode))
+					if (!(dayEntries.Count == 0 && !Program.AppConfig.Charts.LineMode))
 					{
-						decimal d = 0m;
-						decimal d2 = 0m;
-						foreach (EntryField ef2 in efs)
+						decimal income = 0m;
+						decimal expense = 0m;
+						foreach (EntryField ef in dayEntries)
 						{
-							EntryField ef3 = ef2;
-							// Money above zero is summed into d. Zero and negative amounts go into
-							// d2, so d2 is never positive here.
-							if (ef3.Money > 0m)
+							// Money above zero is summed into income. Zero and negative amounts go into
+							// expense, so expense is never positive here.
+							if (ef.Money > 0m)
 							{
-								d += ef3.Money;
+								income += ef.Money;
 							}
 							else
 							{
-								d2 += ef3.Money;
+								expense += ef.Money;
 							}
 						}
-						// d2 is flipped to positive by default. For example, entries of -30 and
+						// expense is flipped to positive by default. For example, entries of -30 and
 						// -20 are plotted as 50 unless ExpensesDisplayedAsNegative is set.
 						if (!Program.AppConfig.Charts.ExpensesDisplayedAsNegative)
 						{
-							d2 = -d2;
+							expense = -expense;
 						}
 						// HideZero drops a point only when both sums are zero. A day with income 0
 						// and expense 50 is still plotted.
-						if (!Program.AppConfig.Charts.HideZero || !(d == 0m) || !(d2 == 0m))
+						if (!Program.AppConfig.Charts.HideZero || income != 0m || expense != 0m)
 						{
-							XYvalue.Add(new XY(i, d, d2));
+							XYvalue.Add(new XY(i, income, expense));
 						}
 					}
 				}
@@ -103,32 +102,31 @@ namespace ELLADOR.KeepMoney.Util
 				// Each of the 12 months of the shown year.
 				for (int j = 1; j <= 12; j++)
 				{
-					List<EntryField> efs2 = EntryField.GetEntryField.FindAll((EntryField ef)=>{ 
+					List<EntryField> monthEntries = EntryField.GetEntryField.FindAll((EntryField ef)=>{ 
 						return ef.EntryType != KMDEntryType.Transfer && ef.Date.Year == Program.YearShown.Year && ef.Date.Month == j;
 					});
-					decimal d3 = 0m;
-					decimal d4 = 0m;
-					foreach (EntryField ef4 in efs2)
+					decimal income = 0m;
+					decimal expense = 0m;
+					foreach (EntryField ef in monthEntries)
 					{
-						EntryField ef2 = ef4;
-						if (ef2.Money > 0m)
+						if (ef.Money > 0m)
 						{
-							d3 += ef2.Money;
+							income += ef.Money;
 						}
 						else
 						{
-							d4 += ef2.Money;
+							expense += ef.Money;
 						}
 					}
 					if (!Program.AppConfig.Charts.ExpensesDisplayedAsNegative)
 					{
-						d4 = -d4;
+						expense = -expense;
 					}
 					// Hidden months leave gaps. The X value is still the month number j, not a
 					// running index.
-					if (!Program.AppConfig.Charts.HideZero || !(d3 == 0m) || !(d4 == 0m))
+					if (!Program.AppConfig.Charts.HideZero || income != 0m || expense != 0m)
 					{
-						XYvalue.Add(new XY(j, d3, d4));
+						XYvalue.Add(new XY(j, income, expense));
 					}
 				}
 				ShowChartHistogram(XYvalue, chartPanel);
