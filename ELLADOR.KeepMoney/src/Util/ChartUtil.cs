@@ -152,12 +152,9 @@ namespace ELLADOR.KeepMoney.Util
 			chartPanel.Series["default"]["PieLabelStyle"] = "Inside";
 			chartPanel.Series["default"].LabelForeColor = Color.White;
 			chartPanel.Series["default"].IsValueShownAsLabel = true;
-			foreach (XY xY in XYvalue)
+			foreach (XY xy in XYvalue)
 			{
-				chartPanel.Series["default"].Points.AddXY(xY.X, new object[]
-				{
-					xY.Yfirst
-				});
+				chartPanel.Series["default"].Points.AddXY(xy.X, xy.Yfirst);
 			}
 		}
 		private static void ShowChartHistogram(List<XY> XYs, Chart chartPanelLeft)
@@ -174,32 +171,20 @@ namespace ELLADOR.KeepMoney.Util
 			chartPanelLeft.Series[LanguageUtil.支出月]["DrawingStyle"] = "Cylinder";
 			// Every XY adds one column to each series, so both series always have the same number
 			// of points.
-			foreach (XY xY in XYs)
+			foreach (XY xy in XYs)
 			{
-				chartPanelLeft.Series[LanguageUtil.收入月].Points.AddXY(xY.X, new object[]
-				{
-					xY.Yfirst
-				});
-				chartPanelLeft.Series[LanguageUtil.支出月].Points.AddXY(xY.X, new object[]
-				{
-					xY.Ysecond
-				});
+				chartPanelLeft.Series[LanguageUtil.收入月].Points.AddXY(xy.X, xy.Yfirst);
+				chartPanelLeft.Series[LanguageUtil.支出月].Points.AddXY(xy.X, xy.Ysecond);
 			}
 		}
 		private static void ShowChartLine(List<XY> XYs, Chart chartPanelLeft)
 		{
 			chartPanelLeft.Series.Add(new Series(LanguageUtil.收入日, 20));
 			chartPanelLeft.Series.Add(new Series(LanguageUtil.支出日, 20));
-			foreach (XY xY in XYs)
+			foreach (XY xy in XYs)
 			{
-				chartPanelLeft.Series[LanguageUtil.收入日].Points.AddXY(xY.X, new object[]
-				{
-					xY.Yfirst
-				});
-				chartPanelLeft.Series[LanguageUtil.支出日].Points.AddXY(xY.X, new object[]
-				{
-					xY.Ysecond
-				});
+				chartPanelLeft.Series[LanguageUtil.收入日].Points.AddXY(xy.X, xy.Yfirst);
+				chartPanelLeft.Series[LanguageUtil.支出日].Points.AddXY(xy.X, xy.Ysecond);
 			}
 			// The Spline type and styling are applied after the points are added. They still take
 			// effect because they are set on the series, not on each point.
