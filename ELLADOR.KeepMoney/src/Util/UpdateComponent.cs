@@ -189,7 +189,6 @@ namespace ELLADOR.KeepMoney.Util
         {
             // Start the worker threads
             List<DownloadInfo> lDownInfo = new List<DownloadInfo>();
-            DownloadInfo di;
 
             foreach (string strUrl in lUrls)
             {
@@ -199,7 +198,7 @@ namespace ELLADOR.KeepMoney.Util
                     continue;
                 }
 
-                di = new DownloadInfo(strUrl);
+                DownloadInfo di = new DownloadInfo(strUrl);
                 lDownInfo.Add(di);
 
                 ThreadPool.QueueUserWorkItem(new WaitCallback(this.DownloadInfoFile),
@@ -210,10 +209,8 @@ namespace ELLADOR.KeepMoney.Util
             while (true)
             {
                 bool bAllReady = true;
-                foreach (DownloadInfo xdi in lDownInfo)
+                foreach (DownloadInfo di in lDownInfo)
                 {
-                    di = xdi;
-
                     bool bLocked = false;
                     try
                     {
@@ -243,10 +240,8 @@ namespace ELLADOR.KeepMoney.Util
             Dictionary<string, List<UpdateComponentInfo>> dictAvail =
                 new Dictionary<string, List<UpdateComponentInfo>>();
 
-            foreach (DownloadInfo xdi in lDownInfo)
+            foreach (DownloadInfo di in lDownInfo)
             {
-                di = xdi;
-
                 dictAvail[di.Url.ToLower()] = di.ComponentInfo;
             }
 
