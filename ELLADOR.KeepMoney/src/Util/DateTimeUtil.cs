@@ -16,9 +16,8 @@ namespace ELLADOR.KeepMoney.Util
             else
             {
 
-                DateTime dt = DateTimeUtil.yyyyMMdd(year, month,
+                return DateTimeUtil.yyyyMMdd(year, month,
                     DateTime.DaysInMonth(year,month));
-                return dt;
             }
         }
 
