@@ -45,7 +45,7 @@ namespace ELLADOR.KeepMoney.Util
                 start = text.IndexOf("<tr");
                 end = text.IndexOf("</tr");
 
-                string textGs = text.Substring(start, end - start);
+                string textRow = text.Substring(start, end - start);
 
                 // Cleared only after both rows are found. A parse error after this point leaves es
                 // partly filled.
@@ -54,17 +54,17 @@ namespace ELLADOR.KeepMoney.Util
                 string[] titles = textTitle.Split(new string[] { "</th>" }, StringSplitOptions.RemoveEmptyEntries);
 
 
-                string[] gss = textGs.Split(new string[] { "</td>" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] cells = textRow.Split(new string[] { "</td>" }, StringSplitOptions.RemoveEmptyEntries);
 
                 // 更新日期
-                AppDefines.exchangeDay = gss[0].Remove(0, gss[0].LastIndexOf(">") + 1);
+                AppDefines.exchangeDay = cells[0].Remove(0, cells[0].LastIndexOf(">") + 1);
 
                 // Column 0 holds the update date, so rates start at index 1. titles[i] throws if
                 // the data row has more cells than the header row, and entries added before that
                 // stay in es.
-                for (int i = 1; i < gss.Length; i++)
+                for (int i = 1; i < cells.Length; i++)
                 {
-                    es.Add(new ExchangeField(titles[i].Remove(0, titles[i].LastIndexOf(">") + 1), "", gss[i].Remove(0, gss[i].LastIndexOf(">") + 1)));
+                    es.Add(new ExchangeField(titles[i].Remove(0, titles[i].LastIndexOf(">") + 1), "", cells[i].Remove(0, cells[i].LastIndexOf(">") + 1)));
                 }
             }
             catch
