@@ -339,7 +339,7 @@ namespace ELLADOR.KeepMoney.Util
 		/// file that replaces this text needs its own line breaks if the same layout is wanted.
 		/// </summary>
 		static string _文件无法访问_可能文件已移除_是否继续保存 = "文件无法访问\r\n可能文件已移除\r\n是否继续保存?";
-		static string _更新更新完成_请重启KeepMoney = "更新完成,请重启 KeepMoney";
+		static string _更新完成_请重启KeepMoney = "更新完成,请重启 KeepMoney";
 		/// <summary>
 		/// The arrow and trailing space expect the target value to be appended directly, for
 		/// example "调整到 -&gt; " + name.
@@ -1132,13 +1132,9 @@ namespace ELLADOR.KeepMoney.Util
 			}
 		}
 
-		/// <summary>
-		/// The property name and the field name it reads differ. Searches for the field should use
-		/// the name on the return line.
-		/// </summary>
 		public static string 更新完成_请重启KeepMoney {
 			get {
-				return _更新更新完成_请重启KeepMoney;
+				return _更新完成_请重启KeepMoney;
 			}
 		}
 
