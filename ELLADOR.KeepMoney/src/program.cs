@@ -255,13 +255,7 @@ namespace ELLADOR.KeepMoney
             parameters.GenerateExecutable = true;
             parameters.GenerateInMemory = false;
 
-            //编译路径
-            System.CodeDom.Compiler.TempFileCollection tfc = new System.CodeDom.Compiler.TempFileCollection(Application.StartupPath, false);
-            // This results object is replaced by the value returned from
-            // CompileAssemblyFromSource.
-            System.CodeDom.Compiler.CompilerResults results = new System.CodeDom.Compiler.CompilerResults(tfc);
-
-            results = codeProvider.CompileAssemblyFromSource(parameters, global::ELLADOR.KeepMoney.Properties.Resources.UpdateSoftSource);
+            System.CodeDom.Compiler.CompilerResults results = codeProvider.CompileAssemblyFromSource(parameters, global::ELLADOR.KeepMoney.Properties.Resources.UpdateSoftSource);
 
             // Any compiler errors are collected into one message, one error per line.
             if (results.Errors.Count > 0)
