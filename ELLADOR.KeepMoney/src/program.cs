@@ -67,9 +67,6 @@ namespace ELLADOR.KeepMoney
 
         #endregion
 
-
-
-
         [STAThread]
         static void Main(string[] args)
         {
@@ -103,8 +100,6 @@ namespace ELLADOR.KeepMoney
             //加载数据格式
             LoadKMDataFormat();
 
-
-
             //如果文件在最近打开列表里没有任何记录，首次启动的时候
             if (appConfig.App.FileOpenRecords.Count == 0)
                 LoadedConfigurationFileForTheFirstTime();
@@ -136,13 +131,6 @@ namespace ELLADOR.KeepMoney
             //清理
             CleanUp();
         }
-
-
-
-
-
-
-
 
         /// <summary>
         /// 处理启动参数
@@ -190,16 +178,6 @@ namespace ELLADOR.KeepMoney
             }
         }
 
-
-
-
-
-
-
-
-
-
-
         #region 功能
 
 
@@ -213,10 +191,6 @@ namespace ELLADOR.KeepMoney
                 Environment.Exit(0);
             }
         }
-
-
-
-
 
         /// <summary>
         /// 检测新版本
@@ -338,20 +312,6 @@ namespace ELLADOR.KeepMoney
             try { System.Diagnostics.Process.Start("http://www.app-site.example/help/feature.html"); }
             catch (System.ComponentModel.Win32Exception) { }
         }
-
-
-
-
-
-
-
-
-
-
-
-
-
-
 
         /// <summary>
         /// 显示提示窗口
