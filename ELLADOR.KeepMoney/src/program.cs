@@ -155,13 +155,13 @@ namespace ELLADOR.KeepMoney
                     // Compress expects the file path in a second argument. If it is missing, the
                     // argument error is shown.
                     if (args.Length < 2) goto default;
-                    ArgsUtil.ComFile(args[1]);
+                    ArgsUtil.CompressFolder(args[1]);
                     return;
 
                 case "Decompress":
                     // Decompress ignores any further arguments and always works on the "update"
                     // entry under the application path.
-                    ArgsUtil.DecomFile(AppDefines.appPath + "update");
+                    ArgsUtil.DecompressFolder(AppDefines.appPath + "update");
                     return;
 
                 case "LanToLng":

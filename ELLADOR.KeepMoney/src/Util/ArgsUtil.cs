@@ -33,7 +33,7 @@ namespace ELLADOR.KeepMoney.Util
         /// 压缩 path 文件夹
         /// </summary>
         /// <param name="path"></param>
-        public static void ComFile(string path)
+        public static void CompressFolder(string path)
         {
             GZip gzip = new GZip();
             // Packs every file under path, subfolders included, into compress.gz in the
@@ -41,7 +41,7 @@ namespace ELLADOR.KeepMoney.Util
             gzip.Compress(path, "*.*", SearchOption.AllDirectories, AppDefines.appPath, "compress.gz", true);
 
         }
-        public static void DecomFile(string path)
+        public static void DecompressFolder(string path)
         {
             GZip gzip = new GZip();
 
