@@ -67,9 +67,6 @@ namespace ELLADOR.KeepMoney
 
         #endregion
 
-
-
-
         [STAThread]
         static void Main(string[] args)
         {
@@ -103,8 +100,6 @@ namespace ELLADOR.KeepMoney
             //加载数据格式
             LoadKMDataFormat();
 
-
-
             //如果文件在最近打开列表里没有任何记录，首次启动的时候
             if (appConfig.App.FileOpenRecords.Count == 0)
                 LoadedConfigurationFileForTheFirstTime();
@@ -137,13 +132,6 @@ namespace ELLADOR.KeepMoney
             CleanUp();
         }
 
-
-
-
-
-
-
-
         /// <summary>
         /// 处理启动参数
         /// </summary>
@@ -167,13 +155,13 @@ namespace ELLADOR.KeepMoney
                     // Compress expects the file path in a second argument. If it is missing, the
                     // argument error is shown.
                     if (args.Length < 2) goto default;
-                    ArgsUtil.ComFile(args[1]);
+                    ArgsUtil.CompressFolder(args[1]);
                     return;
 
                 case "Decompress":
                     // Decompress ignores any further arguments and always works on the "update"
                     // entry under the application path.
-                    ArgsUtil.DecomFile(AppDefines.appPath + "update");
+                    ArgsUtil.DecompressFolder(AppDefines.appPath + "update");
                     return;
 
                 case "LanToLng":
@@ -190,16 +178,6 @@ namespace ELLADOR.KeepMoney
             }
         }
 
-
-
-
-
-
-
-
-
-
-
         #region 功能
 
 
@@ -213,10 +191,6 @@ namespace ELLADOR.KeepMoney
                 Environment.Exit(0);
             }
         }
-
-
-
-
 
         /// <summary>
         /// 检测新版本
@@ -255,13 +229,7 @@ namespace ELLADOR.KeepMoney
             parameters.GenerateExecutable = true;
             parameters.GenerateInMemory = false;
 
-            //编译路径
-            System.CodeDom.Compiler.TempFileCollection tfc = new System.CodeDom.Compiler.TempFileCollection(Application.StartupPath, false);
-            // This results object is replaced by the value returned from
-            // CompileAssemblyFromSource.
-            System.CodeDom.Compiler.CompilerResults results = new System.CodeDom.Compiler.CompilerResults(tfc);
-
-            results = codeProvider.CompileAssemblyFromSource(parameters, global::ELLADOR.KeepMoney.Properties.Resources.UpdateSoftSource);
+            System.CodeDom.Compiler.CompilerResults results = codeProvider.CompileAssemblyFromSource(parameters, global::ELLADOR.KeepMoney.Properties.Resources.UpdateSoftSource);
 
             // Any compiler errors are collected into one message, one error per line.
             if (results.Errors.Count > 0)
@@ -344,20 +312,6 @@ namespace ELLADOR.KeepMoney
             try { System.Diagnostics.Process.Start("http://www.app-site.example/help/feature.html"); }
             catch (System.ComponentModel.Win32Exception) { }
         }
-
-
-
-
-
-
-
-
-
-
-
-
-
-
 
         /// <summary>
         /// 显示提示窗口
