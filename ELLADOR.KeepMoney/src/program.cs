@@ -67,6 +67,9 @@ namespace ELLADOR.KeepMoney
 
         #endregion
 
+
+
+
         [STAThread]
         static void Main(string[] args)
         {
@@ -100,6 +103,8 @@ namespace ELLADOR.KeepMoney
             //加载数据格式
             LoadKMDataFormat();
 
+
+
             //如果文件在最近打开列表里没有任何记录，首次启动的时候
             if (appConfig.App.FileOpenRecords.Count == 0)
                 LoadedConfigurationFileForTheFirstTime();
@@ -131,6 +136,13 @@ namespace ELLADOR.KeepMoney
             //清理
             CleanUp();
         }
+
+
+
+
+
+
+
 
         /// <summary>
         /// 处理启动参数
@@ -178,6 +190,16 @@ namespace ELLADOR.KeepMoney
             }
         }
 
+
+
+
+
+
+
+
+
+
+
         #region 功能
 
 
@@ -191,6 +213,10 @@ namespace ELLADOR.KeepMoney
                 Environment.Exit(0);
             }
         }
+
+
+
+
 
         /// <summary>
         /// 检测新版本
@@ -312,6 +338,20 @@ namespace ELLADOR.KeepMoney
             try { System.Diagnostics.Process.Start("http://www.app-site.example/help/feature.html"); }
             catch (System.ComponentModel.Win32Exception) { }
         }
+
+
+
+
+
+
+
+
+
+
+
+
+
+
 
         /// <summary>
         /// 显示提示窗口
