@@ -383,7 +383,7 @@ namespace ELLADOR.KeepMoney
         {
             // Simplified Chinese is the built-in language, so no file is loaded for it and the
             // default Translate instance is kept.
-            if (appConfig.App.Language == "简体中文")//不是中文则需要加载，中文就不考虑了
+            if (appConfig.App.Language == AppDefines.defaultLanguage)//不是中文则需要加载，中文就不考虑了
                 return;
             //得到路径 
             String path = AppDefines.languagePath + appConfig.App.Language + ".lng";
@@ -401,7 +401,7 @@ namespace ELLADOR.KeepMoney
         {
             //XML格式
             kmDataFormat.Add(new DataFormatXML());
-            //GDBM格式
+            //广发银行信用卡 CSV 格式
             kmDataFormat.Add(new DataFormatGDB());
         }
 

@@ -96,7 +96,7 @@ namespace ELLADOR.KeepMoney.Configuration
         private bool encryption = true;
         private bool firstDayIsSunday = false;
         private string dateFormat = "yyyy-MM-dd  dddd";
-        private string language = "简体中文";
+        private string language = AppDefines.defaultLanguage;
 
         private string urlName = string.Empty;
         private string urlPwd = string.Empty;

@@ -640,7 +640,7 @@ namespace ELLADOR.KeepMoney.Forms
         {
             PrintForm form = new PrintForm();
             form.Init(listViewEntry, LanguageUtil.收支明细,
-                      "KeepMoney 简单、开源、免费的个人账务管理软件", "", 1);
+                      AppDefines.kmoneyInstructions, "", 1);
             form.Show(this);
         }
 

@@ -382,7 +382,7 @@ namespace ELLADOR.KeepMoney.Forms
         private void PrintEntryList(ListView listView)
         {
             PrintForm printForm = new PrintForm();
-            printForm.Init(listView, LanguageUtil.收支明细, "KeepMoney 简单、开源、免费的个人账务管理软件", "", 0);
+            printForm.Init(listView, LanguageUtil.收支明细, AppDefines.kmoneyInstructions, "", 0);
             printForm.Show(this);
         }
 
