@@ -14,28 +14,28 @@ namespace ELLADOR.KeepMoney.Forms
 	/// </summary>
 	public class CalcForm : ELLADOR.KeepMoney.Forms.ParentForm {
 		/// <summary>
-		/// prestr holds the digits of the operand being typed; null means no digit has been entered
+		/// operandText holds the digits of the operand being typed; null means no digit has been entered
 		/// since the last operator or equals.
 		/// </summary>
-		private string prestr = null;
-		private string lastchar = null;
-		private string premude = null;
-		private decimal pre = 0;
+		private string operandText = null;
+		private string lastKey = null;
+		private string leftFactor = null;
+		private decimal runningTotal = 0;
 		/// <summary>
-		/// A pending "+" or "-" lives in sign with its running total in pre. A pending "*" or "÷"
-		/// lives in mude with its left factor in premude, so multiplication and division bind
+		/// A pending "+" or "-" lives in sign with its running total in runningTotal. A pending "*" or "÷"
+		/// lives in mulDivOp with its left factor in leftFactor, so multiplication and division bind
 		/// tighter than addition and subtraction.
 		/// </summary>
 		private enum Oper { Add, Subtract, Equal, Multiply, Divide }
 		private decimal result = 0;
-		private string alreq = null;
+		private string fromResult = null;
 		private string sign = null;
 		/// <summary>
 		/// "eq" means the last action was equals or a clear. The next digit then starts a fresh
 		/// display, and the next operator chains from result.
 		/// </summary>
-		private string iseq = "eq";
-		private string mude = null;
+		private string afterEquals = "eq";
+		private string mulDivOp = null;
 
 		private System.Windows.Forms.Button num1;
 		private System.Windows.Forms.Button num2;
@@ -122,13 +122,13 @@ namespace ELLADOR.KeepMoney.Forms
 		/// last answer rather than from zero.
 		/// </summary>
 		private void Cancel_Click(object sender, System.EventArgs e) {
-			this.prestr = null;
-			this.lastchar = null;
+			this.operandText = null;
+			this.lastKey = null;
 			this.textBoxString.Text = "0.";
-			this.pre = 0;
+			this.runningTotal = 0;
 			this.sign = null;
-			this.mude = null;
-			this.iseq = "eq";
+			this.mulDivOp = null;
+			this.afterEquals = "eq";
 		}
 
 		private void num0_Click(object sender, System.EventArgs e) {
@@ -174,14 +174,14 @@ namespace ELLADOR.KeepMoney.Forms
 		private void dot_Click(object sender, System.EventArgs e) {
 			// A decimal point needs at least one digit before it, and an operand may contain only
 			// one point.
-			if (prestr == null)
+			if (operandText == null)
 				return;
-			if (lastchar == ".")
+			if (lastKey == ".")
 				return;
-			if (prestr.Contains("."))
+			if (operandText.Contains("."))
 				return;
 			AppendInput(".");
-			lastchar = ".";
+			lastKey = ".";
 		}
 		#endregion
 
@@ -189,28 +189,28 @@ namespace ELLADOR.KeepMoney.Forms
 		public void AppendInput(string num) {
 			// A leading zero blocks every further digit except the point, so "0" can become "0."
 			// but never "05".
-			if (prestr == "0") {
+			if (operandText == "0") {
 				if (num != ".")
 					return;
 			}
-			lastchar = null;
-			alreq = null;
+			lastKey = null;
+			fromResult = null;
 
 			// The first digit after equals or clear replaces the display text, including the
 			// initial "0.", instead of appending to it.
-			if (iseq == "eq") {
-				iseq = null;
-				if (alreq != "yes")
+			if (afterEquals == "eq") {
+				afterEquals = null;
+				if (fromResult != "yes")
 					this.textBoxString.Text = null;
 			}
 			this.textBoxString.Text += num;
-			prestr += num;
+			operandText += num;
 		}
 
 		private void operate(Oper o) {
 			// A zero divisor is refused before anything is computed; a point and more digits can
 			// still make it non-zero.
-			if (mude == "÷" && prestr != null && Convert.ToDecimal(prestr) == 0) {
+			if (mulDivOp == "÷" && operandText != null && Convert.ToDecimal(operandText) == 0) {
 				MessageBox.Show(new DivideByZeroException().Message, AppDefines.fullName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
@@ -218,61 +218,61 @@ namespace ELLADOR.KeepMoney.Forms
 				case Oper.Add:
 					// An operator pressed straight after equals or clear starts a new expression
 					// with the previous result as its left operand.
-					if (iseq == "eq") {
-						lastchar = "+";
+					if (afterEquals == "eq") {
+						lastKey = "+";
                         this.textBoxString.Text = this.result.ToString() + "+";
-						pre = this.result;
+						runningTotal = this.result;
 						sign = "+";
-						mude = null;
-						prestr = null;
-						alreq = "yes";
-						iseq = null;
+						mulDivOp = null;
+						operandText = null;
+						fromResult = "yes";
+						afterEquals = null;
 					} else {
 						// Operators directly after "+", "÷", "*" or "=" are ignored. A "-"
-						// directly after another "-" is ignored as well, because prestr would be
+						// directly after another "-" is ignored as well, because operandText would be
 						// null.
-						if (lastchar == "+" || lastchar == "=" || lastchar == "÷" || lastchar == "*")
+						if (lastKey == "+" || lastKey == "=" || lastKey == "÷" || lastKey == "*")
 							return;
 						// Pressing "+" directly after "-" swaps the displayed operator without
 						// evaluating anything.
-						if (lastchar == "-") {
-							lastchar = "+";
+						if (lastKey == "-") {
+							lastKey = "+";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "+";
 							sign = "+";
 						} else {
 							// A pending product or quotient is finished first and then folded into
-							// pre with the pending sign. For example, 2+3*4 followed by "+" gives
-							// pre = 2 + 3*4 = 14.
-							if (mude != null) {
-								if (mude == "*") {
+							// runningTotal with the pending sign. For example, 2+3*4 followed by "+" gives
+							// runningTotal = 2 + 3*4 = 14.
+							if (mulDivOp != null) {
+								if (mulDivOp == "*") {
 									if (sign == "+") {
-										pre = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+										runningTotal = runningTotal + Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 									} else if (sign == "-") {
-										pre = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+										runningTotal = runningTotal - Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 									} else
-										pre = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-								} else if (mude == "÷") {
+										runningTotal = Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
+								} else if (mulDivOp == "÷") {
 									if (sign == "+") {
-										pre = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+										runningTotal = runningTotal + Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 									} else if (sign == "-") {
-										pre = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+										runningTotal = runningTotal - Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 									} else
-										pre = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+										runningTotal = Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 								}
 							} else {
 								if (sign != null) {
 									if (sign == "+")
-										pre += Convert.ToDecimal(prestr);
+										runningTotal += Convert.ToDecimal(operandText);
 									else if (sign == "-") {
-										pre -= Convert.ToDecimal(prestr);
+										runningTotal -= Convert.ToDecimal(operandText);
 									}
 								} else if (sign == null) {
-									pre = Convert.ToDecimal(prestr);
+									runningTotal = Convert.ToDecimal(operandText);
 								}
 							}
-							mude = null;
-							prestr = null;
-							lastchar = "+";
+							mulDivOp = null;
+							operandText = null;
+							lastKey = "+";
 							this.textBoxString.Text += "+";
 							sign = "+";
 						}
@@ -280,56 +280,56 @@ namespace ELLADOR.KeepMoney.Forms
 					break;
 
 				case Oper.Subtract:
-					if (iseq == "eq") {
-						lastchar = "-";
+					if (afterEquals == "eq") {
+						lastKey = "-";
                         this.textBoxString.Text = this.result.ToString() + "-";
-                        pre = this.result;
+                        runningTotal = this.result;
 						sign = "-";
-						mude = null;
-						prestr = null;
-						alreq = "yes";
-						iseq = null;
+						mulDivOp = null;
+						operandText = null;
+						fromResult = "yes";
+						afterEquals = null;
 					} else {
-						if (lastchar == "-" || lastchar == "=" || lastchar == "÷" || lastchar == "*")
+						if (lastKey == "-" || lastKey == "=" || lastKey == "÷" || lastKey == "*")
 							return;
 						// Pressing "-" directly after "+" swaps the sign in place, mirroring the
 						// "+" case.
-						if (lastchar == "+") {
-							lastchar = "-";
+						if (lastKey == "+") {
+							lastKey = "-";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "-";
 							sign = "-";
 						} else {
-							if (mude != null) {
-								if (mude == "*") {
+							if (mulDivOp != null) {
+								if (mulDivOp == "*") {
 									if (sign == "+") {
-										pre = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+										runningTotal = runningTotal + Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 									} else if (sign == "-") {
-										pre = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+										runningTotal = runningTotal - Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 									} else
-										pre = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+										runningTotal = Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 								}
-								if (mude == "÷") {
+								if (mulDivOp == "÷") {
 									if (sign == "+") {
-										pre = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+										runningTotal = runningTotal + Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 									} else if (sign == "-") {
-										pre = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+										runningTotal = runningTotal - Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 									} else
-										pre = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+										runningTotal = Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 								}
 							} else {
 								if (sign != null) {
 									if (sign == "+")
-										pre += Convert.ToDecimal(prestr);
+										runningTotal += Convert.ToDecimal(operandText);
 									else if (sign == "-") {
-										pre -= Convert.ToDecimal(prestr);
+										runningTotal -= Convert.ToDecimal(operandText);
 									}
 								} else if (sign == null) {
-									pre = Convert.ToDecimal(prestr);
+									runningTotal = Convert.ToDecimal(operandText);
 								}
 							}
-							mude = null;
-							prestr = null;
-							lastchar = "-";
+							mulDivOp = null;
+							operandText = null;
+							lastKey = "-";
 							this.textBoxString.Text += "-";
 							sign = "-";
 						}
@@ -338,127 +338,127 @@ namespace ELLADOR.KeepMoney.Forms
 
 				case Oper.Equal:
 					// Equals does nothing right after an operator, a second equals, or a clear. In
-					// each of these cases prestr would be null and Convert.ToDecimal would yield
+					// each of these cases operandText would be null and Convert.ToDecimal would yield
 					// 0.
-					if (lastchar == "+" || lastchar == "=" || lastchar == "-" || iseq == "eq" || lastchar == "÷" || lastchar == "*") {
+					if (lastKey == "+" || lastKey == "=" || lastKey == "-" || afterEquals == "eq" || lastKey == "÷" || lastKey == "*") {
 						break;
 					}
 					// The same folding as the operators is used, but the total goes to result
-					// instead of pre. For example, 10-6÷3= gives 10 - 2 = 8.
-					if (mude != null) {
-						if (mude == "*") {
+					// instead of runningTotal. For example, 10-6÷3= gives 10 - 2 = 8.
+					if (mulDivOp != null) {
+						if (mulDivOp == "*") {
 							if (sign == "+") {
-								result = pre + Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+								result = runningTotal + Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 							} else if (sign == "-") {
-								result = pre - Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
+								result = runningTotal - Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
 							} else
-								result = Convert.ToDecimal(premude) * Convert.ToDecimal(prestr);
-						} else if (mude == "÷") {
+								result = Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText);
+						} else if (mulDivOp == "÷") {
 							if (sign == "+") {
-								result = pre + Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+								result = runningTotal + Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 							} else if (sign == "-") {
-								result = pre - Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+								result = runningTotal - Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 							} else
-								result = Convert.ToDecimal(premude) / Convert.ToDecimal(prestr);
+								result = Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText);
 						}
 					} else {
 						if (sign != null) {
 							if (sign == "+")
-								result = pre + Convert.ToDecimal(prestr);
+								result = runningTotal + Convert.ToDecimal(operandText);
 							else if (sign == "-") {
-								result = pre - Convert.ToDecimal(prestr);
+								result = runningTotal - Convert.ToDecimal(operandText);
 							}
 						} else if (sign == null) {
-							result = Convert.ToDecimal(prestr);
+							result = Convert.ToDecimal(operandText);
 						}
 					}
-					mude = null;
-					prestr = null;
-					lastchar = "=";
+					mulDivOp = null;
+					operandText = null;
+					lastKey = "=";
 					// result is appended after "=", so the display keeps the whole expression, as
 					// in "2+3=5".
 					this.textBoxString.Text += "=" + result;
 					sign = null;
-					iseq = "eq";
-					alreq = null;
+					afterEquals = "eq";
+					fromResult = null;
 					break;
 
 				case Oper.Multiply:
-					if (iseq == "eq") {
-						lastchar = "*";
+					if (afterEquals == "eq") {
+						lastKey = "*";
                         this.textBoxString.Text = this.result.ToString() + "*";
 						// Chaining "*" from a previous answer clears sign, so the earlier total is
-						// replaced by premude rather than added to.
-						pre = result;
-						premude = result.ToString();
+						// replaced by leftFactor rather than added to.
+						runningTotal = result;
+						leftFactor = result.ToString();
 						sign = null;
-						mude = "*";
-						prestr = null;
-						alreq = "yes";
-						iseq = null;
+						mulDivOp = "*";
+						operandText = null;
+						fromResult = "yes";
+						afterEquals = null;
 					} else {
 						// Like "+", "*" is ignored directly after "-", which has no operand yet.
-						if (lastchar == "+" || lastchar == "-" || lastchar == "=" || lastchar == "*")
+						if (lastKey == "+" || lastKey == "-" || lastKey == "=" || lastKey == "*")
 							return;
 						// Pressing "*" directly after "÷" only swaps the operator. The earlier
 						// quotient is not computed twice.
-						if (lastchar == "÷") {
-							lastchar = "*";
+						if (lastKey == "÷") {
+							lastKey = "*";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "*";
-							mude = "*";
+							mulDivOp = "*";
 						} else {
 							// Consecutive products and quotients collapse left to right into
-							// premude. For example, 8÷2*3 gives premude = 4 at the "*" and 12 at
+							// leftFactor. For example, 8÷2*3 gives leftFactor = 4 at the "*" and 12 at
 							// "=".
-							if (mude != null) {
-								if (mude == "*")
-									premude = (Convert.ToDecimal(premude) * Convert.ToDecimal(prestr)).ToString();
-								else if (mude == "÷") {
-									premude = (Convert.ToDecimal(premude) / Convert.ToDecimal(prestr)).ToString();
-									mude = "*";
+							if (mulDivOp != null) {
+								if (mulDivOp == "*")
+									leftFactor = (Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText)).ToString();
+								else if (mulDivOp == "÷") {
+									leftFactor = (Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText)).ToString();
+									mulDivOp = "*";
 								}
 							} else {
-								mude = "*";
-								premude = prestr;
+								mulDivOp = "*";
+								leftFactor = operandText;
 							}
-							prestr = null;
-							lastchar = "*";
+							operandText = null;
+							lastKey = "*";
 							this.textBoxString.Text += "*";
 						}
 					}
 					break;
 
 				case Oper.Divide:
-					if (iseq == "eq") {
-						lastchar = "÷";
+					if (afterEquals == "eq") {
+						lastKey = "÷";
                         this.textBoxString.Text = this.result.ToString() + "÷";
-						pre = result;
-						premude = result.ToString();
+						runningTotal = result;
+						leftFactor = result.ToString();
 						sign = null;
-						mude = "÷";
-						prestr = null;
-						alreq = "yes";
-						iseq = null;
+						mulDivOp = "÷";
+						operandText = null;
+						fromResult = "yes";
+						afterEquals = null;
 					} else {
-						if (lastchar == "+" || lastchar == "-" || lastchar == "=" || lastchar == "÷")
+						if (lastKey == "+" || lastKey == "-" || lastKey == "=" || lastKey == "÷")
 							return;
-						if (lastchar == "*") {
-							lastchar = "÷";
+						if (lastKey == "*") {
+							lastKey = "÷";
 							this.textBoxString.Text = this.textBoxString.Text.Remove(this.textBoxString.Text.Length - 1, 1) + "÷";
-							mude = "÷";
+							mulDivOp = "÷";
 						} else {
-							if (mude != null) {
-								if (mude == "*")
-									premude = (Convert.ToDecimal(premude) * Convert.ToDecimal(prestr)).ToString();
+							if (mulDivOp != null) {
+								if (mulDivOp == "*")
+									leftFactor = (Convert.ToDecimal(leftFactor) * Convert.ToDecimal(operandText)).ToString();
 								else
-									premude = (Convert.ToDecimal(premude) / Convert.ToDecimal(prestr)).ToString();
-								mude = "÷";
+									leftFactor = (Convert.ToDecimal(leftFactor) / Convert.ToDecimal(operandText)).ToString();
+								mulDivOp = "÷";
 							} else {
-								mude = "÷";
-								premude = prestr;
+								mulDivOp = "÷";
+								leftFactor = operandText;
 							}
-							prestr = null;
-							lastchar = "÷";
+							operandText = null;
+							lastKey = "÷";
 							this.textBoxString.Text += "÷";
 						}
 					}
